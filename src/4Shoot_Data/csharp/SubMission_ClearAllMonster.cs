@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class SubMission_ClearAllMonster : SubMission
+{
+    private float _time;
+
+    public void Init(string monsterIds, float maxRange, int totalHp, string spawnTime)
+    {
+        SetBasicConfig(monsterIds, maxRange, totalHp, spawnTime);
+    }
+
+    public override void SubMissionStart()
+    {
+        base.SubMissionStart();
+        Check();
+    }
+
+    protected override void Update()
+    {
+        if (_missionState != MissionState.Start)
+        {
+            return;
+        }
+
+        CheckTime();
+        _time += Time.deltaTime;
+
+        if (_time >= 1f)
+        {
+            _time -= 1f;
+            Check();
+        }
+    }
+
+    public override void PlayerDie(string playerId)
+    {
+        base.PlayerDie(playerId);
+
+        if (TotalHp > 0)
+        {
+            return;
+        }
+
+        _time = 0f;
+        Check();
+    }
+
+    public override void SubMissionEnd()
+    {
+        base.SubMissionEnd();
+        if (IsGoldMission)
+        {
+            PlayerCtrl.LocalPlayerInstance.BuffManager.RemoveBuffByType(SkillEffectType.Invincible);
+        }
+    }
+
+    private void Check()
+    {
+        if (RoomDataManager.instance.GetPlayersBySkillTarget(PlayerCtrl.LocalPlayerInstance.ppData.TeamID, PlayerCtrl.LocalPlayerInstance.OwnerID, SkillTargetEnum.Enemy).Count <= 0 && TotalHp <= 0)
+        {
+            SubMissionEnd();
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GDT_SDK_Manager : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+public enum SkillTargetEnum
+{
+    Enemy = 0,
+    Self = 1,
+    Teammate = 2,
+    SeldAndTeammate = 3,
+    All = 4,
+}

@@ -1,0 +1,5 @@
+public struct SubMonsData
+{
+    public int BelongBossID;
+    public int MonsID;
+}

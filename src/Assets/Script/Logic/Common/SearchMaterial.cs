@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SearchMaterial : MonoBehaviour
+{
+    public Material OldMaterial;
+    public Material NewMaterial;
+}

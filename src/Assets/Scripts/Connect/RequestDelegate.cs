@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Draravo.Net
+{
+    public delegate void HttpComplectedCallback(byte[] data);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using IO.Operations;
+
+public enum ToastType
+{
+    SHORT,
+    LONG,
+};

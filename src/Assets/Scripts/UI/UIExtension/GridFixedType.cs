@@ -1,0 +1,13 @@
+using UnityEngine;
+
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+namespace SuperScrollView
+{
+    public enum GridFixedType
+    {
+        ColumnCountFixed,
+        RowCountFixed
+    };
+
+}

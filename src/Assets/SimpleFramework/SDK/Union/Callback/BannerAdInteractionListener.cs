@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ByteDance.Union
+{
+    public interface IBannerAdInteractionListener
+    {
+        void OnAdClicked(int var2);
+
+        void OnAdShow(int var2);
+    }
+}

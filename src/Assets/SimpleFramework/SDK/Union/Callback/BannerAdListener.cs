@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ByteDance.Union
+{
+    public interface IBannerAdListener
+    {
+        void OnError(int code, string message);
+
+        void OnBannerAdLoad(BannerAd ad);
+    }
+}

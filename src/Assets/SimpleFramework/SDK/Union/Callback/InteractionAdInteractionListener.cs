@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace ByteDance.Union
+{
+    public interface IInteractionAdInteractionListener
+    {
+        void OnAdClicked();
+
+        void OnAdShow();
+
+        void OnAdDismiss();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ByteDance.Union
+{
+    public interface IInteractionAdListener
+    {
+        void OnError(int code, string message);
+
+        void OnInteractionAdLoad(InteractionAd ad);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SheepLogic : MonoBehaviour
+{
+    public SkinnedMeshRenderer SmRender;
+    public Animator Animator;
+}

@@ -1,0 +1,28 @@
+public class PointerDt
+{
+    protected PointerType _type;
+    protected float _speed;
+    protected float _distance;
+
+    public PointerType Type
+    {
+        get { return _type; }
+    }
+
+    public float Speed
+    {
+        get { return _speed; }
+    }
+
+    public float Distance
+    {
+        get { return _distance; }
+    }
+
+    public PointerDt(PointerType type, float speed, float distance)
+    {
+        _type = type;
+        _speed = speed;
+        _distance = distance;
+    }
+}

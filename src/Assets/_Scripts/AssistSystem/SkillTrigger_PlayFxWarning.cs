@@ -1,0 +1,91 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class SkillTrigger_PlayFxWarning : SkillTrigger.SkillTriggerBase
+{
+    protected string _fxName;
+    protected Vector3 _fxOffset;
+    protected bool _isAddToTarget;
+    protected float _lifeTime;
+    protected GameObject _fx;
+    protected Vector3 _endScale;
+    protected bool _relative;
+    protected bool _useBulletPoint;
+    protected float _tweenerTime;
+
+    public SkillTrigger_PlayFxWarning(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, float lifeTime, Vector3 offset, bool relative, bool addToTarget, Vector3 scale, float tweenerTime) : base(index, subSkillBase, condition)
+    {
+        this._isAddToTarget = addToTarget;
+        this._lifeTime = lifeTime;
+        this._fxOffset = offset;
+        this._fxName = fxName;
+        this._endScale = scale;
+        this._relative = relative;
+        this._tweenerTime = tweenerTime;
+    }
+
+    public override void Start()
+    {
+        base.Start();
+
+        Vector3 initPos = Vector3.zero;
+        if (_relative == false)
+        {
+            initPos = _subSkill.Ctrl.SelfTrans.position + _fxOffset;
+        }
+        else
+        {
+            initPos = _subSkill.Ctrl.SelfTrans.TransformPoint(_fxOffset);
+        }
+
+        _fx = GamePool.instance.GetGO(_fxName, true, GamePool.PoolType.Effect);
+        if (_fx != null)
+        {
+            _fx.transform.position = initPos;
+            if (_isAddToTarget == true)
+            {
+                _fx.transform.parent = _subSkill.Ctrl.SelfTrans;
+                _fx.transform.localRotation = Quaternion.identity;
+            }
+            if (_fxOffset.y == 0)
+            {
+                _fx.transform.position = new Vector3(_fx.transform.position.x, _subSkill.Ctrl.TranBone.position.y, _fx.transform.position.z);
+            }
+            if (SubSkill.SkillTarget.StartEuler == Vector3.zero)
+            {
+                _fx.transform.localRotation = Quaternion.identity;
+            }
+            else
+            {
+                _fx.transform.rotation = Quaternion.Euler(SubSkill.SkillTarget.StartEuler);
+            }
+            _fx.transform.localScale = _endScale;
+
+            ScaleTween st = _fx.GetComponent<ScaleTween>();
+            st.SetTweenerTime(_tweenerTime);
+            _fx.SetActive(false);
+            _fx.SetActive(true);
+        }
+    }
+
+    public override void Action()
+    {
+        base.Action();
+
+        _lifeTime -= Time.deltaTime;
+        if (_lifeTime <= 0)
+        {
+            End();
+        }
+    }
+
+    public override void End()
+    {
+        base.End();
+
+        if (_fx != null)
+        {
+            GamePool.instance.RecycleGO(_fx.name, _fx.transform);
+        }
+    }
+}

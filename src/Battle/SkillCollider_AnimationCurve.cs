@@ -1,0 +1,7 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class SkillCollider_AnimationCurve : SkillCollider
+{
+	public AnimationCurve AnimationCurve;
+}

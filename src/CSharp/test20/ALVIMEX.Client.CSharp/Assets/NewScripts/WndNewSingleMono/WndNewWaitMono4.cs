@@ -1,0 +1,6 @@
+using TMPro;
+
+public partial class WndNewWaitMono4 : BaseMono
+{
+    public TextMeshProUGUI txtWait_Language;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AI
+{
+    public abstract class InterruptBase
+    {
+        public abstract AiLogicState GetState();
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace SkillTrigger
+{
+    public class SkillTriggerCondition_InLavaOrGrass : SkillTriggerConditionBase
+    {
+
+        public override void Init(string[] param)
+        {
+        }
+
+        public override bool CheckCondition()
+        {
+            return true;
+        }
+
+        public override void OnUpdate()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,1 @@
+namespace SkillTrigger.Buff{public class BuffMissionRecoverHp:BuffPropertyBase{public override void StartLogic(){_addition=new BufferAddition();_additionOnce=new BufferAddition();_addition.MissionCompeleteRecoverHpPer=_buffValue;_additionOnce.MissionCompeleteRecoverHpPer=_buffValue;base.StartLogic();}public override void Finish(){base.Finish();}}}

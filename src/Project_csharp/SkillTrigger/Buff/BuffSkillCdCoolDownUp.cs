@@ -1,0 +1,1 @@
+namespace SkillTrigger.Buff{public class BuffSkillCdCoolDownUp:BuffPropertyBase{public override void StartLogic(){_addition=new BufferAddition();_additionOnce=new BufferAddition();_addition.SkillCd=_buffValue;_additionOnce.SkillCd=_buffValue;_owner.playerStateNum[29]++;base.StartLogic();}public override void Finish(){base.Finish();_owner.playerStateNum[29]--;}}}

@@ -1,0 +1,1 @@
+namespace SkillTrigger.Buff{public class BuffSkillDamageUp:BuffPropertyBase{public override void StartLogic(){_addition=new BufferAddition();_additionOnce=new BufferAddition();_addition.SkillDamagePer=_buffValue;_additionOnce.SkillDamagePer=_buffValue;_owner.playerStateNum[22]++;base.StartLogic();}public override void Finish(){base.Finish();_owner.playerStateNum[22]--;}}}

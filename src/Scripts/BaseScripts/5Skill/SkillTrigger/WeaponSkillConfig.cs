@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Pathfinding;
+using SkillTrigger;
+
+
+namespace SkillTrigger
+{
+    public class Passive_200025 : SkillConfigWpon
+    {
+        public Passive_200025() : base()
+        {
+
+        }
+
+        public override void InitConfig()
+        {
+            _id = "200025";
+
+            BuffRuneData buffData = new BuffRuneData();
+            PointerDt skillParam = new PointerDt(PointerType.SelfArea, MgrNewMain.instance.Params.InitBladeSpeed,
+                2.5f);
+
+            buffData.SetDamageBuff();
+
+            RuneFxData skillFX = new RuneFxData("", "109011_1", "109019", 0);
+            _dt = new RuneSkillData(_id, buffData, FunctionType.Damage, DamageType.AttackPercent, 1f, 0f,
+                skillParam, skillFX);
+            BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
+
+            //添加 被动技能：进入关卡时触发
+            SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
+            PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
+                ConditionType.Reborn, aaa, _id);
+            BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+
+            BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
+        }
+
+        public override List<SubSkillBase> GetFirstSkillBase(CharacterBaseCtrl ctrl)
+        {
+            _dt.RuneFxData.Projectile = PlayerCtrl.LocalPlayerInstance.WponComponent.Wpon2FxName;
+
+            var subSkillList = new List<SubSkillBase>();
+            for (int i = 0; i < MgrNewMain.instance.Params.InitBladeCount; i++)
+            {
+                SubSkillBase subSkill;
+                subSkill = new SubSkillAround( i);
+
+                SkillTarget skillTarget = new SkillTarget(Vector3.zero, Vector3.zero, "0",
+                    (SkillTargetEnum)_dt.RuneFxData.SkillTarget);
+                subSkill.SetSkillTarget(skillTarget);
+
+                subSkill.Init(ctrl, _dt.SkillId, _dt.SkillId + "1");
+
+                subSkillList.Add(subSkill);
+                List<SkillTriggerBase> triggerList = new List<SkillTriggerBase>();
+                if (!string.IsNullOrEmpty(_dt.RuneFxData.FxSound))
+                {
+                    //要先播放音效再出特效，否则因为子弹速度特别快音效会被瞬间打断（受击音效默认加载了一个800ms的淡入淡出）
+                    triggerList.Add(new SkillTrigger_PlaySound(1, subSkill,
+                        new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay), _dt.RuneFxData.FxSound));
+                }
+
+                triggerList.Add(new SkillTrigger_PlayFx(2, subSkill,
+                    new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay), _dt.RuneFxData.Projectile,
+                    _dt.RuneFxData.Position, false, 0f, _dt.FxScale));
+
+                triggerList.Add(new SkillTrigger_PlayAround_FlyBullet_TurnBack(3, subSkill,
+                    new SkillTriggerCondition_Broadcast(subSkill.Notify), _dt.Speed, _dt.Distance,
+                    i * 360f / MgrNewMain.instance.Params.InitBladeCount,
+                    -1, BodyBips.None, 0f, true));
+                triggerList.Add(new SkillTrigger_CheckCollider(4, subSkill,
+                    new SkillTriggerCondition_Broadcast(subSkill.Notify), SkillCollider.OnTriggerType.EnterAndStay,
+                    new int[] { 12, 19, 20 }));
+                //敌人受击 
+                triggerList.Add(new SkillTrigger_Hit(5, subSkill, new SkillTriggerCondition_Broadcast(subSkill.Notify),
+                    _dt.DamageType, _dt.Damage, 999, _dt.RuneFxData.Hit, _dt.BuffList.ToArray(), _dt.RuneFxData.HitSound));
+
+                subSkill.SetTriggers(triggerList.ToArray());
+
+                subSkill.SkillPerf = new SkillPerfSpecial_NextSkill(subSkill);
+            }
+
+            return subSkillList;
+        }
+
+        public override SkillMain GetSkillMain(string ownerId)
+        {
+            CharacterBaseCtrl skillOwner = RoomDataManager.instance.GetGamePlayer(ownerId);
+            if (null != skillOwner)
+            {
+                SkillMainAround skillMain = new SkillMainAround
+                {
+                    AroundSkilType = AroundSkillType.WponInside
+                };
+                skillMain.Init(_dt.SkillId, GetFirstSkillBase(skillOwner));
+                return skillMain;
+            }
+
+            return null;
+        }
+    }
+} 

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+
+namespace SkillTrigger
+{
+	public class Passive_100044 : SkillConfigBase_Abs
+	{
+		public override void InitConfig()
+		{
+			_id = "100044";
+			BuffRuneData buffRune = new BuffRuneData();
+			PointerDt pointerDt = new PointerDt(PointerType.Appoint);
+			buffRune.SetFunctionBuff(new SkillEffect[]
+			{
+				new SkillEffect
+				{
+					buffTarget = SkillEffect.BuffTargetType.Atker,
+					effectType = SkillEffectType.BloodRage,
+					effectTime = -1.0f,
+					effectInterval = 0.2f,
+					effectValue = 0.5f,
+					buffProbability = 100f,
+					SuperpositionMax = 1,
+					FxName = string.Empty
+				}
+			});
+			RuneFxData runeFxData = new RuneFxData("", "", "", 0, 0, "", "0|0|0", 1, 1f);
+			_dt = new RuneSkillData(_id, buffRune, FunctionType.Function, DamageType.Fixed, 0, 0, pointerDt, runeFxData);
+			ParseSkillTxt.Instance.RuneSkillDic.Add(_id, _dt);
+
+			var condition = new SkillTriggerCondition_NoParam(100);
+			PassiveSkillConfig.PassiveConfigItem passive = new PassiveSkillConfig.PassiveConfigItem(ConditionType.Reborn, condition, _id);
+
+			ParseSkillTxt.Instance.PassiveSkillConfig.Dic.Add(_id, passive);
+			ParseSkillTxt.Instance.AddConfig(_id, this);
+		}
+		public override List<SubSkillBase> GetFirstSkillBase(CharacterBaseCtrl ctrl)
+		{
+			return SkillConfigTools.NormalPassiveProperty(_dt, ctrl);
+		}
+	}
+}
