@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using Controller;
-using Event_fungus;
-using Manager;
 
 public class BtnScaleMono : MonoBehaviour, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler{
 

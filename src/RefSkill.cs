@@ -4,7 +4,6 @@ using System;
 using UnityEngine.UI;
 using Newtonsoft.Json;
 using IO.Operations;
-using IO.Operations.Skill;
 
 [System.Serializable]
 public class RefSkill

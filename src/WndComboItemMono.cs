@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Manager;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class WndComboItemMono : BaseMono

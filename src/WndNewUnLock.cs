@@ -9,8 +9,6 @@ using DG.Tweening;
 using Pathfinding;
 using Newtonsoft.Json;
 
-using LitJson;
-using MeshExtension;
 
 public class WndNewUnLock : BaseWndSingleton<WndNewUnLock, WndNewUnLockMono>
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using MeshExtension;
 using System.Linq;
 
 public class WndNewWait : BaseWndSingleton<WndNewWait, WndNewWaitMono>

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using DG.Tweening;
 using UnityEngine.UI;
 using TMPro;
-using LitJson;
 
 public class WndNewRankItem : BaseSubWndItem<WndNewRankItemMono>
 {

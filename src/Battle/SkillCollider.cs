@@ -2,7 +2,7 @@ using DG.Tweening;
 using System;
 using UnityEngine;
 
-public class SkillCollider : MonoBehaviour
+public partial class SkillCollider : MonoBehaviour
 {
 	public struct ColliderInfo
 	{

@@ -60,7 +60,7 @@ public abstract class SkillComponentBase : SkillComponent_Abs
 		}
 	}
 
-	public override void AddSkill(string skillId, bool needAI)
+	public override void AddSkill(string skillId, bool needAI = false)
 	{
 		SkillEntityBase skillEntityBase = null;
 		if (skillId.Length > 6)

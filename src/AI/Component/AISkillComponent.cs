@@ -51,7 +51,7 @@ public class AISkillComponent : SkillComponentBase
             _skills.Add(skill);
             if (needAI)
             {
-                ((_ctrl.AiComponent as AIComponent_Player).AddSkill(skill as SkillEntity));
+                (_ctrl.AiComponent as AIComponent_Player).AddSkill(skill as SkillEntity);
             }
         }
         else

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class SkillTrigger_PlayWponFx : SkillTrigger_PlayFx
 {
-    public SkillTrigger_PlayWponFx(int index, SubSkillBase skillBase, SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime, bool relativeOffset = true) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
+    public SkillTrigger_PlayWponFx(int index, SubSkillBase skillBase, SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale = 1, float delayShowTime = 0, bool relativeOffset = true) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
     {
     }
 

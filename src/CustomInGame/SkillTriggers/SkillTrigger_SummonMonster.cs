@@ -1,7 +1,6 @@
 using System;
 using SkillTrigger;
 using UnityEngine;
-using Timer = CustomInGame.Timer;
 
 
 public class SkillTrigger_SummonMonster : SkillTriggerBase

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using melraRo.unity;
 using UnityEngine;
 
 namespace SkillTrigger
@@ -20,8 +19,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
                 _id,
                 buffData, 
-                RuneSkillData.FunctionType.Damage,
-				RuneSkillData.DamageType.AttackPercent,
+                FunctionType.Damage,
+				DamageType.AttackPercent,
                 1f,
                 999f,
                 pointDt, fxData);
@@ -80,8 +79,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData,
-				RuneSkillData.FunctionType.Damage,
-				RuneSkillData.DamageType.AttackPercent,
+				FunctionType.Damage,
+				DamageType.AttackPercent,
 				1f,
 				999f,
 				pointDt, fxData);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using melraRo.unity;
 using UnityEngine;
 
 namespace SkillTrigger
@@ -32,8 +31,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -81,8 +80,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -132,8 +131,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -184,8 +183,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -234,8 +233,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -297,8 +296,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -337,8 +336,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -401,8 +400,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);
@@ -453,8 +452,8 @@ namespace SkillTrigger
 			_dt = new RuneSkillData(
 				_id,
 				buffData, 
-				RuneSkillData.FunctionType.Function,	
-				RuneSkillData.DamageType.Fixed,	
+				FunctionType.Function,	
+				DamageType.Fixed,	
 				0,
 				0, 
 				pointDt, fxData);

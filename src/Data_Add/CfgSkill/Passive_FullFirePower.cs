@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using melraRo.unity;
-using SaveTimePosTool;
 using UnityEngine;
 
 namespace SkillTrigger
@@ -47,8 +45,8 @@ namespace SkillTrigger
 			RuneFxData fxData = new RuneFxData("", "109011", "109002", 0,0, "","0|0|0", 0, 1f);
 			_dt = new RuneSkillData("200019",
 				buffData, 
-				RuneSkillData.FunctionType.Damage,
-				RuneSkillData.DamageType.AttackPercent,
+				FunctionType.Damage,
+				DamageType.AttackPercent,
 				6,
 				0, 
 				pointDt, fxData);

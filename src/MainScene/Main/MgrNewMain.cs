@@ -1,13 +1,10 @@
 using System;
-using HealthyCode;
 using System.Collections;
 using System.Text;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using cfg;
-using BehaviorTree;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -267,7 +264,7 @@ public class MgrNewMain : MonoBehaviour
         header.Add("SignatureVerify", CommonFunction.UserMd5(timestamp + CommonFunction.md5Sign));
         var _bodyJson = JsonUtilityPlus.ToString(data);
         byte[] body = Encoding.UTF8.GetBytes(_bodyJson); //写主体body
-        string url = "http://203.0.113.10:9966/Offine/SetLeaderboard5.ashx";
+        string url = ServerConfig.LeaderboardUrl + "/Offine/SetLeaderboard5.ashx";
         StartCoroutine(CommonFunction.Post(url, body, header,null));
     }
 
@@ -289,7 +286,7 @@ public class MgrNewMain : MonoBehaviour
         header.Add("SignatureVerify", CommonFunction.UserMd5(timestamp + CommonFunction.md5Sign));
         var _bodyJson = JsonUtilityPlus.ToString(data);
         byte[] body = Encoding.UTF8.GetBytes(_bodyJson); //写主体body
-        string url = "http://203.0.113.10:9966/Offine/SetLeaderboard3.ashx";
+        string url = ServerConfig.LeaderboardUrl + "/Offine/SetLeaderboard3.ashx";
         StartCoroutine(CommonFunction.Post(url, body, header,null));
     }
 

@@ -114,7 +114,7 @@ public class WndNewRank : BaseWndSingleton<WndNewRank, WndNewRankMono>
         headers["charset"] = "utf-8";
         headers.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
 
-        string url = "http://203.0.113.10:9966/Offine/GetLeaderboard4.ashx";
+        string url = ServerConfig.LeaderboardUrl + "/Offine/GetLeaderboard4.ashx";
 
         mono.StartCoroutine(CommonFunction.Post(url, null, headers, (s) =>
         {
@@ -172,7 +172,7 @@ public class WndNewRank : BaseWndSingleton<WndNewRank, WndNewRankMono>
         headers["charset"] = "utf-8";
         headers.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
 
-        string url = "http://203.0.113.10:9966/Offine/GetLeaderboard3.ashx";
+        string url = ServerConfig.LeaderboardUrl + "/Offine/GetLeaderboard3.ashx";
 
         mono.StartCoroutine(CommonFunction.Post(url, null, headers, (s) =>
         {

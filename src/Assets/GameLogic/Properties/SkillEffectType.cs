@@ -78,6 +78,8 @@ public enum SkillEffectType
     IgnoreCheckDis = 76,
     AddGold = 77,
     ImmuneLimitMoveBuff = 78,
+    AddBulletNum = 79,
+    AddPGE = 80,
     OtherAddDamage1 = 81,
     OtherAddDamage2 = 82,
     KillEnemyAddAtk = 83,

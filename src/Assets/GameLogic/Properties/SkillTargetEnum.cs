@@ -5,4 +5,6 @@ public enum SkillTargetEnum
     Teammate = 2,
     SeldAndTeammate = 3,
     All = 4,
+    SelfOutCenter = 5,
+    Emeny = Enemy,
 }

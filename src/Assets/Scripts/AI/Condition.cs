@@ -19,6 +19,8 @@ namespace AI
         WaitPublicCD = 13, //公共CD
         SummonNumLimit = 14, //召唤生物条件
         PlayerState = 15, //检查玩家状态
+        RobotCanAttack = 16, //机器人可以攻击
+        OtherDistance = 17, //与其他角色的距离
     }
 }
 #endregion

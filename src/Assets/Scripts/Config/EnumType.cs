@@ -38,4 +38,5 @@ public  enum TimeDelegateType
         UIShareTime,
 
         CommonTimeEvent,
+        TYPE_MAX,
 	}

@@ -16,6 +16,17 @@ public class SkillPanelBase : MonoBehaviour
         _passivePoint++;
     }
 
+    public void OnOpen(bool isTest = false, bool isNeedShow = true)
+    {
+        if (isNeedShow)
+        {
+            OnOpen(isTest);
+            return;
+        }
+        _isTest = isTest;
+        _passivePoint++;
+    }
+
     public virtual PassiveData[] GetPassives(int resultCount = 3)
     {
         return null;

@@ -132,7 +132,7 @@ public class WndSelectLevel : BaseWndSingleton<WndSelectLevel, WndSelectLevelMon
 
 
         lstReward.Clear();
-        int[] rewards = BaseRefDataSingleton<RefLevelList, LevelData>.Instance.GetChapterRewards((int)obj);
+        int[] rewards = BaseRefDataSingleton<RefLevelList, LevelData>.Instance.GetChapterRewards((int)obj).ToArray();
         foreach (var reward in rewards)
         {
             var equip = BaseRefDataSingleton<RefEquipList, EquipData>.Instance.Get(reward);

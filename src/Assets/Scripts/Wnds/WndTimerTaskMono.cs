@@ -128,7 +128,7 @@ public class WndItemTimerTaskMono : MonoBehaviour
 			CommonFunction.SetObjActive(btnRecvTask, state: false);
 			CommonFunction.SetObjActive(btnRecvReward, state: true);
 			CommonFunction.SetObjActive(slider.gameObject, state: false);
-			BaseWndSingleton<WndTimerTask, WndTimerTaskMono>.Instance.UpdateTaskState(state: true, Data.Id);
+			BaseWndSingleton<WndTimerTask, WndTimerTaskMono>.Instance.UpdateTaskState(true, Data.Id);
 			modelCtrl.SetState(1);
 		}
 		else
@@ -289,7 +289,7 @@ public class WndItemTimerTaskMono : MonoBehaviour
 			info.Cooling = info.CheckCooling();
 			info.Time = 0L;
 			isCooling = info.Cooling;
-			BaseWndSingleton<WndTimerTask, WndTimerTaskMono>.Instance.UpdateTaskState(state: false, Data.Id);
+			BaseWndSingleton<WndTimerTask, WndTimerTaskMono>.Instance.UpdateTaskState(false, Data.Id);
 			lastTime = -1;
 			if (Data.Num >= 14400)
 			{
@@ -323,7 +323,7 @@ public class WndItemTimerTaskMono : MonoBehaviour
 
 	public void SetModel(int pos)
 	{
-		modelRenderer = UIModelRenderer.Create(goRenderTexture, 600, 400, 1f, canControl: false);
+		modelRenderer = UIModelRenderer.Create(goRenderTexture, 600, 400, 1f, false);
 		modelCtrl.SetPos(pos);
 		BaseMgrSingleton<MgrModel>.Instance.GetModelObj(modelCtrl.Data.Name, delegate (UiModelItem item)
 		{

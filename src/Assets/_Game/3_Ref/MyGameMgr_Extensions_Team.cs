@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Buffer.Server.Protocol;
 using ALTATIA.Tools;
 
 public class MyGameMgr_Extensions_Team : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-using TimerSystem;
+using static TimerSystem;
 
 public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
 {
@@ -16,7 +16,7 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
     protected TimerBase _timer;
     protected bool _relativeOffset;
 
-    public SkillTrigger_PlayFx(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime, bool relativeOffset = true)
+    public SkillTrigger_PlayFx(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget = false, float lifeTime = 0, float fxScale = 1, float delayShowTime = 0, bool relativeOffset = true)
         : base(index, skillBase, condition)
     {
         this._fxName = fxName;

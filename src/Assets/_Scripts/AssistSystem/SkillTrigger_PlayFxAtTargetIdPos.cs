@@ -1,5 +1,5 @@
 using DG.Tweening;
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 
 public class SkillTrigger_PlayFxAtTargetIdPos : SkillTrigger_PlayFx

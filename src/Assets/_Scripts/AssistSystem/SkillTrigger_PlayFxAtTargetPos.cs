@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SkillTrigger_PlayFxAtTargetPos : SkillTrigger_PlayFx
 {
-    public SkillTrigger_PlayFxAtTargetPos(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime, bool relativeOffset = true) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
+    public SkillTrigger_PlayFxAtTargetPos(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime = 0, bool relativeOffset = true) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
     {
         this._relativeOffset = false;
     }

@@ -1,11 +1,11 @@
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 
 public class SkillTrigger_PlayFxBySearchType : SkillTrigger_PlayFx
 {
     protected bool _ignoreRepeat;
 
-    public SkillTrigger_PlayFxBySearchType(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime, bool relativeOffset = true, bool ignoreRepeat = false) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
+    public SkillTrigger_PlayFxBySearchType(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime = 0, bool relativeOffset = true, bool ignoreRepeat = false) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
     {
         this._ignoreRepeat = ignoreRepeat;
     }

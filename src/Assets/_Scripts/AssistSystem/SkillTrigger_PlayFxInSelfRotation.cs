@@ -13,13 +13,13 @@ public class SkillTrigger_PlayFxInSelfRotation : SkillTrigger.SkillTriggerBase
     protected bool _useBulletPoint;
     protected bool _useFinish;
 
-    public SkillTrigger_PlayFxInSelfRotation(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, float lifeTime, Vector3 offset, bool relative, bool addToTarget, Vector3 scale, bool needFinish = true, bool useBulletPoint = false) : base(index, subSkillBase, condition)
+    public SkillTrigger_PlayFxInSelfRotation(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, float lifeTime, Vector3 offset = default, bool relative = false, bool addToTarget = false, Vector3? scale = null, bool needFinish = true, bool useBulletPoint = false) : base(index, subSkillBase, condition)
     {
         this._isAddToTarget = addToTarget;
         this._lifeTime = lifeTime;
         this._fxOffset = offset;
         this._fxName = fxName;
-        this._scale = scale;
+        this._scale = scale ?? Vector3.one;
         this._relative = relative;
         this._useBulletPoint = useBulletPoint;
         _useFinish = needFinish;

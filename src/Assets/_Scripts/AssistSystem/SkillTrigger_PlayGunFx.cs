@@ -1,9 +1,9 @@
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 
 public class SkillTrigger_PlayGunFx : SkillTrigger_PlayFx
 {
-    public SkillTrigger_PlayGunFx(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime, bool relativeOffset = true) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
+    public SkillTrigger_PlayGunFx(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, string fxOffset, bool isAddToTarget, float lifeTime, float fxScale, float delayShowTime = 0, bool relativeOffset = true) : base(index, skillBase, condition, fxName, fxOffset, isAddToTarget, lifeTime, fxScale, delayShowTime, relativeOffset)
     { }
 
     protected override void CreateFx(Vector3 initPos)

@@ -6,7 +6,7 @@ public class SkillTrigger_PlaySound : SkillTrigger.SkillTriggerBase
     private float _volPercent;
     private MgrMusic.SoundType _type;
 
-    public SkillTrigger_PlaySound(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string soundName, float volPercent, MgrMusic.SoundType type)
+    public SkillTrigger_PlaySound(int index, SubSkillBase skillBase, SkillTrigger.SkillTriggerConditionBase condition, string soundName, float volPercent = 1, MgrMusic.SoundType type = MgrMusic.SoundType.Sound2D)
         : base(index, skillBase, condition)
     {
         this._soundName = soundName;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 
 [RequireComponent(typeof(MeshRenderer), typeof(MeshFilter))]
 public abstract class DrawMeshBase : MonoBehaviour

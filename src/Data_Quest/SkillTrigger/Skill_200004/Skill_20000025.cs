@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using MgrMusic;
-using SkillCollider;
+using static MgrMusic;
+using static SkillCollider;
 using SkillTrigger;
 using UnityEngine;
 public class Skill_20000025 : SkillConfigBase_Abs {
@@ -44,7 +44,7 @@ public class Skill_20000025 : SkillConfigBase_Abs {
         PointerDt pointerDt = new PointerDt(global::PointerType.Fly, 200, 30);
         RuneFxData fxData = new RuneFxData("", "SB3_001", "109019", 0, 0, "Skill3");
         fxData.HitCount = 999;
-        _dt = new RuneSkillData(_id, null, (FunctionType)SkillTrigger.FunctionType.Damage, DamageType.AttackPercent, 2, 10, pointerDt, fxData);
+        _dt = new RuneSkillData(_id, null, (FunctionType)FunctionType.Damage, DamageType.AttackPercent, 2, 10, pointerDt, fxData);
         _dt.SetCameraShake(GameCamera.SkillShakeType.Fire, 0.1f, 0.2f, 0.3f);
         ParseSkillTxt.Instance.RuneSkillDic.Add(_id, _dt);
         // 跨文件更改写在这里

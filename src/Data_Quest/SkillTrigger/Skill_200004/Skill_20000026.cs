@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using MgrMusic;
-using SkillCollider;
+using static MgrMusic;
+using static SkillCollider;
 using SkillTrigger;
 using UnityEngine;
 public class Skill_20000026 : SkillConfigBase_Abs {
@@ -56,7 +56,7 @@ public class Skill_20000026 : SkillConfigBase_Abs {
         PointerDt pointerDt = new PointerDt(global::PointerType.Fly, 100, 60);
         RuneFxData fxData = new RuneFxData("", "SB1_001", "", 0, 0, "Skill3");
         fxData.HitCount = 999;
-        _dt = new RuneSkillData(_id, null, (FunctionType)SkillTrigger.FunctionType.Damage, DamageType.AttackPercent, 5, 3, pointerDt, fxData);
+        _dt = new RuneSkillData(_id, null, (FunctionType)FunctionType.Damage, DamageType.AttackPercent, 5, 3, pointerDt, fxData);
         _dt.SearchType = RuneSkillData.SearchEnemyType.Random;
         ParseSkillTxt.Instance.RuneSkillDic.Add(_id, _dt);
         // 跨文件更改写在这里

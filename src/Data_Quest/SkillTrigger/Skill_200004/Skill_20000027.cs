@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using MgrMusic;
-using SkillCollider;
+using static MgrMusic;
+using static SkillCollider;
 using SkillTrigger;
 using UnityEngine;
 public class Skill_20000027 : SkillConfigBase_Abs {
@@ -41,7 +41,7 @@ public class Skill_20000027 : SkillConfigBase_Abs {
         PointerDt pointerDt = new PointerDt(global::PointerType.Fly, 60, 150);
         RuneFxData fxData = new RuneFxData("", "SB4_001", "109019", 0, 0, "Skill3", "0|0|0", 0, 2f);
         fxData.HitCount = 999;
-        _dt = new RuneSkillData(_id, null, (FunctionType)SkillTrigger.FunctionType.Damage, DamageType.AttackPercent, 5, 25, pointerDt, fxData);
+        _dt = new RuneSkillData(_id, null, (FunctionType)FunctionType.Damage, DamageType.AttackPercent, 5, 25, pointerDt, fxData);
         _dt.SetCameraShake(GameCamera.SkillShakeType.Hit, 0, 0.4f, 0.3f);
         _dt.SearchType = RuneSkillData.SearchEnemyType.Random;
         ParseSkillTxt.Instance.RuneSkillDic.Add(_id, _dt);

@@ -19,17 +19,17 @@ namespace SkillTrigger
         protected CharacterBaseCtrl _target;
         protected BodyBips _body;
 
-        public SkillTrigger_Hit(int index, SubSkillBase subSkill, SkillTriggerConditionBase condition, DamageType damageType, float damage, int hitCount, string hitFxName, SkillEffect[] buffList, string hitSound, BodyBips body = BodyBips.BodyEffectRoot)
+        public SkillTrigger_Hit(int index, SubSkillBase subSkill, SkillTriggerConditionBase condition, DamageType damageType, float damage, int hitCount, string hitKey, SkillEffect[] buffs = null, string hitSound = "", BodyBips body = BodyBips.BodyEffectRoot)
             : base(index, subSkill, condition)
         {
             _damageType = damageType;
             _damage = damage;
             _hitCount = hitCount;
-            _buffList = buffList;
-            _hitFxName = hitFxName.Trim();
+            _buffList = buffs ?? new SkillEffect[0];
+            _hitFxName = hitKey.Trim();
             _hitSound = hitSound;
 
-            _subSkill.Notify.add((ushort)SkillCollider.ColliderMsgId.ReceiveHit, ReceiveHit);
+            _subSkill.Notify.add<Collider, Vector3, SkillCollider.OnTriggerType>((ushort)SkillCollider.ColliderMsgId.ReceiveHit, ReceiveHit);
 
             _dt = BaseMgrSingleton<ParseSkillTxt>.Instance.GetRuneSkillData(SubSkill.MainSkillId);
 
@@ -49,7 +49,7 @@ namespace SkillTrigger
         {
             base.End();
 
-            _subSkill.Notify.release((ushort)SkillCollider.ColliderMsgId.ReceiveHit, ReceiveHit);
+            _subSkill.Notify.release<Collider, Vector3, SkillCollider.OnTriggerType>((ushort)SkillCollider.ColliderMsgId.ReceiveHit, ReceiveHit);
         }
         #endregion
 

@@ -1,1 +1,1 @@
-namespace SkillTrigger.Buff{public class BuffRemoveSpecialSkillBuff:BuffBase{public override void StartLogic(){base.StartLogic();int i=0;for(int count=GCCommon.BaseMgrSingleton<ParseSkillTxt>.Instance.GetRuneSkillData(_info.effectValue.ToString()).BuffList.Count;i<count;i++){}}}}
+namespace SkillTrigger.Buff{public class BuffRemoveSpecialSkillBuff:BuffBase{public override void StartLogic(){base.StartLogic();int i=0;for(int count=BaseMgrSingleton<ParseSkillTxt>.Instance.GetRuneSkillData(_info.effectValue.ToString()).BuffList.Count;i<count;i++){}}}}

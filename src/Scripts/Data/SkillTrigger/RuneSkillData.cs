@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class RuneSkillData
+public class RuneSkillData : RuneData
 {
     public enum SearchEnemyType
     {

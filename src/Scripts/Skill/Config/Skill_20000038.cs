@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Utils;
 using static SkillTrigger.ParseSkillTxt;
 
 public class Skill_20000038 : SkillTrigger.SkillConfigBase_Abs

@@ -7,7 +7,7 @@ public class SkillTrigger_PlayAround_Gun : SkillTrigger_PlayAround_Fly
     private Vector2 _randomCd = new Vector2(0.25f,0.5f);
     private RuneSkillData _dt;
     private float _stopTime = 0.3f;
-	public SkillTrigger_PlayAround_Gun(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed, float radius, float startAngle, int forward, BodyBips bodyBip, float angleOffset = -20, bool hide = true)
+	public SkillTrigger_PlayAround_Gun(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed, float radius, float startAngle, int forward, BodyBips bodyBip = BodyBips.None, float angleOffset = -20, bool hide = true)
 		: base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
 	{
         _dt = SkillTrigger.ParseSkillTxt.Instance.GetRuneSkillData(SubSkill.MainSkillId);
@@ -116,9 +116,9 @@ public class SkillTrigger_PlayAround_Gun : SkillTrigger_PlayAround_Fly
         _curTime = 0;
     }
 
-    protected override void SetBlateAngle(bool fly)
+    protected override void SetBlateAngle(bool isFly)
     {
-        if (fly)
+        if (isFly)
         {
             if (_forward == 1)
             {

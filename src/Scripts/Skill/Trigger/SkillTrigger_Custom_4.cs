@@ -69,7 +69,7 @@ public class SkillTrigger_PlayAround_Longer : SkillTrigger_PlayAround
         _subSkill.Fx.transform.rotation = _fxRot;
     }
 
-    protected override void SetBlateAngle(bool fly)
+    protected override void SetBlateAngle(bool isFly)
     {
         if (_forward == 1)
         {

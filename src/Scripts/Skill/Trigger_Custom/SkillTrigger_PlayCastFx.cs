@@ -1,4 +1,3 @@
-using Apt.Structs;
 using UnityEngine;
 
 public class SkillTrigger_PlayCastFx : SkillTrigger.SkillTriggerBase
@@ -35,7 +34,7 @@ public class SkillTrigger_PlayCastFx : SkillTrigger.SkillTriggerBase
 
     private bool _justFollow;
 
-	public SkillTrigger_PlayCastFx(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, Vector3 fxOffset,bool isAddToTarget,float fxScale,bool justFollow,bool relativeOffset = true)
+	public SkillTrigger_PlayCastFx(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName, Vector3 fxOffset = default,bool isAddToTarget = false,float fxScale = 1,bool justFollow = false,bool relativeOffset = true)
 		: base(index, subSkillBase, condition)
 	{
         _fxName = fxName;

@@ -1,5 +1,4 @@
 using SkillTrigger;
-using SkillTrigger.BehaviorTree;
 using UnityEngine;
 
 namespace SkillTrigger

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using App;
 using ACTBATTLE;
 
 #region 通用技能工具
@@ -413,16 +412,16 @@ public class SkillTools
     /// </summary>
     /// <param name="atker">谁释放</param>
     /// <returns>随机目标</returns>
-    public static CharacterBaseCtrl GetSkillTarget_Random(CharacterBaseCtrl atker, Vector3 pos, SkillTargetEnum targetType, bool ignoreRepeat, float range, CharacterBaseCtrl[] removePlayers = null)
+    public static CharacterBaseCtrl GetSkillTarget_Random(CharacterBaseCtrl atker, Vector3 pos, SkillTargetEnum targetType, bool ignoreRepeat, float range = 999, CharacterBaseCtrl[] omit = null)
     {
         List<PlayerPrivateData> playerList = RoomDataManager.instance.GetPlayersBySkillTarget(atker.ppData.TeamID, atker.OwnerID, targetType, ignoreRepeat);
-        if (removePlayers != null)
+        if (omit != null)
         {
-            for (int i = 0, cnt = removePlayers.Length; i < cnt; ++i)
+            for (int i = 0, cnt = omit.Length; i < cnt; ++i)
             {
-                if (null != removePlayers[i])
+                if (null != omit[i])
                 {
-                    playerList.Remove(removePlayers[i].ppData);
+                    playerList.Remove(omit[i].ppData);
                 }
             }
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GlobalConfig;
-using LitJson;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;

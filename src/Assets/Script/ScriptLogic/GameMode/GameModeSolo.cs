@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using GlobalConfig;
-using LitJson;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;

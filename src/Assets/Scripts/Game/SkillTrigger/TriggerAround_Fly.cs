@@ -10,7 +10,7 @@ public class SkillTrigger_PlayAround_Fly : SkillTrigger_PlayAround
 
 	protected float _flyBackTime = 0.15f;
 
-	public SkillTrigger_PlayAround_Fly(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed, float radius, float startAngle, int forward, BodyBips bodyBip, float angleOffset = -20f, bool hide = true)
+	public SkillTrigger_PlayAround_Fly(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed, float radius, float startAngle, int forward = 1, BodyBips bodyBip = BodyBips.None, float angleOffset = -20f, bool hide = true)
 		: base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
 	{
 		_subSkill.Notify.add<bool>(129, Fly);
@@ -285,7 +285,7 @@ public class SkillTrigger_PlayAround_FlyBullet_TurnBack : SkillTrigger_PlayAroun
 
 	private float _flyBackTime = 0.4f;
 
-	public SkillTrigger_PlayAround_FlyBullet_TurnBack(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed, float radius, float startAngle, int forward, BodyBips bodyBip, float angleOffset = -20f, bool hide = true)
+	public SkillTrigger_PlayAround_FlyBullet_TurnBack(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed, float radius, float startAngle, int forward = 1, BodyBips bodyBip = BodyBips.None, float angleOffset = -20f, bool hide = true)
 		: base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
 	{
 		_subSkill.Notify.add<bool>(129, Fly);

@@ -33,7 +33,7 @@ public class Skill_20000072 : SkillConfigBase_Abs
             new SkillTrigger_DiveInOrOut(triggerIndex++, skill, new SkillTriggerCondition_Time(), true,((Component) ctrl).gameObject.layer),
             new SkillTrigger_PlayFx(triggerIndex++, skill, new SkillTriggerCondition_Time(),
                 _dt.RuneFxData.Projectile,
-                _dt.RuneFxData.Position, default, 0.4f, _dt.RuneFxData.FxScale, hasDirection:true),
+                _dt.RuneFxData.Position, default, 0.4f, _dt.RuneFxData.FxScale, relativeOffset:true),
             new SkillTrigger_AimTarget(triggerIndex++, skill, new SkillTriggerCondition_Time(), true, false, default, true),
         });
 

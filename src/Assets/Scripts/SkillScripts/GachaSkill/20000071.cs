@@ -33,7 +33,7 @@ public class Skill_20000071 : SkillConfigBase_Abs
             new SkillTrigger_DiveInOrOut(triggerIndex++, skill, new SkillTriggerCondition_AnimaFinish(ctrl,"Hide"), false,((Component) ctrl).gameObject.layer),
             new SkillTrigger_PlayFx(triggerIndex++, skill, new SkillTriggerCondition_AnimaFinish(ctrl, "DiveIn"),
                 _dt.RuneFxData.Projectile,
-                _dt.RuneFxData.Position, default, 0.8f, _dt.RuneFxData.FxScale,hasDirection:true),
+                _dt.RuneFxData.Position, default, 0.8f, _dt.RuneFxData.FxScale,relativeOffset:true),
         });
 
         skill.SkillPerf = new SkillPerf_NextSkill(skill);

@@ -5,6 +5,7 @@ namespace SkillTrigger
         Ready,
         Running,
         End,
+        Initing = Ready,
     }
 
     public enum TriggerType

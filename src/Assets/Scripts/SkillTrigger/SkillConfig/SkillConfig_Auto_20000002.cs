@@ -20,7 +20,7 @@ public class SkillConfig_TiaoYue : SkillConfigBase_Abs
             (SkillTargetEnum)_dt.RuneFxData.SkillTarget));
 
         int index = 1;
-        subSkill.SetTriggers(new[]
+        subSkill.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_AttackMoveHolding(index++, subSkill, new SkillTriggerCondition_Time(0)),
             new SkillTrigger_PlaySound(index++, subSkill, new SkillTriggerCondition_Time(_dt.RuneFxData.Delay),
@@ -42,7 +42,7 @@ public class SkillConfig_TiaoYue : SkillConfigBase_Abs
 
         int index2 = 1;
         var timing = 0f;
-        subSkill2.SetTriggers(new[]
+        subSkill2.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlaySound(index2++, subSkill2, new SkillTriggerCondition_Time(timing), ""),
             new SkillTrigger_PlayFx(index2++, subSkill2, new SkillTriggerCondition_Time(timing), "109026_1", "0|0|0",
@@ -66,7 +66,7 @@ public class SkillConfig_TiaoYue : SkillConfigBase_Abs
 
             s.Init(ctrl, _dt.SkillId, _dt.SkillId + "3");
             s.SetSkillTarget(new SkillTarget(v, Vector3.zero, "0", SkillTargetEnum.Enemy));
-            s.SetTriggers(new[]
+            s.SetTriggers(new SkillTriggerBase[]
             {
                 new SkillTrigger_PlaySound(index2++, s, new SkillTriggerConditionBase(), ""),
                 new SkillTrigger_PlayFx(index2++, s, new SkillTriggerConditionBase(), "109026_2", "0|0|0", false,

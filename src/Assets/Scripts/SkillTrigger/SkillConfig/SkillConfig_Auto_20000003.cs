@@ -20,7 +20,7 @@ public class SkillConfig_GuaiWuDanMu : SkillConfigBase_Abs
             (SkillTargetEnum) _dt.RuneFxData.SkillTarget));
 
         int index = 1;
-        subSkill.SetTriggers(new[]
+        subSkill.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_AttackMoveHolding(index++, subSkill, new SkillTriggerCondition_Time(0)),
             new SkillTrigger_PlaySound(index++, subSkill, new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay),

@@ -19,7 +19,7 @@ public class SkillConfig_SiWangFenLie : SkillConfigBase_Abs
         subSkill.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero, "0", (SkillTargetEnum) _dt.RuneFxData.SkillTarget));
 
         int index = 1;
-        subSkill.SetTriggers(new[]
+        subSkill.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_AttackMoveHolding(index++, subSkill, new SkillTriggerCondition_Time(0.0f)),
             new SkillTrigger_PlaySound(index++, subSkill, new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay),

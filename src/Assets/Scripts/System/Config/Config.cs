@@ -1,4 +1,3 @@
-using com.ootii.Messages;
 using Newtonsoft.Json;
 using System.Text;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GCloud;
 using SkillTrigger.HitParam;
 using System;
 

@@ -6,7 +6,7 @@ namespace SkillTrigger
     {
         int _probability;
 
-        public SkillTriggerCondition_NoParam(int probability)
+        public SkillTriggerCondition_NoParam(int probability = 100)
         {
             _probability = probability;
         }

@@ -6,7 +6,7 @@ namespace SkillTrigger
     {
         float _time, _startTime;
 
-        public SkillTriggerCondition_Time(float time)
+        public SkillTriggerCondition_Time(float time = 0)
         {
             _startTime = time;
         }

@@ -10,9 +10,9 @@ namespace SkillTrigger
         public SkillTrigger_Hit_ChangeDmg(int index, SubSkillBase subSkill,
                     SkillTriggerConditionBase condition, DamageType damageType,
                     float damage, int hitCount,
-                    string hitFxName, SkillEffect[] buffList, string hitSound,float addDmg)
+                    string hitKey, SkillEffect[] buffs, string hitSound,float addDmg = 2f)
                      : base(index, subSkill, condition, damageType,
-                    damage, hitCount, hitFxName, buffList, hitSound, BodyBips.BodyEffectRoot)
+                    damage, hitCount, hitKey, buffs, hitSound, BodyBips.BodyEffectRoot)
         {
             _backupDmg = damage;
             _addDmg = addDmg;

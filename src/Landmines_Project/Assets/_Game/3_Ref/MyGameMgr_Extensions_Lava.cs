@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Buffer.Server.Protocol;
 
 public class MyGameMgr_Extensions_Lava : MonoBehaviour
 {

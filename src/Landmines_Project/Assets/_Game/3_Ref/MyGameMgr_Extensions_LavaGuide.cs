@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Buffer.Server.Protocol;
-using ALTATIA.Tools;
 
 public class MyGameMgr_Extensions_LavaGuide : MyGameMgr_Extensions_Normal
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Buffer.Server.Protocol;
-using ALTATIA.Tools;
-using MMFramework;
 
 public class MyGameMgr_Extensions_Normal : MonoBehaviour
 {

@@ -1,5 +1,3 @@
-using Assets.Scripts.Enum;
-using PEMath;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 using System;
-using SSUIWidget;
-using UnityEngine.Profiling;
 
 public class McDebugCheat : MonoBehaviour
 {

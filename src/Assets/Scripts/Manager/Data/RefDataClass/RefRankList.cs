@@ -91,7 +91,7 @@ public class RefRank
 }
 
 [System.Serializable]
-public class RefNewRank
+public class RefNewRank : RefPlayerRankItem
 {
     public int itemId;
     public string displayName;

@@ -84,7 +84,7 @@ public class RuneFxData
     private string fxSound;
 
     private string hitSound;
-    public RuneFxData(string cast, string projectile, string hit, float delay, float fxDelay, string animation, string position, int skillTarget, float fxScale = 1f)
+    public RuneFxData(string cast, string projectile, string hit, float delay, float fxDelay = 0, string animation = "", string position = "0|0|0", int skillTarget = 0, float fxScale = 1f)
     {
         this.cast = cast;
         this.projectile = projectile;

@@ -36,7 +36,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList> {
             RefSkill temp = refList[i];
             if (temp != null) {
                 if (temp.skillType == MySkillType.ACTIVE) {
-                    if (_skillTag == SkillTag.NONE || temp.skillTag.Contains(_skillTag.ToString())) {
+                    if (_skillTag == SkillTag.All || temp.skillTag.Contains(_skillTag.ToString())) {
                         temp.SortNum = GetSortNum(temp);
                         tempList.Add(temp);
                     }
@@ -52,7 +52,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList> {
         for (int i = 0; i < refList.Count; i++) {
             RefSkill temp = refList[i];
             if (temp != null) {
-                if (_activeType == SkillActiveType.None || _activeType == temp.skillActiveType) {
+                if (_activeType == SkillActiveType.NONE || _activeType == temp.skillActiveType) {
                     if (temp.skillType == MySkillType.ACTIVE) {
                         tempList.Add(temp);
                         temp.SortNum = GetSortNum(temp);

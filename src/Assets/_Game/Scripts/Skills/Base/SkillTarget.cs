@@ -47,7 +47,7 @@ public class SkillTarget
 
     public Vector3 TargerPos { get; set; }
 
-    public SkillTarget(Vector3 startEuler, Vector3 pos, string targetId, SkillTargetEnum targetType, bool relativeEuler)
+    public SkillTarget(Vector3 startEuler, Vector3 pos, string targetId = "0", SkillTargetEnum targetType = SkillTargetEnum.Enemy, bool relativeEuler = false)
     {
         _startEuler = startEuler;
         _startPos = pos;

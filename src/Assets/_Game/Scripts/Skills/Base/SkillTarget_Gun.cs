@@ -5,7 +5,7 @@ public class SkillTarget_Gun : SkillTarget
     public Transform FxParent;
 
     public SkillTarget_Gun(Vector3 startEuler, Vector3 pos, string targetId, SkillTargetEnum targetType,
-        bool relativeEuler, Transform trans)
+        bool relativeEuler = false, Transform trans = null)
         : base(startEuler, pos, targetId, targetType, relativeEuler)
     {
         _startEuler = startEuler;

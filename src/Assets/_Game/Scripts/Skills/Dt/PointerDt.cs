@@ -19,7 +19,7 @@ public class PointerDt
         get { return _distance; }
     }
 
-    public PointerDt(PointerType type, float speed, float distance)
+    public PointerDt(PointerType type, float speed = 0, float distance = 0)
     {
         _type = type;
         _speed = speed;

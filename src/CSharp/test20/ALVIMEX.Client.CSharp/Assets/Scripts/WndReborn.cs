@@ -1,5 +1,4 @@
 using TMPro;
-using TimerSystem;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,7 +14,7 @@ public class WndReborn : MonoBehaviour
 	public TextMeshProUGUI txtExit_Language;
 	
 	private int _countDown;
-	private Timer _timer;
+	private TimerSystem.Timer _timer;
 
 	void Start ()
 	{
@@ -52,7 +51,7 @@ public class WndReborn : MonoBehaviour
 		// 倒计时
 		_countDown = 8;
 		CountDownTxt.text = _countDown.ToString();
-		_timer = new Timer();
+		_timer = new TimerSystem.Timer();
 		_timer.lifeTime = 8*1000;
 		_timer.interval = 1*1000;
 		_timer.intervalCallback = (int dt)=>
@@ -61,14 +60,14 @@ public class WndReborn : MonoBehaviour
 			CountDownTxt.text = _countDown.ToString();
 		};
 		_timer.callback = ExitToMainUI;
-		TimerSystem.TimerSystem.Inst.AddModeTimer(_timer);
+		TimerSystem.Inst.AddModeTimer(_timer);
 	}
 	
 	private void OnRebornForAds(GameObject go)
 	{
 		if (LaunchManager.instance.gameRoomCanReviveForAdsNum > 0)
 		{
-			TimerSystem.TimerSystem.Inst.Remove(_timer);
+			TimerSystem.Inst.Remove(_timer);
 			
 			MyGameManager.Instance.LookAds = true;
 			AdsManager.instance.ShowRewardVideo(ADType.Ads_Combat_Revive, () =>
@@ -94,7 +93,7 @@ public class WndReborn : MonoBehaviour
 			
 			PlayerCtrl.LocalPlayerInstance.Reborn();
 			
-			TimerSystem.TimerSystem.Inst.Remove(_timer);
+			TimerSystem.Inst.Remove(_timer);
 
 			// 关闭自己
 			gameObject.SetActive(false);

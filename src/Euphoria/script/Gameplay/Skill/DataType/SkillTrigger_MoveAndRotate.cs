@@ -1,4 +1,3 @@
-using DeliciousUtils;
 using System;
 using UnityEngine;
 

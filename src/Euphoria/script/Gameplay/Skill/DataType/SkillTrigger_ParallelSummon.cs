@@ -1,7 +1,5 @@
-using DeliciousUtils;
 using System;
 using UnityEngine;
-using URuntimeData;
 
 public class SkillTrigger_ParallelSummon : SkillTrigger.SkillTriggerBase
 {

@@ -70,10 +70,10 @@ public class SkillTrigger_PlayAround : SkillTrigger.SkillTriggerBase
     /// <summary>
     /// 弦月刀角度改变 fly:true飞行状态 fly false奔跑状态   避免bip骨骼变化
     /// </summary>
-    protected virtual void SetBlateAngle(bool fly)
+    protected virtual void SetBlateAngle(bool isFly)
     {
         Vector3 angle;
-        if (fly)
+        if (isFly)
         {
             angle = _subSkill.Fx.transform.GetChild(0).localEulerAngles;
             angle.y = 0;

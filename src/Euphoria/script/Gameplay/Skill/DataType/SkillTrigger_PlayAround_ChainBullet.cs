@@ -1,4 +1,3 @@
-using App.Notify;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,7 +18,7 @@ public class SkillTrigger_PlayAround_ChainBullet : SkillTrigger_PlayAround_Fly
     private Vector3 _dir;
 
     public SkillTrigger_PlayAround_ChainBullet(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed,
-        float radius, float startAngle, int forward, BodyBips bodyBip, float angleOffset = OutsideAngle, bool hide = true) : base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
+        float radius, float startAngle, int forward = 1, BodyBips bodyBip = BodyBips.None, float angleOffset = OutsideAngle, bool hide = true) : base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
     {
         _subSkill.Notify.add<Collider, Vector3, SkillCollider.OnTriggerType>(BEnum.GameEvent.SkillCollideEvent, WhenHit);
     }

@@ -14,7 +14,7 @@ public class SkillTrigger_PlayAround_DirFly : SkillTrigger_PlayAround
     private Vector3 _point;
     private Vector3 _clickPoint;
     public SkillTrigger_PlayAround_DirFly(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed,
-        float radius, float startAngle, int forward, BodyBips bodyBip, float angleOffset = OutsideAngle, bool hide = true) : base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
+        float radius, float startAngle, int forward = 1, BodyBips bodyBip = BodyBips.None, float angleOffset = OutsideAngle, bool hide = true) : base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
     {
         _subSkill.Notify.add<bool>(BEnum.GameEvent.Skill_DirFly, Fly);
         _offset = RandomTool.Range(-3f, 3f);

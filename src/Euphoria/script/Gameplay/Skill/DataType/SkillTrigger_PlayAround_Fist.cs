@@ -1,4 +1,3 @@
-using App.Notify;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,7 +28,7 @@ public class SkillTrigger_PlayAround_Fist : SkillTrigger_PlayAround
     private float _startPlayTime = 0;    //两次点击屏蔽时间
 
     public SkillTrigger_PlayAround_Fist(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float speed,
-        float radius, float startAngle, int forward, BodyBips bodyBip, float angleOffset = OutsideAngle, bool hide = true) : base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
+        float radius, float startAngle, int forward = 1, BodyBips bodyBip = BodyBips.None, float angleOffset = OutsideAngle, bool hide = true) : base(index, subSkillBase, condition, speed, radius, startAngle, forward, bodyBip, angleOffset, hide)
     {
         _subSkill.Notify.add<bool>(BEnum.GameEvent.Skill_DirFly, Fly);
         _subSkill.Notify.add(BEnum.GameEvent.Skill_ChainReset, ResetPosition);

@@ -15,10 +15,10 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
         SkillTrigger.SkillTriggerConditionBase condition,
         SkillCollider.OnTriggerType triggerType,
         int[] hitLayers,
-        SkillTargetEnum targetType,
-        float checkInterval,
-        float startTime,
-        bool useFrame) : base(index, skillBase, condition)
+        SkillTargetEnum targetType = SkillTargetEnum.Enemy,
+        float checkInterval = 0.5f,
+        float startTime = 0,
+        bool useFrame = false) : base(index, skillBase, condition)
     {
         _colliderInfo = new SkillCollider.ColliderInfo(skillBase.Ctrl, triggerType, hitLayers, targetType, checkInterval);
         _startTime = startTime;

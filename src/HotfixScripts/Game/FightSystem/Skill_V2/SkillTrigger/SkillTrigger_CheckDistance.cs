@@ -14,7 +14,7 @@ public class SkillTrigger_CheckDistance : SkillTrigger.SkillTriggerBase
 
     protected bool _update;
     
-    public SkillTrigger_CheckDistance(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float dis, float checkInterval, bool update = true) : base(index, subSkillBase, condition)
+    public SkillTrigger_CheckDistance(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float dis, float checkInterval = 0.1f, bool update = true) : base(index, subSkillBase, condition)
     {
         _checkDis = dis;
         _checkInterval = checkInterval;

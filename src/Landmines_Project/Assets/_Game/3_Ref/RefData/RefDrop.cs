@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using System;
-using ALTATIA.Tools;
 
 [Serializable]
 public class DropData

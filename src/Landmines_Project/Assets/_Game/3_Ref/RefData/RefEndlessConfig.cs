@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ALTATIA.Tools;
 
 [Serializable]
 public class EndlessConfigData

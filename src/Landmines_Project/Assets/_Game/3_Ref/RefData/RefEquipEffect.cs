@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using System;
-using ALTATIA.Tools;
-using Buffer.Server.Protocol;
 
 [Serializable]
 public class EquipEffectData

@@ -102,6 +102,12 @@ public abstract class GameModeBase
         GuideWaiting,
     }
 
+    // 模式状态变化时发给每个角色的消息（NotifyModeState）
+    public enum ModeState1ChangeEvent
+    {
+        GameObjectCreateSuccess = 411,
+    }
+
     public abstract void GameCountDownEverySec(int nowTime);
 
     protected abstract void LoadUI();

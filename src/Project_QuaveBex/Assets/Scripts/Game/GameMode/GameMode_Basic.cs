@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using GCenter;
 using GCenter.Pun;
-using LitJson;
-using NetworkSample.SDataStructure;
 using UnityEngine;
 
 public class GameModeBasic : GameModeBase

@@ -1,4 +1,3 @@
-using GCenter.Tools;
 using SkillTrigger;
 using UnityEngine;
 

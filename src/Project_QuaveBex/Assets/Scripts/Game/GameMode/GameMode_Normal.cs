@@ -1,4 +1,3 @@
-using GCenter.Tools;
 using UnityEngine;
 
 public class GameMode_Normal : GameModeBasic

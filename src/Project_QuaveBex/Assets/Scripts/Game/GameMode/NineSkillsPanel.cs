@@ -1,6 +1,4 @@
 using DG.Tweening;
-using LitJson;
-using Pool;
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;

@@ -1,4 +1,3 @@
-using GCloudSDK;
 using UnityEngine;
 
 public class RewardInfo

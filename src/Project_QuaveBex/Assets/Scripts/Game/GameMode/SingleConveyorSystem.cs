@@ -1,5 +1,4 @@
 using DG.Tweening;
-using LitJson;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using LitJson;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

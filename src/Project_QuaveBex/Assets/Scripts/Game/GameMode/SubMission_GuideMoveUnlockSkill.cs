@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameSpace;
 using SkillTrigger;
 using UnityEngine;
 

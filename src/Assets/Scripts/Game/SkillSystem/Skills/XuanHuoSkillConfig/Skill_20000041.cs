@@ -28,7 +28,7 @@ public class Skill_20000041:SkillConfigBase_Abs
         SkillTarget tar = new SkillTarget(Vector3.zero, Vector3.zero,"0", (SkillTargetEnum)_dt.RuneFxData.SkillTarget);
         ssb1.SetSkillTarget(tar);
         int triggerIndex = 1;
-        ssb1.SetTriggers(new []
+        ssb1.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_AttackMoveHolding(triggerIndex++, ssb1,new SkillTriggerCondition_Time(0f),true,true),
             new SkillTrigger_PlayAnimation(triggerIndex++, ssb1, new SkillTriggerCondition_Time(0f), _dt.RuneFxData.Animation),
@@ -45,7 +45,7 @@ public class Skill_20000041:SkillConfigBase_Abs
         ssb2.Init(ctrl, _dt.SkillId,_dt.SkillId + "1");
         ssb2.SetSkillTarget(tar);
         triggerIndex = 1;
-        ssb2.SetTriggers(new[]
+        ssb2.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_EndTriggerForTime(triggerIndex++,ssb2,new SkillTriggerCondition_AnimaFinish(ssb2.Ctrl,"AniEnd"),0,true)
         });
@@ -108,7 +108,7 @@ public class Skill_20000041:SkillConfigBase_Abs
 
         ssb.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero,"0", SkillTargetEnum.Enemy));
         int triggerIndex = 1;
-        ssb.SetTriggers(new []
+        ssb.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFxAtAtkPos(triggerIndex++,ssb,new SkillTriggerCondition_AnimaFinish(ssb.Ctrl,aniFinishName), effectName,1f,Vector3.up,false,true,Vector3.one,true),
             new SkillTrigger_EndTriggerForAni(triggerIndex++,ssb,new SkillTriggerCondition_Time(0f),"EndAttack"),
@@ -124,7 +124,7 @@ public class Skill_20000041:SkillConfigBase_Abs
         ssb.Init(ctrl, _dt.SkillId, _dt.SkillId + index.ToString());
         ssb.SetSkillTarget(new SkillTarget(bulletEuler, Vector3.zero,"0", SkillTargetEnum.Enemy));
         int triggerIndex = 1;
-        ssb.SetTriggers(new []
+        ssb.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFx(triggerIndex++,ssb,new SkillTriggerCondition_AnimaFinish(ssb.Ctrl,aniFinishName), effectName,"0|0|0",false,2,_tarScale),
             new SkillTrigger_EndTriggerForAni(triggerIndex++,ssb,new SkillTriggerCondition_Time(0f),"EndAttack",false),
@@ -147,7 +147,7 @@ public class Skill_20000041:SkillConfigBase_Abs
 
         ssb.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero,"0", SkillTargetEnum.Enemy));
         int triggerIndex = 1;
-        ssb.SetTriggers(new []
+        ssb.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFxAtAtkPos(triggerIndex++,ssb,new SkillTriggerCondition_Time(deleyTime), effectName,0.9f,Vector3.up,false,true,Vector3.one,true),
             new SkillTrigger_EndTriggerForTime(triggerIndex++,ssb,new SkillTriggerCondition_Time(deleyTime),0.1f,true),
@@ -163,7 +163,7 @@ public class Skill_20000041:SkillConfigBase_Abs
         ssb.Init(ctrl, _dt.SkillId, _dt.SkillId + index.ToString());
         ssb.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero,"0", SkillTargetEnum.Enemy));
         int triggerIndex = 1;
-        ssb.SetTriggers(new []
+        ssb.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFx(triggerIndex++,ssb,new SkillTriggerCondition_Time(startTime), effectName,"0|0|0",false,2,_tarScale),
             new SkillTrigger_EndTriggerForTime(triggerIndex++,ssb,new SkillTriggerCondition_Time(startTime),0.1f,false),

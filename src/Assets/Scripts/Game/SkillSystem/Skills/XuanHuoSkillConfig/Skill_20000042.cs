@@ -25,7 +25,7 @@ public class Skill_20000042 : SkillConfigBase_Abs
         SkillTarget tar = new SkillTarget(Vector3.zero, Vector3.zero,"0", (SkillTargetEnum)_dt.RuneFxData.SkillTarget);
         ssb1.SetSkillTarget(tar);
         int triggerIndex = 1;
-        ssb1.SetTriggers(new []
+        ssb1.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_AttackMoveHolding(triggerIndex++, ssb1, new SkillTriggerCondition_Time(0), true,true),
             new SkillTrigger_PlayAnimation(triggerIndex++, ssb1, new SkillTriggerCondition_Time(0), _dt.RuneFxData.Animation),
@@ -41,7 +41,7 @@ public class Skill_20000042 : SkillConfigBase_Abs
         ssb2.Init(ctrl, _dt.SkillId,_dt.SkillId + "2");
         ssb2.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero,"0", SkillTargetEnum.Enemy));
         triggerIndex = 1;
-        ssb2.SetTriggers(new []
+        ssb2.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFx(triggerIndex++, ssb2, new SkillTriggerCondition_AnimaFinish(ssb2.Ctrl,"StartAttack"), "CrossMan_attack02_projectile"
                 ,"0|0|0",false,0f, _tarScale),
@@ -59,7 +59,7 @@ public class Skill_20000042 : SkillConfigBase_Abs
         ssb3.Init(ctrl, _dt.SkillId,_dt.SkillId + "211");
         ssb3.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero,"0", SkillTargetEnum.Enemy));
         triggerIndex = 1;
-        ssb3.SetTriggers(new []
+        ssb3.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFx(triggerIndex++, ssb3, new SkillTriggerCondition_Time(0f), "CrossMan_attack02_bloom"
                 ,"0|0|0",false,0.75f,1f),
@@ -77,7 +77,7 @@ public class Skill_20000042 : SkillConfigBase_Abs
         ssb4.Init(ctrl, _dt.SkillId,_dt.SkillId + "21");
         ssb4.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero,"0", SkillTargetEnum.Enemy));
         triggerIndex = 1;
-        ssb4.SetTriggers(new []
+        ssb4.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFxAtAtkPos(triggerIndex++,ssb4,new SkillTriggerCondition_AnimaFinish(ssb2.Ctrl,"StartAttack"), "CrossMan_attack02_cast",1f,Vector3.up),
             new SkillTrigger_EndTriggerForAni(triggerIndex++, ssb4, new SkillTriggerCondition_Time(0f), "EndAttack",false)

@@ -29,7 +29,7 @@ public class Skill_20000043 : SkillConfigBase_Abs
             int triggerIndex = 1;
             if (i == 0)
             {
-                ssb2.SetTriggers(new[]
+                ssb2.SetTriggers(new SkillTriggerBase[]
                 {
                     new SkillTrigger_AttackMoveHolding(triggerIndex++, ssb2, new SkillTriggerCondition_Time(0), true,true),
                     new SkillTrigger_AimTarget(triggerIndex++, ssb2, new SkillTriggerCondition_Time(0), true,false),
@@ -49,7 +49,7 @@ public class Skill_20000043 : SkillConfigBase_Abs
             }
             else
             {
-                ssb2.SetTriggers(new[]
+                ssb2.SetTriggers(new SkillTriggerBase[]
                 {
                     new SkillTrigger_AttackMoveHolding(triggerIndex++, ssb2, new SkillTriggerCondition_Time(0), true,true),
                     new SkillTrigger_PlayFx(triggerIndex++, ssb2, new SkillTriggerCondition_Time(0), "MageMan_attack1"

@@ -27,7 +27,7 @@ public class Skill_20000044 : SkillConfigBase_Abs
         SkillTarget tar = new SkillTarget(Vector3.zero, Vector3.zero, "0", (SkillTargetEnum)_dt.RuneFxData.SkillTarget);
         ssb1.SetSkillTarget(tar);
         int triggerIndex = 1;
-        ssb1.SetTriggers(new[]
+        ssb1.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_AttackMoveHolding(triggerIndex++, ssb1, new SkillTriggerCondition_Time(0), true,true),
             new SkillTrigger_PlayAnimation(triggerIndex++, ssb1, new SkillTriggerCondition_Time(0), _dt.RuneFxData.Animation),
@@ -44,7 +44,7 @@ public class Skill_20000044 : SkillConfigBase_Abs
         ssb2.Init(ctrl, _dt.SkillId, _dt.SkillId + "2");
         ssb2.SetSkillTarget(new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Enemy));
         triggerIndex = 1;
-        ssb2.SetTriggers(new[]
+        ssb2.SetTriggers(new SkillTriggerBase[]
         {
             new SkillTrigger_PlayFx(triggerIndex++, ssb2, new SkillTriggerCondition_AnimaFinish(ssb2.Ctrl,"StartAttack"), "MageMan_attack2_projectile"
                 ,"0|0|0",false,3f,_tarScale),

@@ -38,7 +38,7 @@ namespace SkillTrigger
                 {
                     triggers.Add(new SkillTrigger_PlaySound(1, subSkillBase, new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay), _dt.RuneFxData.FxSound));
                 }
-                triggers.Add(new SkillTrigger_PlayFx(2, subSkillBase, new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay), _dt.RuneFxData.Projectile, _dt.RuneFxData.Position, overLifeTime: _dt.FxScale));
+                triggers.Add(new SkillTrigger_PlayFx(2, subSkillBase, new SkillTriggerCondition_Time(_dt.RuneFxData.FxDelay), _dt.RuneFxData.Projectile, _dt.RuneFxData.Position, fxScale: _dt.FxScale));
                 triggers.Add(new SkillTrigger_PlayAround_Fist(3, subSkillBase, new SkillTriggerCondition_Broadcast(subSkillBase.Notify), _dt.Speed, _dt.Distance, i * 360f / MgrNewMain.instance.Params.InitBladeCount, -1));
                 triggers.Add(new SkillTrigger_CheckCollider(4, subSkillBase, new SkillTriggerCondition_Broadcast(subSkillBase.Notify), SkillCollider.OnTriggerType.EnterAndStay, new int[] { 12, 19, 20 }, SkillTargetEnum.Enemy));
                 triggers.Add(new SkillTrigger_Hit(5, subSkillBase, new SkillTriggerCondition_Broadcast(subSkillBase.Notify), _dt.DamageType, _dt.Damage, hitCount: 999, hitKey: _dt.RuneFxData.Hit, buffs: _dt.BuffList.ToArray(), hitSound: _dt.RuneFxData.HitSound));

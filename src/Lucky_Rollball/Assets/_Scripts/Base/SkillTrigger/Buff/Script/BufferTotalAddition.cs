@@ -22,7 +22,7 @@ namespace SkillTrigger.Buff
             Caculate();
         }
 
-        public void RemoveProperty(BufferAddition buffer, bool calculate)
+        public void RemoveProperty(BufferAddition buffer, bool calculate = true)
         {
             for (int i = 0, length = _list.Count; i < length; i++)
             {

@@ -8,7 +8,7 @@ public class SkillTrigger_FxRotation : SkillTrigger.SkillTriggerBase
     private float _rotateTime;
     private float _time;
 
-    public SkillTrigger_FxRotation(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, Quaternion startQua,Quaternion endQua,float rotateTime,float delayTime)
+    public SkillTrigger_FxRotation(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, Quaternion startQua,Quaternion endQua,float rotateTime,float delayTime = 0)
         : base(index, subSkillBase, condition)
     {
         _start = startQua;

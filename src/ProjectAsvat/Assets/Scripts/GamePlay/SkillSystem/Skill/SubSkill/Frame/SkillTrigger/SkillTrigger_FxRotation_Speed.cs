@@ -8,7 +8,7 @@ public class SkillTrigger_FxRotation_Speed : SkillTrigger.SkillTriggerBase
     private float _rotateTime;
     private float _time;
 
-    public SkillTrigger_FxRotation_Speed(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float Speed, float rotateTime, float delayTime)
+    public SkillTrigger_FxRotation_Speed(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float Speed, float rotateTime, float delayTime = 0)
         : base(index, subSkillBase, condition)
     {
         _speed = Speed;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Velvotor.Framework.Notify;
 
 public class SkillTrigger_IgnoreTarget : SkillTrigger.SkillTriggerBase
 {

@@ -13,7 +13,7 @@ public class SkillTrigger_LaserHitEnemy : SkillTrigger.SkillTriggerBase
     private Vector3 _dir;
     private float _nextAtkTime;
     private bool _showFx;
-    public SkillTrigger_LaserHitEnemy(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float range, float interval)
+    public SkillTrigger_LaserHitEnemy(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float range, float interval = 0.2f)
         : base(index, subSkillBase, condition)
     {
         _range = range;

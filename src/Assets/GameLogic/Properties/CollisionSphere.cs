@@ -1,0 +1,4 @@
+//角色碰撞用的球
+public class CollisionSphere
+{
+}

@@ -1,0 +1,6 @@
+using IO.Operations;
+
+public static class SkillItemType
+{
+    public const MySkillType Active = MySkillType.ACTIVE;
+}

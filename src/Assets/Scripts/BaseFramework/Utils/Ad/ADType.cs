@@ -1,0 +1,19 @@
+public enum ADType
+{
+    NULL,
+    Ads_Common_Energy,
+    Ads_Common_StageReward,
+    Ads_Quest_Double,
+    Ads_RefreshDaliyShop,
+    Ads_Shop_FreeDiamond,
+    Ads_Shop_FreeChestSilver,
+    Ads_Shop_FreeChestGlory,
+    Ads_Combat_Revive,
+    Ads_Combat_FortuneWheel,
+    Ads_Combat_StartingAbility,
+    Ads_Combat_SwitchAbility,
+    Ads_Combat_DoubleStats,
+    Ads_Talent,
+    Ads_TalentRetry,
+    Ads_GameEvent,
+}

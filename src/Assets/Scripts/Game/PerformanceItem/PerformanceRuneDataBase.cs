@@ -1,0 +1,4 @@
+//符文技能表现数据的基类
+public class PerformanceRuneDataBase
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ITransform_Custom
+{
+    Transform get_transform { get; }
+}

@@ -1,0 +1,5 @@
+public interface ISkill
+{
+    string SubSkillId { get; }
+    void StartLogic(string atkerId);
+}

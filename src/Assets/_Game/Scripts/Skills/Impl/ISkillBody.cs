@@ -1,0 +1,6 @@
+public interface ISkillBody
+{
+    string MainSkillId { get; }
+    void UseSkill(string atkId, SkillTarget skillTarget, int skillStep);
+    void Clear();
+}

@@ -1,0 +1,5 @@
+public enum NoticeID : ushort
+{
+    SKILL_ADD_FX = 105,
+    FX_PLAY_FINISH = 106,
+}

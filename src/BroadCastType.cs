@@ -1,0 +1,14 @@
+public enum BroadCastType
+{
+    UIRefreshRedDot,
+    UIRefreshRedFree,
+    UIRefreshBattleRecords,
+    UIRefreshRights,
+    UIRefreshPlayerRankData,
+    UIRefreshCommonCurrency,
+    UIRefreshCommonCurrency2,
+    UIRefreshCommonCurrency3,
+    UIRefreshPlayerLevelUp,
+    UIRefreshBestToBuyModelData,
+    UIRefreshCommonHero,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class EventTriggerListener
+{
+    public delegate void VoidDelegate(GameObject go);
+}

@@ -1,0 +1,4 @@
+//符文技能数据的基类
+public class RuneData
+{
+}

@@ -1,0 +1,7 @@
+public enum GameRoomState
+{
+    None,
+    WaitingPlayer,
+    PrepareData,
+    EnterGame,
+}

@@ -1,0 +1,6 @@
+public enum RoomType
+{
+    NumeralSolo,
+    BlateSolo,
+    BlateEndless,
+}

@@ -1,0 +1,5 @@
+public enum GameCenterID
+{
+    PlayerRank,
+    Magic_Diamond,
+}

@@ -1,0 +1,4 @@
+public static class ConstDefine
+{
+    public const int Layer_Ground = 18;
+}

@@ -1,0 +1,10 @@
+namespace SkillTrigger
+{
+    public interface ISkillTrigger
+    {
+        string TriggerId { get; }
+        void Start();
+        void Action();
+        void End();
+    }
+}

@@ -1,0 +1,5 @@
+public enum FunctionType
+{
+    Damage = 0,
+    Function = 1,
+}

@@ -1,0 +1,7 @@
+public enum PointerType
+{
+    Fly = 0,
+    SelfArea = 1,
+    TargetArea = 2,
+    Appoint = 3,
+}

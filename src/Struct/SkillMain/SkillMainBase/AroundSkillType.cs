@@ -1,0 +1,6 @@
+//环绕武器：外圈/内圈
+public enum AroundSkillType
+{
+    WponOutside,
+    WponInside,
+}

@@ -1,0 +1,10 @@
+namespace SkillTrigger
+{
+    public enum MapLayerEnum
+    {
+        EnemyLayer = 12,
+        DisAllPlayerOutlineLayers = 16,
+        EnemyLayer3 = 19,
+        EnemyLayer2 = 20,
+    }
+}

@@ -1,0 +1,139 @@
+// Stand-in for UnityEngine.Component and Behaviour: parts of a GameObject; a Behaviour can be enabled and receives the engine's messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+
+        public Transform transform
+        {
+            get { return gameObject.transform; }
+        }
+
+        public string tag
+        {
+            get { return gameObject.tag; }
+            set { gameObject.tag = value; }
+        }
+
+        internal override string GetName()
+        {
+            return gameObject != null ? gameObject.name : base.GetName();
+        }
+
+        internal override void SetName(string value)
+        {
+            if (gameObject != null)
+            {
+                gameObject.name = value;
+            }
+            else
+            {
+                base.SetName(value);
+            }
+        }
+
+        public T GetComponent<T>()
+        {
+            return gameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return gameObject.GetComponent(type);
+        }
+
+        public Component GetComponent(string type)
+        {
+            return gameObject.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return gameObject.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            T[] all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default(T);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            List<T> result = new List<T>();
+            Collect(transform, result, includeInactive);
+            return result.ToArray();
+        }
+
+        private static void Collect<T>(Transform t, List<T> result, bool includeInactive)
+        {
+            if (!includeInactive && !t.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            result.AddRange(t.gameObject.GetComponents<T>());
+            foreach (Transform child in t._children)
+            {
+                Collect(child, result, includeInactive);
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t._parent)
+            {
+                T c = t.gameObject.GetComponent<T>();
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return default(T);
+        }
+
+        public bool CompareTag(string value)
+        {
+            return gameObject.CompareTag(value);
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            gameObject.SendMessage(methodName, value, options);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            gameObject.BroadcastMessage(methodName, parameter, options);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool _enabled = true;
+        internal bool _awoken;
+        internal bool _started;
+        internal bool _onEnableCalled;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled != value)
+                {
+                    _enabled = value;
+                    EngineHost.EnabledChanged(this);
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return _enabled && !_destroyed && gameObject.activeInHierarchy; }
+        }
+    }
+}

@@ -1,0 +1,156 @@
+// Stand-in for UnityEngine.Resources, TextAsset, ScriptableObject and AsyncOperation: data files read from the build's Resources folder (copied from src/Assets/Resources), assets saved as "<path>.asset.json" naming their class in "m_Script", and blank placeholders for prefabs and art.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
+
+        internal static string Root
+        {
+            get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, null);
+        }
+
+        public static Object Load(string path, Type type)
+        {
+            string key = path + ":" + type;
+            Object asset;
+            if (!_loaded.TryGetValue(key, out asset) || !asset)
+            {
+                asset = Find(path, type);
+                if (asset != null)
+                {
+                    asset.name = Path.GetFileName(path);
+                }
+                _loaded[key] = asset;
+            }
+            return asset;
+        }
+
+        private static Object Find(string path, Type type)
+        {
+            string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
+            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
+            if (file != null && file.EndsWith(".asset.json"))
+            {
+                JObject json = JObject.Parse(File.ReadAllText(file));
+                Type scriptType = type ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType((string)json["m_Script"])).First(t => t != null);
+                ScriptableObject so = ScriptableObject.CreateInstance(scriptType);
+                JsonUtility.FromJsonOverwrite(json.ToString(), so);
+                return so;
+            }
+            if (type == typeof(TextAsset))
+            {
+                return file == null ? null : new TextAsset(File.ReadAllText(file), File.ReadAllBytes(file));
+            }
+            if (type == null || type == typeof(GameObject))
+            {
+                return new GameObject(Path.GetFileName(path), true);
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                return EngineHost.CreatePlaceholder(type, Path.GetFileName(path), true);
+            }
+            return (Object)Activator.CreateInstance(type, true);
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object
+        {
+            ResourceRequest request = new ResourceRequest { asset = Load<T>(path) };
+            request.Complete();
+            return request;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            AsyncOperation op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+
+        internal static void Clear()
+        {
+            _loaded.Clear();
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly string _text;
+        private readonly byte[] _bytes;
+
+        public TextAsset() : this("", new byte[0])
+        {
+        }
+
+        internal TextAsset(string text, byte[] bytes)
+        {
+            _text = text;
+            _bytes = bytes;
+        }
+
+        public string text
+        {
+            get { return _text; }
+        }
+
+        public byte[] bytes
+        {
+            get { return _bytes; }
+        }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            return (ScriptableObject)Activator.CreateInstance(type, true);
+        }
+
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T)CreateInstance(typeof(T));
+        }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; private set; }
+
+        public float progress
+        {
+            get { return isDone ? 1f : 0f; }
+        }
+
+        public event Action<AsyncOperation> completed;
+
+        internal void Complete()
+        {
+            isDone = true;
+            if (completed != null)
+            {
+                completed(this);
+            }
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    [CollectionDefinition("Engine")]
+    public class EngineCollection
+    {
+    }
+}
