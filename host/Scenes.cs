@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace GameHost
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string Main = "Main";
 
@@ -19,7 +19,10 @@ namespace GameHost
 
         private static void BuildMain()
         {
-            EngineHost.CreatePlaceholder<LaunchManager>("LaunchManager");
+            LaunchManager launch = EngineHost.CreatePlaceholder<LaunchManager>("LaunchManager");
+            launch.gameObject.AddComponent<EventReportManager>();
+            EngineHost.CreatePlaceholder<MgrMusic>("MgrMusic");
+            EngineHost.CreatePlaceholder<MgrUIText>("MgrUIText");
             GameObject camera = new GameObject("Main Camera", typeof(Camera), typeof(AudioListener));
             camera.tag = "MainCamera";
             GameObject canvas = new GameObject("Canvas");
@@ -30,7 +33,20 @@ namespace GameHost
             MgrNewMain main = canvas.AddComponent<MgrNewMain>();
             main.wndMono = ui;
             EngineHost.FillPlaceholder(main);
+            AddPage(main.scrollPanel, "SHOP", ui.wndAdShopMono);
+            AddPage(main.scrollPanel, "EQUIP", ui.wndNewEquipMono);
+            AddPage(main.scrollPanel, "MAIN", ui.wndNewMainMono);
+            AddPage(main.scrollPanel, "TALENT", ui.wndTalentMono);
+            AddPage(main.scrollPanel, "TASK", ui.wndTimerTaskMono);
+            AddPage(main.scrollPanel, "PASS", ui.wndSeasonPassMono);
+            main.scrollPanel.defaultIndex = 2;
+            AddListItems(ui);
             canvas.SetActive(true);
+        }
+
+        private static void AddPage(ScrollPanel panel, string key, BaseMono wnd)
+        {
+            panel.items.Add(new ScrollPanelItem { ParamKey = key, WndMono = wnd });
         }
     }
 }

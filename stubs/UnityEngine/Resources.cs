@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Loader;
 using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
@@ -49,7 +50,7 @@ namespace UnityEngine
             if (file != null && file.EndsWith(".asset.json"))
             {
                 JObject json = JObject.Parse(File.ReadAllText(file));
-                Type scriptType = type ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType((string)json["m_Script"])).First(t => t != null);
+                Type scriptType = type ?? AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies.Select(a => a.GetType((string)json["m_Script"])).First(t => t != null);
                 ScriptableObject so = ScriptableObject.CreateInstance(scriptType);
                 JsonUtility.FromJsonOverwrite(json.ToString(), so);
                 return so;

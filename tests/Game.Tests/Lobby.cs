@@ -1,0 +1,18 @@
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The game started from the host's main scene, as a player sees it once the lobby is up.</summary>
+    internal static class Lobby
+    {
+        public static void Start()
+        {
+            Scenes.Start();
+            Assert.True(EngineHost.RunUntil(() => BaseMgrSingleton<MgrNewUI>.Instance.InitDown, 600));
+            EngineHost.Run(60);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
