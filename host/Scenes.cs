@@ -40,7 +40,7 @@ namespace GameHost
             AddPage(main.scrollPanel, "TASK", ui.wndTimerTaskMono);
             AddPage(main.scrollPanel, "PASS", ui.wndSeasonPassMono);
             main.scrollPanel.defaultIndex = 2;
-            AddListItems(ui);
+            AddEditorParts(ui);
             canvas.SetActive(true);
         }
 

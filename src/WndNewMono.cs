@@ -69,4 +69,20 @@ public class WndNewMono : MonoBehaviour
 
     public WndCurrencyExchangeMono wndCurrencyExchangeMono;
 
+    [Space]
+    public WndNewQuestMono wndNewQuestMono;
+    public WndNewRankMono wndNewRankMono;
+    public WndNewEightDayMono wndNewEightDayMono;
+    public WndNewOfflineMono wndNewOfflineMono;
+    public WndNewPurchaseMono wndNewPurchaseMono;
+    public WndNewCommonMono wndNewCommonMono;
+    public WndNewSpeedUpMono wndNewSpeedUpMono;
+    public WndNewTicketMono wndNewTicketMono;
+    public WndNewUnLockMono wndNewUnLockMono;
+    public WndNewUpgradeMono wndNewUpgradeMono;
+    public WndNewGuidePanelMono wndNewGuidePanelMono;
+    public WndNewHandGuideMono wndNewHandGuideMono;
+    public WndNewConfirmationMono wndNewConfirmationMono2;
+    public WndNewWaitMono2 wndNewWaitMono3;
+
 }

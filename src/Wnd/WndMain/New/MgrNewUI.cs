@@ -50,6 +50,20 @@ public class MgrNewUI : BaseMgrSingleton<MgrNewUI>
         BaseWndSingleton<WndTalent, WndTalentMono>.Instance.OnInit(_wndMono.wndTalentMono);
         BaseWndSingleton<WndTalentResult, WndTalentResultMono>.Instance.OnInit(_wndMono.wndTalentResultMono);
         BaseWndSingleton<WndCurrencyExchange, WndCurrencyExchangeMono>.Instance.OnInit(_wndMono.wndCurrencyExchangeMono);
+        BaseWndSingleton<WndNewQuest, WndNewQuestMono>.Instance.OnInit(_wndMono.wndNewQuestMono);
+        BaseWndSingleton<WndNewRank, WndNewRankMono>.Instance.OnInit(_wndMono.wndNewRankMono);
+        BaseWndSingleton<WndNewEightDay, WndNewEightDayMono>.Instance.OnInit(_wndMono.wndNewEightDayMono);
+        BaseWndSingleton<WndNewOffline, WndNewOfflineMono>.Instance.OnInit(_wndMono.wndNewOfflineMono);
+        BaseWndSingleton<WndNewPurchase, WndNewPurchaseMono>.Instance.OnInit(_wndMono.wndNewPurchaseMono);
+        BaseWndSingleton<WndNewCommon, WndNewCommonMono>.Instance.OnInit(_wndMono.wndNewCommonMono);
+        BaseWndSingleton<WndNewSpeedUp, WndNewSpeedUpMono>.Instance.OnInit(_wndMono.wndNewSpeedUpMono);
+        BaseWndSingleton<WndNewTicket, WndNewTicketMono>.Instance.OnInit(_wndMono.wndNewTicketMono);
+        BaseWndSingleton<WndNewUnLock, WndNewUnLockMono>.Instance.OnInit(_wndMono.wndNewUnLockMono);
+        BaseWndSingleton<WndNewUpgrade, WndNewUpgradeMono>.Instance.OnInit(_wndMono.wndNewUpgradeMono);
+        BaseWndSingleton<WndNewGuidePanel, WndNewGuidePanelMono>.Instance.OnInit(_wndMono.wndNewGuidePanelMono);
+        BaseWndSingleton<WndNewHandGuide, WndNewHandGuideMono>.Instance.OnInit(_wndMono.wndNewHandGuideMono);
+        BaseWndSingleton<WndNewConfirmation2, WndNewConfirmationMono>.Instance.OnInit(_wndMono.wndNewConfirmationMono2);
+        BaseWndSingleton<WndNewWait3, WndNewWaitMono2>.Instance.OnInit(_wndMono.wndNewWaitMono3);
         
         
         if (BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.isALLWnd)
@@ -91,6 +105,20 @@ public class MgrNewUI : BaseMgrSingleton<MgrNewUI>
         BaseWndSingleton<WndTalent, WndTalentMono>.Instance.OnDestroy();
         BaseWndSingleton<WndTalentResult, WndTalentResultMono>.Instance.OnDestroy();
         BaseWndSingleton<WndCurrencyExchange, WndCurrencyExchangeMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewQuest, WndNewQuestMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewRank, WndNewRankMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewEightDay, WndNewEightDayMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewOffline, WndNewOfflineMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewPurchase, WndNewPurchaseMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewCommon, WndNewCommonMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewSpeedUp, WndNewSpeedUpMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewTicket, WndNewTicketMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewUnLock, WndNewUnLockMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewUpgrade, WndNewUpgradeMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewGuidePanel, WndNewGuidePanelMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewHandGuide, WndNewHandGuideMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewConfirmation2, WndNewConfirmationMono>.Instance.OnDestroy();
+        BaseWndSingleton<WndNewWait3, WndNewWaitMono2>.Instance.OnDestroy();
     }
     
     public void Clear()
