@@ -21,8 +21,12 @@ namespace GameHost
                     frames = (int)Math.Ceiling(float.Parse(args[i + 1], CultureInfo.InvariantCulture) * 60f);
                 }
             }
-            Scenes.Start();
-            EngineHost.Run(frames);
+            using (LeaderboardServer board = new LeaderboardServer())
+            {
+                ServerConfig.LeaderboardUrl = board.Url;
+                Scenes.Start();
+                EngineHost.Run(frames);
+            }
             Console.WriteLine("Ran " + Time.frameCount + " frames; " + EngineHost.Exceptions.Count + " script exceptions.");
             return EngineHost.Exceptions.Count == 0 ? 0 : 1;
         }

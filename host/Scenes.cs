@@ -13,6 +13,7 @@ namespace GameHost
         public static void Start()
         {
             EngineHost.RegisterScene(Main, 0, BuildMain);
+            RegisterFightScenes();
             SceneManager.LoadScene(Main);
             EngineHost.Step();
         }
@@ -23,6 +24,10 @@ namespace GameHost
             launch.gameObject.AddComponent<EventReportManager>();
             EngineHost.CreatePlaceholder<MgrMusic>("MgrMusic");
             EngineHost.CreatePlaceholder<MgrUIText>("MgrUIText");
+            if (TimerSystem.Inst == null)
+            {
+                new GameObject("TimerSystem").AddComponent<TimerSystem>();
+            }
             GameObject camera = new GameObject("Main Camera", typeof(Camera), typeof(AudioListener));
             camera.tag = "MainCamera";
             GameObject canvas = new GameObject("Canvas");
@@ -37,12 +42,32 @@ namespace GameHost
             AddPage(main.scrollPanel, "EQUIP", ui.wndNewEquipMono);
             AddPage(main.scrollPanel, "MAIN", ui.wndNewMainMono);
             AddPage(main.scrollPanel, "TALENT", ui.wndTalentMono);
-            AddPage(main.scrollPanel, "TASK", ui.wndTimerTaskMono);
-            AddPage(main.scrollPanel, "PASS", ui.wndSeasonPassMono);
+            AddPage(main.scrollPanel, "TRIAL", ui.wndTimerTaskMono);
+            AddPage(main.scrollPanel, "SEASONPASS", ui.wndSeasonPassMono);
             main.scrollPanel.defaultIndex = 2;
+            foreach (System.Reflection.FieldInfo field in typeof(WndNewMono).GetFields())
+            {
+                BaseMono wnd = (BaseMono)field.GetValue(ui);
+                wnd.gameObject.SetActive(main.scrollPanel.items.Exists(page => page.WndMono == wnd));
+            }
             AddEditorParts(ui);
+            AddEquipmentParts(ui);
+            AddShopParts(ui);
+            AddRewardParts(ui);
+            AddGuideParts(ui);
+            AddRankParts(ui);
             canvas.SetActive(true);
         }
+
+        static partial void AddEquipmentParts(WndNewMono ui);
+
+        static partial void AddShopParts(WndNewMono ui);
+
+        static partial void AddRewardParts(WndNewMono ui);
+
+        static partial void AddGuideParts(WndNewMono ui);
+
+        static partial void AddRankParts(WndNewMono ui);
 
         private static void AddPage(ScrollPanel panel, string key, BaseMono wnd)
         {

@@ -51,6 +51,5 @@ public class BaseWndSingleton<T1, T2> : BaseWnd where T1 : BaseWndSingleton<T1, 
     public override void OnDestroy()
     {
         base.OnDestroy();
-        mono = null;
     }
 }

@@ -6,7 +6,7 @@ public enum BodyBips
     BodySurroundRoot = 2,
     Foot = 3,
     Hand = 4,
-    Body = 5,
+    Body = 0,
     Top = 6,
     Head = 7,
     BodyNormal = 12,

@@ -102,9 +102,9 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null)
+            if (go != null && go.transform.parent == null)
             {
-                go.transform.root.gameObject._dontDestroyOnLoad = true;
+                go._dontDestroyOnLoad = true;
             }
         }
 

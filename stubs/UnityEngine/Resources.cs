@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources, TextAsset, ScriptableObject and AsyncOperation: data files read from the build's Resources folder (copied from src/Assets/Resources), assets saved as "<path>.asset.json" naming their class in "m_Script", and blank placeholders for prefabs and art.
+// Stand-in for UnityEngine.Resources, TextAsset, ScriptableObject and AsyncOperation: data files read from the build's Resources folder (copied from src/Assets/Resources), assets saved as "<path>.asset.json" naming their class in "m_Script", prefabs saved as "<path>.prefab.json" (a list of components, each naming its class in "m_Script" with its field values), and blank placeholders for prefabs and art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,10 +47,21 @@ namespace UnityEngine
         {
             string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
             string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
+            if (file != null && file.EndsWith(".prefab.json"))
+            {
+                GameObject prefab = new GameObject(Path.GetFileName(path), true);
+                foreach (JObject part in JArray.Parse(File.ReadAllText(file)))
+                {
+                    Component c = prefab.AddComponent(Script((string)part["m_Script"]));
+                    EngineHost.FillPlaceholder(c);
+                    JsonUtility.FromJsonOverwrite(part.ToString(), c);
+                }
+                return type == null || type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
+            }
             if (file != null && file.EndsWith(".asset.json"))
             {
                 JObject json = JObject.Parse(File.ReadAllText(file));
-                Type scriptType = type ?? AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies.Select(a => a.GetType((string)json["m_Script"])).First(t => t != null);
+                Type scriptType = type ?? Script((string)json["m_Script"]);
                 ScriptableObject so = ScriptableObject.CreateInstance(scriptType);
                 JsonUtility.FromJsonOverwrite(json.ToString(), so);
                 return so;
@@ -68,6 +79,11 @@ namespace UnityEngine
                 return EngineHost.CreatePlaceholder(type, Path.GetFileName(path), true);
             }
             return (Object)Activator.CreateInstance(type, true);
+        }
+
+        private static Type Script(string name)
+        {
+            return AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies.Select(a => a.GetType(name)).First(t => t != null);
         }
 
         public static ResourceRequest LoadAsync<T>(string path) where T : Object

@@ -47,7 +47,9 @@ public class WndNewEquipInfo : BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfo
 
         CommonFunction.SetText(mono.txtEquip, 2055);
         CommonFunction.SetObjActive(mono.btnEquip, !equipped);
-        CommonFunction.SetObjActive(mono.btnUnequip, equipped);
+        //两把武器战斗必须带着，只能换不能卸
+        bool weapon = info.Data.EquipType == EquipType.Weapon || info.Data.EquipType == EquipType.SubWeapon;
+        CommonFunction.SetObjActive(mono.btnUnequip, equipped && !weapon);
         CommonFunction.SetObjActive(mono.btnResolve, !equipped);
 
         bool maxLvl = info.Lvl >= info.Data.MaxLevel;

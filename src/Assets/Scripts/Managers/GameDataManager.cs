@@ -738,7 +738,7 @@ public class GameDataManager
             get => GetInt(PrefKey_EndlessCount, EndlessDailyMaxCount);
             set => SetInt(PrefKey_EndlessCount, value);
         }
-        private const string PrefKey_EndlessTime = "EpicChestTime";
+        private const string PrefKey_EndlessTime = "EndlessTime";
 
         public static long EndlessTime
         {

@@ -28,11 +28,13 @@ public class WndToutorial : BaseWndSingleton<WndToutorial, WndToutorialMono>
         if (!GameDataManager.IsUnLockChest)
         {
             GameDataManager.IsUnLockChest = true;
+            CommonFunction.SetObjActive(WndAdShop.Instance.mono.goRootChest, true);
         }
         if (ChestIsUnLock && FindEquip(JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).GetKeys()))
         {
             GameDataManager.IsUnLockEquip = true;
             Messenger<string>.Broadcast(MessengerEvent.UnlockScrollButton, "EQUIP");
+            Messenger.Broadcast(MessengerEvent.RefreshEquipData);
         }
         if (CombatGuideOver && FindEquip(ValuesOf(JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips))))
         {

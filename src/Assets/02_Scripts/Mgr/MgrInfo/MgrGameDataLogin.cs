@@ -208,6 +208,7 @@ public class MgrGameDataLogin
         GameDataManager.BattleLevel = 0;
         GameDataManager.PlayerDaliyAdsNum = 0;
         GameDataManager.PlayerDaliySynthesisNum = 0;
+        OnInitTaskData();
     }
 
     private void OnInitTaskData()

@@ -39,6 +39,7 @@ public class WndNewMain : BaseWndSingleton<WndNewMain, WndNewMainMono>
 
         CommonFunction.SetButtonClick(mono.btnBattle, OnClickBattle);
         CommonFunction.SetButtonClick(mono.btnSetting, OnClickSetting);
+        CommonFunction.SetButtonClick(mono.btnLeaderboard, OnClickLeaderboard);
       CommonFunction.SetButtonClick(mono.btnEndless, OnClickEndless);
       CommonFunction.SetObjActive(mono.btnEndlessDetail, false);
         CommonFunction.SetButtonClick(mono.goLevelSelect,
@@ -63,6 +64,7 @@ public class WndNewMain : BaseWndSingleton<WndNewMain, WndNewMainMono>
         RefreshSeasonPassState(false);
 
         CommonFunction.SetButtonClick(mono.goEnergy, (obj) => { BaseWndSingleton<WndAddEnergy, WndAddEnergyMono>.Instance.OnOpen(); });
+        CommonFunction.SetButtonClick(mono.goDiamond, OnClickAddCurrencyCT);
 
         modelRenderer = UIModelRenderer.Create(mono.goModelRoot, 512, 384, 2f);
         modelRenderer.SetBloom(0.7f, 0.75f, 0.25f, 1);

@@ -25,6 +25,7 @@ public partial class WndNewMainMono : BaseMono
     
     public GameObject btnSetting;
     public TextMeshProUGUI txtSettingName;
+    public GameObject btnLeaderboard;
     
     public GameObject btnBattle;
     public TextMeshProUGUI txtBattleName_Language;
