@@ -1,4 +1,4 @@
-// The fight's scenes as the editor would have saved them: "Fight" (game modes, the fight's UI, pool, camera, pathfinding, room data) and each level's map (its MissionManager, start points and door).
+// The fight's scenes as the editor would have saved them: "Fight" (game modes, the fight's UI and joystick, camera, pathfinding, room data), each level's map (its MissionManager, start points and door).
 using Newtonsoft.Json;
 using Framework;
 using UnityEngine;
@@ -13,14 +13,6 @@ namespace GameHost
 
         private static void RegisterFightScenes()
         {
-            EngineHost.RegisterScene(Main, 0, () =>
-            {
-                BuildMain();
-                if (GamePool.instance == null)
-                {
-                    EngineHost.CreatePlaceholder<GamePool>("GamePool", LaunchManager.instance.transform);
-                }
-            });
             EngineHost.RegisterScene(Fight, 1, BuildFight);
             int index = 2;
             foreach (LevelData level in JsonConvert.DeserializeObject<LevelData[]>(Resources.Load<TextAsset>("RefData/Level").text))
@@ -46,6 +38,7 @@ namespace GameHost
             SkillConfirmPanel confirm = EngineHost.CreatePlaceholder<SkillConfirmPanel>("SkillConfirmPanel", ui.transform, false);
             AddSkillItems(ui.SkillPanel, confirm);
             AddSkillItems(ui.SkillPanel2, confirm);
+            EngineHost.CreatePlaceholder<WndItemRewardMono>("WndItemReward", ui.ResultPanel.RewardGrid);
             new GameObject("Warning", typeof(EasyTweenPlus)).transform.SetParent(ui.consoleMono.goWarning.transform, false);
             ui.gameObject.SetActive(true);
             PlayerButtonEventReg buttons = EngineHost.CreatePlaceholder<PlayerButtonEventReg>("PlayerButtonEventReg", canvas.transform, false);
@@ -80,7 +73,10 @@ namespace GameHost
                 wall.SpawnPoints[i].localPosition = Quaternion.Euler(0f, 90f * i + 45f, 0f) * new Vector3(0f, 0f, 12f);
             }
             mode.SetActive(true);
-            AddFightParts(manager);
+            AddModeParts(manager);
+            AddPanelParts(manager);
+            AddSkillParts(manager);
+            AddConsoleParts(manager);
         }
 
         private static void AddSkillItems(SkillPanelBase panel, SkillConfirmPanel confirm)
@@ -95,8 +91,14 @@ namespace GameHost
             }
         }
 
-        /// <summary>Parts of the fight scene that other jobs' windows and panels expect beyond their serialized fields.</summary>
-        static partial void AddFightParts(GameModeManager manager);
+        /// <summary>Parts of the fight scene that the jobs' modes, panels, skills and console expect beyond their serialized fields.</summary>
+        static partial void AddModeParts(GameModeManager manager);
+
+        static partial void AddPanelParts(GameModeManager manager);
+
+        static partial void AddSkillParts(GameModeManager manager);
+
+        static partial void AddConsoleParts(GameModeManager manager);
 
         private static void BuildMap(string name)
         {
@@ -115,11 +117,14 @@ namespace GameHost
             door.GetComponent<BoxCollider>().size = new Vector3(2f, 4f, 6f);
             missions.Door = door.AddComponent<Door>();
             EngineHost.FillPlaceholder(missions);
-            AddMapParts(name, missions);
+            AddModeMapParts(name, missions);
+            AddGuideMapParts(name, missions);
             root.SetActive(true);
         }
 
         /// <summary>A map's editor-built sub-missions and points (the endless and tutorial maps hold theirs in the scene).</summary>
-        static partial void AddMapParts(string map, MissionManager missions);
+        static partial void AddModeMapParts(string map, MissionManager missions);
+
+        static partial void AddGuideMapParts(string map, MissionManager missions);
     }
 }

@@ -22,6 +22,10 @@ namespace GameHost
         {
             LaunchManager launch = EngineHost.CreatePlaceholder<LaunchManager>("LaunchManager");
             launch.gameObject.AddComponent<EventReportManager>();
+            if (GamePool.instance == null)
+            {
+                EngineHost.CreatePlaceholder<GamePool>("GamePool", LaunchManager.instance.transform);
+            }
             EngineHost.CreatePlaceholder<MgrMusic>("MgrMusic");
             EngineHost.CreatePlaceholder<MgrUIText>("MgrUIText");
             if (TimerSystem.Inst == null)

@@ -73,6 +73,7 @@ public class PlayerCtrl : CharacterBaseCtrl
         _lastMaxHealth = _health;
         List<string> skills = new List<string>(WponComponent.WponSkillList);
         skills.AddRange(ppData.PassiveSkillList);
+        skills.AddRange(WponComponent.EquipSkill);
         SkillComponent = new SkillComponent_Normal();
         SkillComponent.Init(this, skills.ToArray());
         MoveComponent = new PlayerMoveComponent();

@@ -1,4 +1,4 @@
-// Stand-in for the GCenter network library: one offline room, this player its master and owner of every object, its custom properties held in memory.
+// Stand-in for the GCenter network library: one offline room, this player its master and owner of every object, its custom properties held in memory; leaving it returns to the scene its game was loaded from.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,6 +32,7 @@ namespace GCenter.Pun
     public static class GCenterNetwork
     {
         private static Room _room;
+        private static string _startScene;
 
         public static Room CurrentRoom
         {
@@ -53,13 +54,24 @@ namespace GCenter.Pun
             get { return true; }
         }
 
+        // Leaving tells every object (OnLeftRoom) and goes back to the scene that the room's game was loaded from.
         public static void LeaveRoom()
         {
             _room = null;
+            foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
+            {
+                go.SendMessage("OnLeftRoom", null, SendMessageOptions.DontRequireReceiver);
+            }
+            if (_startScene != null)
+            {
+                SceneManager.LoadScene(_startScene);
+                _startScene = null;
+            }
         }
 
         public static IEnumerator LoadLevel(string sceneName)
         {
+            _startScene = SceneManager.GetActiveScene().name;
             yield return SceneManager.LoadSceneAsync(sceneName);
         }
 

@@ -1,6 +1,8 @@
 using System;
-using System.Text;
+using System.Collections.Generic;
+using GCenter.Pun;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -8,134 +10,160 @@ namespace Game.Tests
 {
     public class FightTests
     {
+        private static Type[] Kinds(MissionManager mission)
+        {
+            return Array.ConvertAll(mission.Missions, m => m.GetType());
+        }
+
         [Fact]
-        public void Probe()
+        public void AChapterIsPlayedThroughItsMissionsAndDoorToTheResultAndItsRewardsAreKeptInTheLobby()
         {
             if (Fresh.Enter(this))
             {
                 return;
             }
-            Lobby.Start();
-            GameDataManager.HandGuideLevel = 6;
-            if (LoadingCanvas.Instance == null) { EngineHost.CreatePlaceholder<LoadingCanvas>("LoadingCanvas"); }
-            BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle.GetComponent<Button>().onClick.Invoke();
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < 150; i++)
+            Fight.Start(1);
+            long gold = GameDataManager.PlayerCurrencyGD;
+            int equips = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).GetLength();
+            Assert.Equal(1, Fight.Mission.LevelId);
+            Assert.Equal(new[] { typeof(SubMission_ClearAllMonster), typeof(SubMission_ReachPos), typeof(SubMission_ClearAllMonster) }, Kinds(Fight.Mission));
+            Assert.True(Fight.UI.SkillPanel2.gameObject.activeSelf);
+            Assert.Equal(GameModeBase.ModeState.MissionPause, Fight.State);
+
+            Assert.True(Fight.PlayUntil(() => Fight.Mission.LevelId == 2 && Fight.State == GameModeBase.ModeState.MissionStart, 6000));
+            Assert.Equal(new[] { typeof(SubMission_ClearFixedMonster), typeof(SubMission_Clock), typeof(SubMission_Boss), typeof(SubMission_ClearAllMonster) }, Kinds(Fight.Mission));
+            Assert.False(Fight.Mission.Door.gameObject.activeSelf);
+
+            Assert.True(Fight.PlayUntil(() => Fight.UI.ResultPanel.gameObject.activeSelf, 9000));
+            EngineHost.Run(30);
+            ResultPanel result = Fight.UI.ResultPanel;
+            Assert.Equal("1-2", result.LevelTxt.text);
+            Assert.Equal("+100", result.ExpTxt.text);
+            Assert.Equal(WndGameConsole.Instance.gold.ToString(), result.GoldTxt.text);
+            Assert.True(WndGameConsole.Instance.gold > 0);
+            Assert.Equal(gold + WndGameConsole.Instance.gold, GameDataManager.PlayerCurrencyGD);
+            Assert.True(JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).GetLength() > equips);
+            Assert.Equal(3, GameDataManager.CurrentLevel);
+            Assert.False(Fight.Mission.Door.Open);
+
+            result.HomeBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => BaseMgrSingleton<MgrNewUI>.Instance.InitDown, 600));
+            EngineHost.Run(10);
+            Assert.Equal("Main", SceneManager.GetActiveScene().name);
+            Assert.Equal(GameRoomState.None, LaunchManager.instance.gameRoomState);
+            Assert.False(GCenterNetwork.InRoom);
+            Assert.Equal(GameDataManager.PlayerCurrencyGD.ToString(), BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.txtGold.text);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheJoystickMovesThePlayerAndItsWeaponBladesCircleItAndCutEnemies()
+        {
+            if (Fresh.Enter(this))
             {
-                if (GameModeManager.Instance != null && GameModeManager.Instance.GameMode != null && GameModeManager.Instance.GameMode.ModeState1 == GameModeBase.ModeState.MissionStart && !(GameModeManager.Instance.CurMission.Door && GameModeManager.Instance.CurMission.Door.Open))
-                {
-                    NORRIVIK_JoyStick js = PlayerButtonEventReg.instance.playerMoveJS;
-                    Vector2 pos = new Vector2(300f, 300f);
-                    js.OnPointerDown(new UnityEngine.EventSystems.PointerEventData { position = pos });
-                    js.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData { position = pos });
-                    for (int k = 0; k < 60; k++)
-                    {
-                        float a = (i * 60 + k) * 0.02f;
-                        pos += new Vector2(Mathf.Cos(a), Mathf.Sin(a)) * 4f;
-                        js.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = pos });
-                        EngineHost.Step();
-                    }
-                    js.OnPointerUp(new UnityEngine.EventSystems.PointerEventData { position = pos });
-                }
-                else
-                {
-                    EngineHost.Run(60);
-                }
-                UIFightBase ui = GameModeManager.Instance != null ? GameModeManager.Instance.UIFightBase : null;
-                if (ui != null && ui.SkillPanel2.gameObject.activeSelf)
-                {
-                    sb.AppendLine("choose " + ui.SkillPanel2.ItemArr[0].NameTxt.text);
-                    ui.SkillPanel2.ItemArr[0].GetComponent<Button>().onClick.Invoke();
-                    ui.SkillPanel2.SkillConfirmPanel.NormalGetBtn.GetComponent<Button>().onClick.Invoke();
-                    for (int q = 0; q < 8; q++)
-                    {
-                        EngineHost.Run(5);
-                        foreach (SkillCollider c in UnityEngine.Object.FindObjectsOfType<SkillCollider>())
-                        {
-                            sb.AppendLine("   xblade " + c.name + " " + c.transform.position + " scale=" + c.transform.lossyScale + " rot=" + c.transform.eulerAngles + " active=" + c.gameObject.activeInHierarchy + " mode " + GameModeManager.Instance.GameMode.ModeState1);
-                        }
-                    }
-                }
-                if (ui != null && ui.SkillPanel.gameObject.activeSelf)
-                {
-                    sb.AppendLine("levelup choose " + ui.SkillPanel.ItemArr[0].NameTxt.text);
-                    ui.SkillPanel.ItemArr[0].GetComponent<Button>().onClick.Invoke();
-                    ui.SkillPanel.SkillConfirmPanel.NormalGetBtn.GetComponent<Button>().onClick.Invoke();
-                }
-                MissionManager mm = GameModeManager.Instance != null ? GameModeManager.Instance.CurMission : null;
-                if (mm != null && mm.Door && mm.Door.Open && PlayerCtrl.LocalPlayerInstance.transform.position.x < 100)
-                {
-                    NORRIVIK_JoyStick js = PlayerButtonEventReg.instance.playerMoveJS;
-                    Vector3 toDoor = mm.Door.transform.position - PlayerCtrl.LocalPlayerInstance.transform.position;
-                    sb.AppendLine("walk " + toDoor);
-                    Vector2 start = new Vector2(300f, 300f);
-                    js.OnPointerDown(new UnityEngine.EventSystems.PointerEventData { position = start });
-                    js.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData { position = start });
-                    for (int k = 0; k < 60 && mm.Door && PlayerCtrl.LocalPlayerInstance.transform.position.x < 100; k++)
-                    {
-                        start += new Vector2(-toDoor.z, toDoor.x) * (20f / toDoor.magnitude);
-                        js.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = start });
-                        EngineHost.Step();
-                    }
-                    js.OnPointerUp(new UnityEngine.EventSystems.PointerEventData { position = start });
-                    sb.AppendLine("after walk " + PlayerCtrl.LocalPlayerInstance.transform.position);
-                }
-                if (mm != null && mm.CurSubMission is SubMission_Boss)
-                {
-                    PlayerPrivateData target = null;
-                    foreach (PlayerPrivateData e in RoomDataManager.instance.GetPlayersBySkillTarget(PlayerCtrl.LocalPlayerInstance.ppData.TeamID, PlayerCtrl.LocalPlayerInstance.OwnerID, SkillTargetEnum.Enemy))
-                    {
-                        target = e;
-                    }
-                    if (target != null)
-                    {
-                        NORRIVIK_JoyStick js = PlayerButtonEventReg.instance.playerMoveJS;
-                        Vector3 to = target.BaseCtrl.transform.position - PlayerCtrl.LocalPlayerInstance.transform.position;
-                        to.y = 0;
-                        Vector2 start = new Vector2(300f, 300f);
-                        js.OnPointerDown(new UnityEngine.EventSystems.PointerEventData { position = start });
-                        js.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData { position = start });
-                        for (int k = 0; k < 20 && to.magnitude > 1.5f; k++)
-                        {
-                            start += new Vector2(-to.z, to.x) * (10f / to.magnitude);
-                            js.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = start });
-                            EngineHost.Step();
-                            to = target.BaseCtrl.transform.position - PlayerCtrl.LocalPlayerInstance.transform.position;
-                            to.y = 0;
-                        }
-                        js.OnPointerUp(new UnityEngine.EventSystems.PointerEventData { position = start });
-                    }
-                }
-                if (ui != null && ui.ResultPanel.gameObject.activeSelf)
-                {
-                    sb.AppendLine("result gold " + ui.ResultPanel.GoldTxt.text + " exp " + ui.ResultPanel.ExpTxt.text + " lvl " + ui.ResultPanel.LevelTxt.text + " cur " + GameDataManager.CurrentLevel + " gd " + GameDataManager.PlayerCurrencyGD);
-                    ui.ResultPanel.HomeBtn.GetComponent<Button>().onClick.Invoke();
-                    EngineHost.Run(120);
-                    sb.AppendLine("after home scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " state " + LaunchManager.instance.gameRoomState + " gd " + GameDataManager.PlayerCurrencyGD + " initdown " + BaseMgrSingleton<MgrNewUI>.Instance.InitDown);
-                    break;
-                }
-                MissionManager m = GameModeManager.Instance != null ? GameModeManager.Instance.CurMission : null;
-                PlayerCtrl p = PlayerCtrl.LocalPlayerInstance;
-                sb.AppendLine("t=" + Time.time + " mode=" + (GameModeManager.Instance != null && GameModeManager.Instance.GameMode != null ? GameModeManager.Instance.GameMode.ModeState1.ToString() : "-")
-                    + " lvl=" + (m != null ? m.LevelId + " sub=" + m.SubMissionIndex + "/" + m.Missions.Length + " " + (m.CurSubMission != null ? m.CurSubMission.GetType().Name + " hp=" + m.CurSubMission.TotalHp : "") : "-")
-                    + " enemies=" + (p != null ? RoomDataManager.instance.GetPlayersBySkillTarget(p.ppData.TeamID, p.OwnerID, SkillTargetEnum.Enemy).Count.ToString() : "-")
-                    + " player=" + (p != null ? p.Health + " " + p.transform.position : "-")
-                    + " gold=" + (WndGameConsole.Instance.mono != null ? WndGameConsole.Instance.mono.txtGold.text : "-")
-                    + " door=" + (m != null && m.Door ? m.Door.Open.ToString() : "-")
-                    + " exc=" + EngineHost.Exceptions.Count);
-                if (p != null && i % 5 == 0)
-                {
-                    foreach (SkillCollider c in UnityEngine.Object.FindObjectsOfType<SkillCollider>())
-                    {
-                        sb.AppendLine("   blade " + c.name + " " + c.transform.position + " col=" + c.GetComponent<Collider>().enabled + " dist=" + Vector3.Distance(c.transform.position, p.transform.position));
-                    }
-                    foreach (PlayerPrivateData e in RoomDataManager.instance.GetPlayersBySkillTarget(p.ppData.TeamID, p.OwnerID, SkillTargetEnum.Enemy))
-                    {
-                        sb.AppendLine("   enemy " + e.BaseCtrl.name + " " + e.BaseCtrl.transform.position + " hp " + e.BaseCtrl.Health + " ai " + (e.BaseCtrl.AiComponent != null ? e.BaseCtrl.AiComponent.GetType().Name + " pause=" + e.BaseCtrl.AiComponent.Pause : "-"));
-                    }
-                }
+                return;
             }
-            System.IO.File.WriteAllText("/tmp/jfight/probe.txt", sb + string.Join("\n----\n", System.Linq.Enumerable.Distinct(EngineHost.Exceptions.ConvertAll(e => e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", System.Linq.Enumerable.Take(e.StackTrace.Split('\n'), 8))))));
+            Fight.Start(1);
+            PassiveData skill = Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            Assert.Contains(skill.Id, Fight.Player.ppData.PassiveSkillList);
+            Assert.Equal(GameModeBase.ModeState.MissionStart, Fight.State);
+            Assert.False(Fight.UI.SkillPanel2.gameObject.activeSelf);
+
+            Vector3 start = Fight.Player.transform.position;
+            Fight.Drag(() => new Vector3(0.1f, 0f, 0f), () => false, 30);
+            Fight.Drag(() => new Vector3(0f, 0f, 0.1f), () => false, 30);
+            EngineHost.Run(5);
+            Vector3 moved = Fight.Player.transform.position - start;
+            Assert.InRange(moved.x, 2.5f, 3.5f);
+            Assert.InRange(moved.z, 2.5f, 3.5f);
+
+            SkillCollider[] blades = UnityEngine.Object.FindObjectsOfType<SkillCollider>();
+            Assert.Equal(4, blades.Length);
+            Vector3 before = blades[0].transform.position;
+            EngineHost.Run(10);
+            Assert.NotEqual(before, blades[0].transform.position);
+            foreach (SkillCollider blade in blades)
+            {
+                Vector3 arm = blade.transform.position - Fight.Player.transform.position;
+                arm.y = 0f;
+                Assert.True(Mathf.Abs(arm.magnitude - 2.5f) < 0.01f || Mathf.Abs(arm.magnitude - 4.5f) < 0.01f, "blade at " + arm.magnitude);
+            }
+
+            Assert.True(EngineHost.RunUntil(() => Fight.Enemies().Count > 0, 600));
+            CharacterBaseCtrl enemy = Fight.Enemies()[0];
+            int health = enemy.Health;
+            Fight.Drag(() => Fight.Toward(enemy.transform.position - Fight.Player.transform.position, 2.5f), () => enemy.HasDead || enemy.Health < health, 600);
+            Assert.True(enemy.HasDead || enemy.Health < health);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void WhileASkillIsBeingChosenTheFightWaitsAndTheJoystickDoesNotMoveThePlayer()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Assert.True(Fight.UI.SkillPanel2.gameObject.activeSelf);
+            Vector3 start = Fight.Player.transform.position;
+            int budget = Fight.Mission.CurSubMission.TotalHp;
+            Fight.Drag(() => new Vector3(0.1f, 0f, 0f), () => false, 60);
+            EngineHost.Run(120);
+            Assert.Equal(start, Fight.Player.transform.position);
+            Assert.Equal(budget, Fight.Mission.CurSubMission.TotalHp);
+            Assert.Empty(Fight.Enemies());
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AClearingMissionEndsOnlyOnceItsWholeBudgetIsSpawnedAndItsLastEnemyIsDead()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            SubMission first = Fight.Mission.CurSubMission;
+            Assert.True(EngineHost.RunUntil(() => first.TotalHp == 0, 1200));
+            EngineHost.Run(120);
+            List<CharacterBaseCtrl> spawned = Fight.Enemies();
+            Assert.NotEmpty(spawned);
+            Assert.Same(first, Fight.Mission.CurSubMission);
+
+            Assert.True(Fight.PlayUntil(() => Fight.Mission.CurSubMission != first, 3000));
+            Assert.All(spawned, enemy => Assert.True(enemy.HasDead));
+            Assert.Equal(1, Fight.Mission.SubMissionIndex);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void WornArmourGivesAnActiveSkillThatTheFightCastsAtTheFirstEnemy()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1, () =>
+            {
+                CommonFunction.AddNewEquip("3", "30001", 1, false);
+                JsonValue worn = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips);
+                worn.Add("Armor_1", "3");
+                GameDataManager.PlayerEquips = JsonUtilityPlus.ToString(worn);
+            });
+            SkillEntity shield = Assert.Single(Fight.Player.SkillComponent.ActiveSkills);
+            Assert.Equal("10000001", shield.RuneskillData.SkillId);
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            Assert.False(shield.IsInCD());
+
+            Assert.True(EngineHost.RunUntil(() => Fight.Enemies().Count > 0, 600));
+            Assert.True(EngineHost.RunUntil(() => shield.IsInCD(), 120));
+            SkillCollider fx = Array.Find(UnityEngine.Object.FindObjectsOfType<SkillCollider>(), c => c.name.Contains("Captain_Shield"));
+            Assert.NotNull(fx);
+            EngineHost.Run(20);
+            Assert.True(Vector3.Distance(fx.transform.position, Fight.Player.transform.position) > 3f);
             Assert.Empty(EngineHost.Exceptions);
         }
     }
