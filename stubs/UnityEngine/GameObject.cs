@@ -153,11 +153,6 @@ namespace UnityEngine
             return _transform.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return _transform.GetComponentInParent<T>();
-        }
-
         public bool CompareTag(string value)
         {
             return tag == value;
@@ -179,14 +174,6 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in _transform.GetComponentsInChildren<Transform>(true))
-            {
-                t.gameObject.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in EngineHost.LiveObjects())
@@ -197,21 +184,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineHost.LiveObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
         }
     }
 

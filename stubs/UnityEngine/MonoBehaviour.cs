@@ -28,16 +28,6 @@ namespace UnityEngine
             EngineHost.StopCoroutines(this, c => c._root == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            EngineHost.StopCoroutines(this, c => c == routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this, c => true);
-        }
-
         public void Invoke(string methodName, float time)
         {
             MethodInfo method = EngineHost.FindMethod(GetType(), methodName, 0);

@@ -128,21 +128,6 @@ namespace UnityEngine
             return (T)EngineHost.Clone(original, null, false, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)EngineHost.Clone(original, parent, false, position, rotation);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return EngineHost.Clone(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return EngineHost.Clone(original, null, false, position, rotation);
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
@@ -158,9 +143,5 @@ namespace UnityEngine
             return EngineHost.FindObjects(typeof(T)).Cast<T>().ToArray();
         }
 
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return EngineHost.FindObjects(type).ToArray();
-        }
     }
 }

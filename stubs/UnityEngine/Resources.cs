@@ -1,8 +1,9 @@
-// Stand-in for UnityEngine.Resources, TextAsset, ScriptableObject and AsyncOperation: data files read from the build's Resources folder (copied from src/Assets/Resources), assets saved as "<path>.asset.json" naming their class in "m_Script", prefabs saved as "<path>.prefab.json" (a list of components, each naming its class in "m_Script" with its field values), and blank placeholders for prefabs and art.
+// Stand-in for UnityEngine.Resources, TextAsset, ScriptableObject and AsyncOperation: data files read from the build's Resources folder (copied from src/Assets/Resources), assets saved as "<path>.asset.json" naming their class in "m_Script", prefabs saved as "<path>.prefab.json" (a list of components, each naming its class in "m_Script" with its field values; "#n" refers to the prefab's n-th component), and blank placeholders for other prefabs and art.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Loader;
 using Newtonsoft.Json.Linq;
 
@@ -50,11 +51,21 @@ namespace UnityEngine
             if (file != null && file.EndsWith(".prefab.json"))
             {
                 GameObject prefab = new GameObject(Path.GetFileName(path), true);
-                foreach (JObject part in JArray.Parse(File.ReadAllText(file)))
+                JArray parts = JArray.Parse(File.ReadAllText(file));
+                List<Component> components = parts.Select(part => prefab.AddComponent(Script((string)part["m_Script"]))).ToList();
+                for (int i = 0; i < parts.Count; i++)
                 {
-                    Component c = prefab.AddComponent(Script((string)part["m_Script"]));
-                    EngineHost.FillPlaceholder(c);
-                    JsonUtility.FromJsonOverwrite(part.ToString(), c);
+                    EngineHost.FillPlaceholder(components[i]);
+                    foreach (JProperty field in ((JObject)parts[i]).Properties().Where(f => References(f.Value).Any()).ToList())
+                    {
+                        FieldInfo info = components[i].GetType().GetField(field.Name);
+                        Component[] refs = References(field.Value).Select(r => components[int.Parse(r.Substring(1))]).ToArray();
+                        Array array = Array.CreateInstance(info.FieldType.GetElementType() ?? info.FieldType, refs.Length);
+                        Array.Copy(refs, array, refs.Length);
+                        info.SetValue(components[i], info.FieldType.IsArray ? array : array.GetValue(0));
+                        field.Remove();
+                    }
+                    JsonUtility.FromJsonOverwrite(parts[i].ToString(), components[i]);
                 }
                 return type == null || type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
             }
@@ -79,6 +90,12 @@ namespace UnityEngine
                 return EngineHost.CreatePlaceholder(type, Path.GetFileName(path), true);
             }
             return (Object)Activator.CreateInstance(type, true);
+        }
+
+        private static IEnumerable<string> References(JToken value)
+        {
+            IEnumerable<JToken> items = value is JArray ? value.Children() : new[] { value };
+            return items.All(v => v.Type == JTokenType.String && ((string)v).StartsWith("#")) ? items.Select(v => (string)v) : new string[0];
         }
 
         private static Type Script(string name)
@@ -126,10 +143,6 @@ namespace UnityEngine
             get { return _text; }
         }
 
-        public byte[] bytes
-        {
-            get { return _bytes; }
-        }
     }
 
     public class ScriptableObject : Object
@@ -139,20 +152,11 @@ namespace UnityEngine
             return (ScriptableObject)Activator.CreateInstance(type, true);
         }
 
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
     }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
 
         public event Action<AsyncOperation> completed;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -76,13 +77,23 @@ namespace Game.Tests
             stick.OnPointerUp(touch);
         }
 
-        /// <summary>Plays until done: takes the skills offered, walks through an open door, and else keeps the nearest enemy where the inner blades circle.</summary>
+        /// <summary>Plays until done: revives by an ad when fallen, takes the skills offered, walks through an open door, and else keeps the nearest enemy where the inner blades circle.</summary>
         public static bool PlayUntil(Func<bool> done, int maxFrames)
         {
             int end = Time.frameCount + maxFrames;
             while (!done() && Time.frameCount < end)
             {
-                if (UI.SkillPanel2.gameObject.activeSelf || UI.SkillPanel.gameObject.activeSelf)
+                if (Player == null || Player.HasDead)
+                {
+                    Thread.Sleep(10);
+                    EngineHost.Step();
+                    Button revive = UI.RevivePanel.AdBtn.GetComponent<Button>();
+                    if (UI.RevivePanel.gameObject.activeSelf && revive != null)
+                    {
+                        revive.onClick.Invoke();
+                    }
+                }
+                else if (UI.SkillPanel2.gameObject.activeSelf || UI.SkillPanel.gameObject.activeSelf)
                 {
                     ChooseSkill(UI.SkillPanel2.gameObject.activeSelf ? (SkillPanelBase)UI.SkillPanel2 : UI.SkillPanel);
                 }

@@ -38,7 +38,7 @@ namespace Game.Tests
             WndSelectLevelMono select = BaseWndSingleton<WndSelectLevel, WndSelectLevelMono>.Instance.mono;
             Assert.True(select.gameObject.activeInHierarchy);
             WndItemCharpterMono[] chapters = select.GetComponentsInChildren<WndItemCharpterMono>();
-            Assert.Equal(3, chapters.Length);
+            Assert.Equal(4, chapters.Length);
             Assert.Equal("第1章", chapters[0].txtChapter.text);
             Assert.False(chapters[1].btnEnter.gameObject.activeSelf);
             Assert.Equal("通关1-2后解锁", chapters[1].txtLock.text);

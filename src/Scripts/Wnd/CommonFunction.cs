@@ -67,14 +67,6 @@ public static class CommonFunction
         }
     }
 
-    public static void SetObjActive(Component com, bool state)
-    {
-        if (com != null)
-        {
-            SetObjActive(com.gameObject, state);
-        }
-    }
-
     public static void SetEnable(Behaviour behaviour, bool enable)
     {
         if (behaviour != null)

@@ -120,16 +120,6 @@ public class JsonValue
         return (int)GetDouble();
     }
 
-    public long GetLong()
-    {
-        return (long)GetDouble();
-    }
-
-    public float GetFloat()
-    {
-        return (float)GetDouble();
-    }
-
     private double GetDouble()
     {
         if (value_ == null)

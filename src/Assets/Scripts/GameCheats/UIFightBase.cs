@@ -97,7 +97,7 @@ public class UIFightBase : MonoBehaviour
         SkillJson[] skillJsons = null;
         if (!string.IsNullOrEmpty(GameDataManager.HasLearnSkill))
         {
-            skillJsons = JsonHelper.getJsonArray<SkillJson>(GameDataManager.HasLearnSkill);
+            skillJsons = JsonHelper.getJsonArray<SkillJson>(GameDataManager.HasLearnSkill, false);
             if (skillJsons != null)
             {
                 int length = skillJsons.Length;
@@ -160,7 +160,7 @@ public class UIFightBase : MonoBehaviour
                     skillJsons = null;
                     if (!string.IsNullOrEmpty(GameDataManager.HasLearnSkill))
                     {
-                        skillJsons = JsonHelper.getJsonArray<SkillJson>(GameDataManager.HasLearnSkill);
+                        skillJsons = JsonHelper.getJsonArray<SkillJson>(GameDataManager.HasLearnSkill, false);
                         if (skillJsons != null)
                         {
                             int length = skillJsons.Length;

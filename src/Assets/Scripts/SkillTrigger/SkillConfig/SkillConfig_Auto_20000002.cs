@@ -48,7 +48,7 @@ public class SkillConfig_TiaoYue : SkillConfigBase_Abs
             new SkillTrigger_PlayFx(index2++, subSkill2, new SkillTriggerCondition_Time(timing), "109026_1", "0|0|0",
                 false, 1.3f),
 
-            new SkillTrigger_CheckDistance(index2++, subSkill, new SkillTriggerCondition_Time(0), 3f),
+            new SkillTrigger_CheckDistance(index2++, subSkill2, new SkillTriggerCondition_Time(0), 3f),
             new SkillTrigger_Hit(index2++, subSkill2, new SkillTriggerCondition_Broadcast(subSkill2.Notify),
                 DamageType.AttackPercent, 1, 1, _dt.RuneFxData.Hit, new SkillEffect[0]),
         });

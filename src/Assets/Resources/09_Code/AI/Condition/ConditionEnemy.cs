@@ -11,7 +11,6 @@ namespace AI
             var vs = CommonFunction.ParseString(param);
             if (vs == null || vs.Length <= 0 || vs[0].Equals("null")) return;
             _radius = float.Parse(vs[0]);
-            _radius *= _radius;
             _isFound = int.Parse(vs[1]) == 1 ? true : false;
         }
         public override bool CheckCondition(CharacterBaseCtrl ctrl)

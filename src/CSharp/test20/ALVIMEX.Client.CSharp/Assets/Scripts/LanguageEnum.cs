@@ -5,5 +5,5 @@ public enum LanguageEnum
     ExitBtn = 2021,
     GuideStep3 = 2084,
     RebornReviveBtn = 2095,
-    LotteryRewardTitle = 2096,
+    LotteryRewardTitle = 2100,
 }

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ConsoleTests
+    {
+        [Fact]
+        public void TheFightConsoleShowsTheLevelAndTheGoldEarnedAndItsPauseButtonPausesTheFight()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            WndGameConsoleMono console = Fight.UI.consoleMono;
+            Assert.True(console.gameObject.activeInHierarchy);
+            Assert.Equal("1", console.txtStage.text);
+            Assert.True(console.LevelIcon.gameObject.activeSelf);
+            Assert.Equal("Lv.1", console.Level.text);
+            Assert.Equal("0", console.txtGold.text);
+
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            Assert.True(Fight.PlayUntil(() => WndGameConsole.Instance.gold > 0, 3000));
+            EngineHost.Run(120);
+            Assert.Equal(WndGameConsole.Instance.gold.ToString(), console.txtGold.text);
+
+            console.btnSuspend.onClick.Invoke();
+            Assert.True(Fight.UI.pauseMono.gameObject.activeInHierarchy);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
