@@ -6,7 +6,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddGuideMapParts(string map, MissionManager missions)
+        private static void AddGuideMapParts(string map, MissionManager missions)
         {
             if (map != "Level_Guide")
             {

@@ -5,7 +5,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddModeParts(GameModeManager manager)
+        private static void AddModeParts(GameModeManager manager)
         {
             NineSkillsPanel panel = Resources.Load<GameObject>("NineSkillsPanel").GetComponent<NineSkillsPanel>();
             for (int i = panel.skillToggleItems.Count; i < 9; i++)
@@ -17,7 +17,7 @@ namespace GameHost
             popup.AnimTime = 2f;
         }
 
-        static partial void AddModeMapParts(string map, MissionManager missions)
+        private static void AddModeMapParts(string map, MissionManager missions)
         {
             if (map == Endless)
             {

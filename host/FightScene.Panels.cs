@@ -7,7 +7,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddPanelParts(GameModeManager manager)
+        private static void AddPanelParts(GameModeManager manager)
         {
             UIFightBase ui = manager.UIFightBase;
             Image hurt = EngineHost.CreatePlaceholder<Image>("HurtImage", ui.transform, false);

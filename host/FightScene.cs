@@ -30,7 +30,7 @@ namespace GameHost
             rect.sizeDelta = new Vector2(Screen.width, Screen.height);
             rect.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
             UIFightBase ui = EngineHost.CreatePlaceholder<UIFightBase>("UIFightBase", canvas.transform, false);
-            foreach (Component panel in new Component[] { ui.SkillPanel, ui.SkillPanel2, ui.LotteryPanel, ui.pauseMono, ui.RevivePanel, ui.WndGuide, ui.ResultPanel, ui.EndlessResultPanel, ui.SkillDetailPanel, ui.LevelUpPanel, ui.TipPanel, ui.WndEvent, ui.PurchasePanel })
+            foreach (Component panel in new Component[] { ui.SkillPanel, ui.SkillPanel2, ui.LotteryPanel, ui.pauseMono, ui.RevivePanel, ui.ResultPanel, ui.EndlessResultPanel, ui.SkillDetailPanel, ui.LevelUpPanel, ui.TipPanel, ui.WndEvent, ui.PurchasePanel })
             {
                 panel.gameObject.SetActive(false);
             }
@@ -75,8 +75,7 @@ namespace GameHost
             mode.SetActive(true);
             AddModeParts(manager);
             AddPanelParts(manager);
-            AddSkillParts(manager);
-            AddConsoleParts(manager);
+            AddFightGuideParts(ui.WndGuide);
         }
 
         private static void AddSkillItems(SkillPanelBase panel, SkillConfirmPanel confirm)
@@ -90,15 +89,6 @@ namespace GameHost
                 panel.ItemArr[i].DescTxt.gameObject.AddComponent<TextFieldAdapte>();
             }
         }
-
-        /// <summary>Parts of the fight scene that the jobs' modes, panels, skills and console expect beyond their serialized fields.</summary>
-        static partial void AddModeParts(GameModeManager manager);
-
-        static partial void AddPanelParts(GameModeManager manager);
-
-        static partial void AddSkillParts(GameModeManager manager);
-
-        static partial void AddConsoleParts(GameModeManager manager);
 
         private static void BuildMap(string name)
         {
@@ -121,10 +111,5 @@ namespace GameHost
             AddGuideMapParts(name, missions);
             root.SetActive(true);
         }
-
-        /// <summary>A map's editor-built sub-missions and points (the endless and tutorial maps hold theirs in the scene).</summary>
-        static partial void AddModeMapParts(string map, MissionManager missions);
-
-        static partial void AddGuideMapParts(string map, MissionManager missions);
     }
 }

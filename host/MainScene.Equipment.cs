@@ -5,7 +5,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddEquipmentParts(WndNewMono ui)
+        private static void AddEquipmentParts(WndNewMono ui)
         {
             WndNewEquipMono equip = ui.wndNewEquipMono;
             equip.lstItem.Add(equip.wndItem);

@@ -5,7 +5,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddGuideParts(WndNewMono ui)
+        private static void AddGuideParts(WndNewMono ui)
         {
             ui.WndSelectLevelMono.charpterMono.gameObject.SetActive(false);
             if (LoadingCanvas.Instance == null)

@@ -8,7 +8,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddRewardParts(WndNewMono ui)
+        private static void AddRewardParts(WndNewMono ui)
         {
             WndRewardInfoMono info = ui.wndRewardInfoMono;
             GameObject grid = new GameObject("Grid");

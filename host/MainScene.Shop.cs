@@ -5,7 +5,7 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        static partial void AddShopParts(WndNewMono ui)
+        private static void AddShopParts(WndNewMono ui)
         {
             EngineHost.CreatePlaceholder<WndItemDailyGoods>("WndItemDailyGoods", ui.wndAdShopMono.dailyShop.tranGrid);
             WndNewPurchaseMono purchase = ui.wndNewPurchaseMono;

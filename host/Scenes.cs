@@ -59,19 +59,8 @@ namespace GameHost
             AddShopParts(ui);
             AddRewardParts(ui);
             AddGuideParts(ui);
-            AddRankParts(ui);
             canvas.SetActive(true);
         }
-
-        static partial void AddEquipmentParts(WndNewMono ui);
-
-        static partial void AddShopParts(WndNewMono ui);
-
-        static partial void AddRewardParts(WndNewMono ui);
-
-        static partial void AddGuideParts(WndNewMono ui);
-
-        static partial void AddRankParts(WndNewMono ui);
 
         private static void AddPage(ScrollPanel panel, string key, BaseMono wnd)
         {

@@ -20,7 +20,7 @@ namespace Game.Tests
             {
                 return;
             }
-            //the save that the tutorial fight leaves
+            //the save once the tutorial fight is over and the first level has been entered
             GameDataManager.RetryInitData = 0;
             GameDataManager.HandGuideLevel = 6;
             Lobby.Start();
