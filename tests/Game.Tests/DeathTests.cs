@@ -1,32 +1,15 @@
 using System;
-using System.Diagnostics;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class DeathTests
     {
-        private static void Click(GameObject button)
-        {
-            button.GetComponent<Button>().onClick.Invoke();
-        }
-
-        /// <summary>Plays on in real time (the fight's mode timers count the clock, as on a phone) until done or five seconds pass.</summary>
-        private static bool Wait(Func<bool> done)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < 5000)
-            {
-                EngineHost.Step();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
         /// <summary>Starts chapter 1, takes the first skill and lets the first monster deal the player a deadly blow.</summary>
         private static void StartAndDie()
         {
@@ -57,7 +40,7 @@ namespace Game.Tests
             StartAndDie();
             Assert.Equal(0, Blades());
             RevivePanel revive = Fight.UI.RevivePanel;
-            Assert.True(Wait(() => revive.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => revive.gameObject.activeSelf));
             Assert.True(revive.FreeBtn.activeSelf);
             Assert.Equal("x1", revive.FreeTxt.text);
             Assert.Equal("观看广告", revive.AdTxt.text);
@@ -74,7 +57,7 @@ namespace Game.Tests
             Assert.Equal(4, Blades());
 
             Die();
-            Assert.True(Wait(() => Fight.UI.ResultPanel.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => Fight.UI.ResultPanel.gameObject.activeSelf));
             Assert.False(revive.gameObject.activeSelf);
             Assert.Equal(GameModeBase.ModeState.End, Fight.State);
             Assert.Equal("1-1", Fight.UI.ResultPanel.LevelTxt.text);
@@ -91,7 +74,7 @@ namespace Game.Tests
             GameDataManager.ReviveFrist = 1;
             StartAndDie();
             RevivePanel revive = Fight.UI.RevivePanel;
-            Assert.True(Wait(() => revive.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => revive.gameObject.activeSelf));
             Assert.False(revive.FreeBtn.activeSelf);
             EngineHost.Step();
 
@@ -115,7 +98,7 @@ namespace Game.Tests
             Assert.True(Fight.PlayUntil(() => WndGameConsole.Instance.gold > 0 && Fight.Enemies().Count > 0, 3000));
             Die();
             RevivePanel revive = Fight.UI.RevivePanel;
-            Assert.True(Wait(() => revive.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => revive.gameObject.activeSelf));
             EngineHost.Step();
 
             Click(revive.GiveUpBtn);

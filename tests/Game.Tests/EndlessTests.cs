@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+
+using static Game.Tests.Lobby;
 
 namespace Game.Tests
 {
@@ -14,11 +14,6 @@ namespace Game.Tests
         private static GameModeEndless Mode
         {
             get { return (GameModeEndless)GameModeManager.Instance.GameMode; }
-        }
-
-        private static void Click(GameObject button)
-        {
-            button.GetComponent<Button>().onClick.Invoke();
         }
 
         /// <summary>A player who has reached chapter 2 (set up by inLobby) taps the main window's endless button.</summary>
@@ -68,18 +63,6 @@ namespace Game.Tests
             return ids;
         }
 
-        /// <summary>Plays on in real time (the fight's mode timers count the clock) until done or five seconds pass.</summary>
-        private static bool Wait(Func<bool> done)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < 5000)
-            {
-                EngineHost.Step();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
         /// <summary>A blow of twice the player's health (the learned skills may soften it).</summary>
         private static void Fall()
         {
@@ -92,7 +75,7 @@ namespace Game.Tests
         {
             Fall();
             RevivePanel revive = Fight.UI.RevivePanel;
-            Assert.True(Wait(() => revive.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => revive.gameObject.activeSelf));
             EngineHost.Step();
             Click(revive.GiveUpBtn);
             Assert.True(Fight.UI.EndlessResultPanel.gameObject.activeSelf);
@@ -255,14 +238,14 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => Fight.Enemies().Count > 0, 600));
             Fall();
             RevivePanel revive = Fight.UI.RevivePanel;
-            Assert.True(Wait(() => revive.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => revive.gameObject.activeSelf));
             EngineHost.Step();
             Click(revive.FreeBtn);
             Assert.False(Fight.Player.HasDead);
             Assert.True(EngineHost.RunUntil(() => Fight.Enemies().Count > 0, 600));
             Fall();
             EndlessResultPanel result = Fight.UI.EndlessResultPanel;
-            Assert.True(Wait(() => result.gameObject.activeSelf));
+            Assert.True(Fight.Wait(() => result.gameObject.activeSelf));
             Assert.False(revive.gameObject.activeSelf);
             Assert.Equal("难度21", result.LevelTxt.text);
             Assert.Equal("2100", result.GoldTxt.text);

@@ -3,15 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class EnergyTests
     {
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-        }
-
         private static WndAddEnergyMono OpenAddEnergy()
         {
             Click(WndNewMain.Instance.mono.goEnergy);

@@ -3,16 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class EquipmentTests
     {
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-            EngineHost.Run(2);
-        }
-
         private static ScrollButton Page(string key)
         {
             return MgrNewMain.instance.scrollPanel.btnItem.transform.parent.GetComponentsInChildren<ScrollButton>().First(b => b.Data != null && b.Data.ParamKey == key);
@@ -30,7 +26,7 @@ namespace Game.Tests
 
         private static WndNewEquipMono OpenEquipPage()
         {
-            Click(Page("EQUIP").gameObject);
+            Click(Page("EQUIP").gameObject, 2);
             EngineHost.Run(10);
             return BaseWndSingleton<WndNewEquip, WndNewEquipMono>.Instance.mono;
         }
@@ -66,20 +62,20 @@ namespace Game.Tests
             Assert.True(Slot(equip, "Weapon_1").imgIcon.enabled);
             Assert.False(Slot(equip, "Ring_1").imgIcon.enabled);
 
-            Click(Bag(equip).Single().imgQuality.gameObject);
+            Click(Bag(equip).Single().imgQuality.gameObject, 2);
             WndNewEquipInfoMono info = BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono;
             Assert.True(info.gameObject.activeInHierarchy);
             Assert.Equal("金戒指", info.itemEquip.txtName.text);
             Assert.False(info.btnUnequip.activeSelf);
-            Click(info.btnEquip);
+            Click(info.btnEquip, 2);
             Assert.False(info.gameObject.activeInHierarchy);
             Assert.True(Slot(equip, "Ring_1").imgIcon.enabled);
             Assert.Equal("7", JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips).Get("Ring_1").GetString());
             Assert.Empty(Bag(equip));
 
-            Click(Slot(equip, "Ring_1").gameObject);
+            Click(Slot(equip, "Ring_1").gameObject, 2);
             Assert.False(info.btnEquip.activeSelf);
-            Click(info.btnUnequip);
+            Click(info.btnUnequip, 2);
             Assert.False(Slot(equip, "Ring_1").imgIcon.enabled);
             Assert.True(JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips).Get("Ring_1").IsNull());
             Assert.Equal("7", Bag(equip).Single().data.Id);
@@ -97,13 +93,13 @@ namespace Game.Tests
             Grant("7", "20004");
             WndNewEquipMono equip = OpenEquipPage();
             WndNewEquipInfoMono info = BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono;
-            Click(Slot(equip, "Weapon_1").gameObject);
+            Click(Slot(equip, "Weapon_1").gameObject, 2);
             Assert.False(info.btnUnequip.activeSelf);
             Assert.False(info.btnEquip.activeSelf);
-            Click(info.goMask);
+            Click(info.goMask, 2);
 
-            Click(Bag(equip).Single().imgQuality.gameObject);
-            Click(info.btnEquip);
+            Click(Bag(equip).Single().imgQuality.gameObject, 2);
+            Click(info.btnEquip, 2);
             Assert.Equal("7", JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips).Get("Weapon_1").GetString());
             Assert.Equal("2", Bag(equip).Single().data.Id);
             Assert.Empty(EngineHost.Exceptions);
@@ -117,7 +113,7 @@ namespace Game.Tests
                 return;
             }
             Lobby.Start();
-            Click(Page("EQUIP").gameObject);
+            Click(Page("EQUIP").gameObject, 2);
             WneNewHintMono hint = BaseWndSingleton<WndNewHint, WneNewHintMono>.Instance.mono;
             Assert.True(hint.gameObject.activeInHierarchy);
             Assert.Equal("未解锁", hint.txtMessage.text);
@@ -136,11 +132,11 @@ namespace Game.Tests
             StartAfterTutorial();
             WndNewEquipMono equip = OpenEquipPage();
             WndNewEquipInfoMono info = BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono;
-            Click(Slot(equip, "Weapon_1").gameObject);
+            Click(Slot(equip, "Weapon_1").gameObject, 2);
             Assert.Equal("x100", info.txtGold.text);
             Assert.Equal("136/5", info.txtMaterial.text);
 
-            Click(info.btnUpgrade);
+            Click(info.btnUpgrade, 2);
             Assert.Equal("Lv.2", info.txtLvl.text);
             Assert.Equal(900, GameDataManager.PlayerCurrencyGD);
             Assert.Equal(131, CommonFunction.GetPlayerItemCount("3001"));
@@ -148,7 +144,7 @@ namespace Game.Tests
             Assert.Equal("x150", info.txtGold.text);
 
             GameDataManager.PlayerCurrencyGD = 100;
-            Click(info.btnUpgrade);
+            Click(info.btnUpgrade, 2);
             Assert.True(BaseWndSingleton<WndCurrencyExchange, WndCurrencyExchangeMono>.Instance.mono.gameObject.activeInHierarchy);
             Assert.Equal("Lv.2", info.txtLvl.text);
             Assert.Equal(100, GameDataManager.PlayerCurrencyGD);
@@ -167,19 +163,19 @@ namespace Game.Tests
             Grant("7", "20004");
             WndNewEquipMono equip = OpenEquipPage();
             WndNewEquipInfoMono info = BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono;
-            Click(Slot(equip, "Weapon_1").gameObject);
+            Click(Slot(equip, "Weapon_1").gameObject, 2);
             Assert.False(info.btnResolve.activeSelf);
-            Click(info.goMask);
+            Click(info.goMask, 2);
 
-            Click(Bag(equip).Single().imgQuality.gameObject);
+            Click(Bag(equip).Single().imgQuality.gameObject, 2);
             Assert.True(info.btnResolve.activeSelf);
-            Click(info.btnResolve);
+            Click(info.btnResolve, 2);
             WndEquipResolveMono resolve = BaseWndSingleton<WndEquipResolve, WndEquipResolveMono>.Instance.mono;
             Assert.True(resolve.gameObject.activeInHierarchy);
             Assert.Equal("x50", resolve.txtGold.text);
             Assert.Equal("x2", resolve.txtMaterial.text);
 
-            Click(resolve.btnResolve);
+            Click(resolve.btnResolve, 2);
             Assert.False(resolve.gameObject.activeInHierarchy);
             Assert.False(info.gameObject.activeInHierarchy);
             Assert.Equal(1050, GameDataManager.PlayerCurrencyGD);
@@ -202,24 +198,24 @@ namespace Game.Tests
             Grant("9", "20004");
             Grant("10", "30001");
             WndNewEquipMono equip = OpenEquipPage();
-            Click(equip.btnCombine);
+            Click(equip.btnCombine, 2);
             WndNewEquipCombineMono combine = BaseWndSingleton<WndNewEquipCombine, WndNewEquipCombineMono>.Instance.mono;
             Assert.True(combine.gameObject.activeInHierarchy);
             Assert.Equal(4, Grid(combine).Length);
 
-            Click(Grid(combine).First(i => i.data.Id == "7").imgQuality.gameObject);
+            Click(Grid(combine).First(i => i.data.Id == "7").imgQuality.gameObject, 2);
             WndItemBagMono armor = Grid(combine).First(i => i.data.Id == "10");
             Assert.True(armor.goLock.activeSelf);
-            Click(armor.imgQuality.gameObject);
-            Click(Grid(combine).First(i => i.data.Id == "8").imgQuality.gameObject);
-            Click(combine.btnCombine);
+            Click(armor.imgQuality.gameObject, 2);
+            Click(Grid(combine).First(i => i.data.Id == "8").imgQuality.gameObject, 2);
+            Click(combine.btnCombine, 2);
             Assert.False(combine.combineItems[2].imgIcon.enabled);
             Assert.False(JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).Get("7").IsNull());
 
-            Click(Grid(combine).First(i => i.data.Id == "9").imgQuality.gameObject);
+            Click(Grid(combine).First(i => i.data.Id == "9").imgQuality.gameObject, 2);
             Assert.Equal("x100", combine.txtGold.text);
             Assert.Equal("x5", combine.txtMaterial.text);
-            Click(combine.btnCombine);
+            Click(combine.btnCombine, 2);
             Assert.Equal(1100, GameDataManager.PlayerCurrencyGD);
             Assert.Equal(141, CommonFunction.GetPlayerItemCount("3001"));
             WndCombineResultMono result = BaseWndSingleton<WndCombineResult, WndCombineResultMono>.Instance.mono;
@@ -230,8 +226,8 @@ namespace Game.Tests
             Assert.Single(datas.GetKeys(), k => datas.Get(k).Get("EquipId").GetInt() == 21004);
             Assert.Equal(2, Grid(combine).Length);
 
-            Click(result.goMask);
-            Click(combine.btnClose);
+            Click(result.goMask, 2);
+            Click(combine.btnClose, 2);
             Assert.Contains(Bag(equip), i => i.data.Data.Id == 21004);
             Assert.Empty(EngineHost.Exceptions);
         }
@@ -251,11 +247,11 @@ namespace Game.Tests
             StartAfterTutorial();
             Grant("7", "30001");
             WndNewEquipMono equip = OpenEquipPage();
-            Click(Bag(equip).Single().imgQuality.gameObject);
-            Click(BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono.btnEquip);
+            Click(Bag(equip).Single().imgQuality.gameObject, 2);
+            Click(BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono.btnEquip, 2);
             EquipInfo armor = new EquipInfo(JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).Get("7"));
 
-            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
+            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle, 2);
             Assert.True(EngineHost.RunUntil(() => PlayerCtrl.LocalPlayerInstance != null && PlayerCtrl.LocalPlayerInstance.InitDown, 1200));
             PlayerCtrl player = PlayerCtrl.LocalPlayerInstance;
             Assert.Equal(new[] { "200028", "200027", "", "" }, player.WponComponent.WponSkillList);

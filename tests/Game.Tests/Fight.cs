@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -49,6 +50,27 @@ namespace Game.Tests
         public static List<CharacterBaseCtrl> Enemies()
         {
             return RoomDataManager.instance.GetPlayersBySkillTarget(Player.ppData.TeamID, Player.OwnerID, SkillTargetEnum.Enemy).ConvertAll(e => e.BaseCtrl);
+        }
+
+        /// <summary>Plays on in real time (the fight's mode timers count the clock, as on a phone) until done or five seconds pass.</summary>
+        public static bool Wait(Func<bool> done)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 5000)
+            {
+                EngineHost.Step();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>In the lobby: the player owns armour 30001 and wears it.</summary>
+        public static void WearArmour()
+        {
+            CommonFunction.AddNewEquip("3", "30001", 1, false);
+            JsonValue worn = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips);
+            worn.Add("Armor_1", "3");
+            GameDataManager.PlayerEquips = JsonUtilityPlus.ToString(worn);
         }
 
         /// <summary>Taps the first skill that an open skill panel offers and confirms it.</summary>

@@ -146,13 +146,7 @@ namespace Game.Tests
             {
                 return;
             }
-            Fight.Start(1, () =>
-            {
-                CommonFunction.AddNewEquip("3", "30001", 1, false);
-                JsonValue worn = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips);
-                worn.Add("Armor_1", "3");
-                GameDataManager.PlayerEquips = JsonUtilityPlus.ToString(worn);
-            });
+            Fight.Start(1, Fight.WearArmour);
             SkillEntity shield = Assert.Single(Fight.Player.SkillComponent.ActiveSkills);
             Assert.Equal("10000001", shield.RuneskillData.SkillId);
             Fight.ChooseSkill(Fight.UI.SkillPanel2);

@@ -3,16 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class GuideTests
     {
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-            EngineHost.Run(2);
-        }
-
         [Fact]
         public void AfterTheTutorialFightTheGuideLeadsFromTheFreeChestToWearingItsEquipment()
         {
@@ -31,22 +27,22 @@ namespace Game.Tests
             Assert.True(guide.goChest.activeSelf);
             Assert.True(shop.goRootChest.activeSelf);
 
-            Click(shop.chestFree.gameObject);
+            Click(shop.chestFree.gameObject, 2);
             EngineHost.Run(300);
             WndChestRewardMono chest = BaseWndSingleton<WndChestReward, WndChestRewardMono>.Instance.mono;
             Assert.Equal("精良飞刀", chest.wndItem.txtName.text);
-            Click(chest.btnReturn.gameObject);
+            Click(chest.btnReturn.gameObject, 2);
             Assert.Equal("装备", guide.txtTip.text);
             Assert.True(guide.goEquip.activeSelf);
 
             ScrollButton page = MgrNewMain.instance.scrollPanel.btnItem.transform.parent.GetComponentsInChildren<ScrollButton>().First(b => b.Data.ParamKey == "EQUIP");
-            Click(page.gameObject);
+            Click(page.gameObject, 2);
             Assert.True(page.selected);
             WndItemBagMono first = BaseWndSingleton<WndNewEquip, WndNewEquipMono>.Instance.mono.lstItem[0];
             Assert.Equal(11003, first.data.Data.Id);
             string id = first.data.Id;
-            Click(first.imgQuality.gameObject);
-            Click(BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono.btnEquip);
+            Click(first.imgQuality.gameObject, 2);
+            Click(BaseWndSingleton<WndNewEquipInfo, WndNewEquipInfoMono>.Instance.mono.btnEquip, 2);
             Assert.Equal(id, JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips).Get("SubWeapon_1").GetString());
             Assert.False(guide.gameObject.activeInHierarchy);
             Assert.Empty(EngineHost.Exceptions);

@@ -1,5 +1,6 @@
 using GameHost;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -13,6 +14,18 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => BaseMgrSingleton<MgrNewUI>.Instance.InitDown, 600));
             EngineHost.Run(60);
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>Taps a button as the event system would, then runs the frames asked.</summary>
+        public static void Click(GameObject button, int frames = 0)
+        {
+            button.GetComponent<Button>().onClick.Invoke();
+            EngineHost.Run(frames);
+        }
+
+        public static void Click(Component button)
+        {
+            Click(button.gameObject);
         }
     }
 }

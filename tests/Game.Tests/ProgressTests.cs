@@ -5,15 +5,12 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class ProgressTests
     {
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-        }
-
         //the player comes back to the lobby at level 3
         private static WndSeasonPassMono OpenSeasonPassAtLevel3()
         {

@@ -2,15 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class RewardTests
     {
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-        }
-
         private static int EquipCount()
         {
             return JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).GetKeys().Length;

@@ -5,16 +5,12 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class SelectLevelTests
     {
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-            EngineHost.Run(2);
-        }
-
         //a player who has played the tutorial fight, with the given energy
         private static void StartAfterTutorial(int energy)
         {
@@ -34,7 +30,7 @@ namespace Game.Tests
             }
             StartAfterTutorial(20);
             WndNewMainMono main = BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono;
-            Click(main.goLevelSelect);
+            Click(main.goLevelSelect, 2);
             WndSelectLevelMono select = BaseWndSingleton<WndSelectLevel, WndSelectLevelMono>.Instance.mono;
             Assert.True(select.gameObject.activeInHierarchy);
             WndItemCharpterMono[] chapters = select.GetComponentsInChildren<WndItemCharpterMono>();
@@ -52,7 +48,7 @@ namespace Game.Tests
             Assert.Equal(RoomType.BlateSolo, GameDataManager.RoomType);
             Assert.True(LoadingCanvas.Instance.goLoading.activeSelf);
             Assert.Contains("ID_" + GameDataManager.PlayerID, GCenterNetwork.CurrentRoom.CustomProperties.Keys);
-            Click(main.btnBattle);
+            Click(main.btnBattle, 2);
             Assert.Equal(15, GameDataManager.Energy);
             Assert.Empty(EngineHost.Exceptions);
 
@@ -68,7 +64,7 @@ namespace Game.Tests
                 return;
             }
             StartAfterTutorial(4);
-            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
+            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle, 2);
             Assert.True(BaseWndSingleton<WndAddEnergy, WndAddEnergyMono>.Instance.mono.gameObject.activeInHierarchy);
             Assert.Equal(4, GameDataManager.Energy);
             EngineHost.Run(120);
@@ -85,7 +81,7 @@ namespace Game.Tests
                 return;
             }
             Lobby.Start();
-            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
+            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle, 2);
             Assert.Equal(GameRoomState.WaitingPlayer, LaunchManager.instance.gameRoomState);
             Assert.Equal(20, GameDataManager.Energy);
             Assert.Empty(EngineHost.Exceptions);

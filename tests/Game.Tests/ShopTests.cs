@@ -4,20 +4,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.Lobby;
+
 namespace Game.Tests
 {
     public class ShopTests
     {
-        private static void Click(Component c)
-        {
-            Click(c.gameObject);
-        }
-
-        private static void Click(GameObject go)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-        }
-
         /// <summary>A returning player past the tutorial (chests and daily shop unlocked) whose saved daily shop holds 10 material stones for gold and a ring for diamonds.</summary>
         private static WndAdShopMono StartInShop()
         {

@@ -29,13 +29,7 @@ namespace Game.Tests
             {
                 return;
             }
-            Fight.Start(1, () =>
-            {
-                CommonFunction.AddNewEquip("3", "30001", 1, false);
-                JsonValue worn = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips);
-                worn.Add("Armor_1", "3");
-                GameDataManager.PlayerEquips = JsonUtilityPlus.ToString(worn);
-            });
+            Fight.Start(1, Fight.WearArmour);
             Fight.ChooseSkill(Fight.UI.SkillPanel2);
             Assert.True(EngineHost.RunUntil(() => Fight.Enemies().Count > 0, 600));
             CharacterBaseCtrl enemy = Fight.Enemies()[0];
