@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator: no clips here, so a played state lasts one second of animator time (scaled by speed) and then reports its end (normalizedTime >= 1); a cross-fade hands over after its duration; parameters hold the values set.
+// Stand-in for UnityEngine.Animator: no clips here, so every state lasts one second; a cross-fade hands over after its duration of animator time (scaled by speed); parameters hold the values set.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -26,20 +26,12 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        private readonly float _time;
-
-        internal AnimatorStateInfo(float time, float length)
+        internal AnimatorStateInfo(float length)
         {
-            _time = time;
             this.length = length;
         }
 
         public float length { get; }
-
-        public float normalizedTime
-        {
-            get { return _time / length; }
-        }
     }
 
     public struct AnimatorTransitionInfo
@@ -51,8 +43,6 @@ namespace UnityEngine
     {
         private const float StateLength = 1f;
         private readonly Dictionary<string, AnimatorControllerParameter> _parameters = new Dictionary<string, AnimatorControllerParameter>();
-        private string _state;
-        private float _time;
         private string _next;
         private float _fade;
         private float _fadeTime;
@@ -68,11 +58,6 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            if (!float.IsNegativeInfinity(normalizedTime) || stateName != _state)
-            {
-                _time = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * StateLength;
-            }
-            _state = stateName;
             _next = null;
         }
 
@@ -90,12 +75,12 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo(_time, StateLength);
+            return new AnimatorStateInfo(StateLength);
         }
 
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
         {
-            return _next == null ? default(AnimatorStateInfo) : new AnimatorStateInfo(_fade, StateLength);
+            return _next == null ? default(AnimatorStateInfo) : new AnimatorStateInfo(StateLength);
         }
 
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex)
@@ -135,15 +120,11 @@ namespace UnityEngine
 
         private void Update()
         {
-            float dt = Time.deltaTime * speed;
-            _time += dt;
             if (_next != null)
             {
-                _fade += dt;
+                _fade += Time.deltaTime * speed;
                 if (_fade >= _fadeTime)
                 {
-                    _state = _next;
-                    _time = _fade;
                     _next = null;
                 }
             }

@@ -1,6 +1,4 @@
-// Stand-in for UnityEngine.Input: nothing is pressed unless the host or a test sets it (SetAxis, SetKey, SetMouseButton, mousePosition); a key reads "down" in the first frame after it was pressed.
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Input: there is no keyboard, mouse or touch screen here, so nothing is pressed and the pointer rests at the screen's corner; the game is played through its UI's handlers.
 namespace UnityEngine
 {
     public enum KeyCode
@@ -10,62 +8,29 @@ namespace UnityEngine
 
     public static class Input
     {
-        private static readonly Dictionary<string, float> _axes = new Dictionary<string, float>();
-        private static readonly Dictionary<KeyCode, int> _keys = new Dictionary<KeyCode, int>();
-        private static readonly HashSet<int> _mouseButtons = new HashSet<int>();
-
-        public static Vector3 mousePosition { get; set; }
-
-        public static void SetAxis(string axisName, float value)
+        public static Vector3 mousePosition
         {
-            _axes[axisName] = value;
-        }
-
-        public static void SetKey(KeyCode key, bool down)
-        {
-            if (!down)
-            {
-                _keys.Remove(key);
-            }
-            else if (!_keys.ContainsKey(key))
-            {
-                _keys[key] = Time.frameCount + 1;
-            }
-        }
-
-        public static void SetMouseButton(int button, bool down)
-        {
-            if (down)
-            {
-                _mouseButtons.Add(button);
-            }
-            else
-            {
-                _mouseButtons.Remove(button);
-            }
+            get { return Vector3.zero; }
         }
 
         public static float GetAxis(string axisName)
         {
-            float value;
-            return _axes.TryGetValue(axisName, out value) ? value : 0f;
+            return 0f;
         }
 
-        // A virtual button of the same name as an axis is held while the axis is off centre.
         public static bool GetButton(string buttonName)
         {
-            return GetAxis(buttonName) != 0f;
+            return false;
         }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            int frame;
-            return _keys.TryGetValue(key, out frame) && frame == Time.frameCount;
+            return false;
         }
 
         public static bool GetMouseButton(int button)
         {
-            return _mouseButtons.Contains(button);
+            return false;
         }
     }
 }
