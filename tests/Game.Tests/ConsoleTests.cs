@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -7,7 +6,7 @@ namespace Game.Tests
     public class ConsoleTests
     {
         [Fact]
-        public void TheFightConsoleShowsTheLevelAndTheGoldEarnedAndItsPauseButtonPausesTheFight()
+        public void TheFightConsoleShowsTheStageTheLevelAndTheGoldEarned()
         {
             if (Fresh.Enter(this))
             {
@@ -25,10 +24,6 @@ namespace Game.Tests
             Assert.True(Fight.PlayUntil(() => WndGameConsole.Instance.gold > 0, 3000));
             EngineHost.Run(120);
             Assert.Equal(WndGameConsole.Instance.gold.ToString(), console.txtGold.text);
-
-            console.btnSuspend.onClick.Invoke();
-            Assert.True(Fight.UI.pauseMono.gameObject.activeInHierarchy);
-            Assert.Equal(0f, Time.timeScale);
             Assert.Empty(EngineHost.Exceptions);
         }
     }

@@ -10,7 +10,7 @@ namespace Game.Tests
     /// <summary>Runs a test in a fresh copy of the game and the engine (their statics new, as in a new process), with its own saved-data folder.</summary>
     public static class Fresh
     {
-        private static bool _inside;
+        private static bool _inside = false;
 
         private sealed class Player : AssemblyLoadContext
         {
