@@ -26,5 +26,21 @@ namespace Game.Tests
             Assert.Equal(WndGameConsole.Instance.gold.ToString(), console.txtGold.text);
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void TheFightsTestButtonGivesThePlayerTheVigorPassive()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            Assert.DoesNotContain("100029", Fight.Player.ppData.PassiveSkillList);
+            Lobby.Click(Fight.UI.TestBtn, 1);
+            Assert.Contains("100029", Fight.Player.ppData.PassiveSkillList);
+            Assert.Contains(Fight.Player.SkillComponent.PassiveSkills, s => s.RuneskillData.SkillId == "100029");
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
