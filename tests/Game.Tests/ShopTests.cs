@@ -309,7 +309,7 @@ namespace Game.Tests
             Lobby.Start();
             GameDataManager.PlayerCurrencyCT = 3;
             WndNewSpeedUpMono speed = BaseWndSingleton<WndNewSpeedUp, WndNewSpeedUpMono>.Instance.mono;
-            BaseWndSingleton<WndNewSpeedUp, WndNewSpeedUpMono>.Instance.OnOpen();
+            Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnSpeed);
             Assert.Equal("00:00", speed.textTime.text);
 
             Click(speed.videoButton);
@@ -325,21 +325,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnAdBuysABattleTicket()
+        public void ABattleSpendsATicketAndWithNoneLeftAnAdBuysOne()
         {
             if (Fresh.Enter(this))
             {
                 return;
             }
             Lobby.Start();
-            int tickets = GameDataManager.PlayerRecordsCount;
             WndNewTicketMono ticket = BaseWndSingleton<WndNewTicket, WndNewTicketMono>.Instance.mono;
-            BaseWndSingleton<WndNewTicket, WndNewTicketMono>.Instance.OnOpen();
+            GameObject battle = BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle2;
+            GameDataManager.PlayerRecordsCount = 1;
+            Click(battle);
+            Assert.Equal(0, GameDataManager.PlayerRecordsCount);
+            Assert.False(ticket.gameObject.activeSelf);
+            Click(battle);
+            Assert.True(ticket.gameObject.activeSelf);
             Assert.Equal("门票", ticket.txtTitleName_Language.text);
 
             Click(ticket.btnAds);
 
-            Assert.Equal(tickets + 1, GameDataManager.PlayerRecordsCount);
+            Assert.Equal(1, GameDataManager.PlayerRecordsCount);
             Assert.False(ticket.gameObject.activeSelf);
             Assert.Empty(EngineHost.Exceptions);
         }

@@ -40,6 +40,8 @@ public class WndNewMain : BaseWndSingleton<WndNewMain, WndNewMainMono>
         CommonFunction.SetButtonClick(mono.btnBattle, OnClickBattle);
         CommonFunction.SetButtonClick(mono.btnSetting, OnClickSetting);
         CommonFunction.SetButtonClick(mono.btnLeaderboard, OnClickLeaderboard);
+        CommonFunction.SetButtonClick(mono.btnSpeed, OnClickSpeed);
+        CommonFunction.SetButtonClick(mono.btnBattle2, OnClickBattle2);
       CommonFunction.SetButtonClick(mono.btnEndless, OnClickEndless);
       CommonFunction.SetObjActive(mono.btnEndlessDetail, false);
         CommonFunction.SetButtonClick(mono.goLevelSelect,

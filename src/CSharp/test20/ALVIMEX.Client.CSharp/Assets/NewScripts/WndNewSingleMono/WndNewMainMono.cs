@@ -26,6 +26,8 @@ public partial class WndNewMainMono : BaseMono
     public GameObject btnSetting;
     public TextMeshProUGUI txtSettingName;
     public GameObject btnLeaderboard;
+    public GameObject btnSpeed;
+    public GameObject btnBattle2;
     
     public GameObject btnBattle;
     public TextMeshProUGUI txtBattleName_Language;
