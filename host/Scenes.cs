@@ -28,6 +28,7 @@ namespace GameHost
             }
             EngineHost.CreatePlaceholder<MgrMusic>("MgrMusic");
             EngineHost.CreatePlaceholder<MgrUIText>("MgrUIText");
+            EngineHost.CreatePlaceholder<McDebug>("McDebug");
             if (TimerSystem.Inst == null)
             {
                 new GameObject("TimerSystem").AddComponent<TimerSystem>();

@@ -54,6 +54,7 @@ namespace UnityEngine
             Broadcast("Update");
             ResumeCoroutines(IsReadyAfterUpdate);
             Broadcast("LateUpdate");
+            Broadcast("OnGUI");
             _inEndOfFrame = true;
             ResumeCoroutines(c => c._waitingOn is WaitForEndOfFrame && (c._yieldFrame < Time.frameCount || !c._yieldedAtEndOfFrame));
             _inEndOfFrame = false;

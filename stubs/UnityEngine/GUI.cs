@@ -1,13 +1,22 @@
-// Stand-in for UnityEngine's immediate-mode GUI and Gizmos (the debug overlays): nothing is drawn and nothing is clicked, so a button reads false and a field keeps its value.
+// Stand-in for UnityEngine's immediate-mode GUI and Gizmos (the debug overlays): nothing is drawn; a button or toggle reads pressed once a test or the start taps it by its text (GUI.Press), and a field keeps its value.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class GUI
     {
+        private static readonly HashSet<string> _pressed = new HashSet<string>();
+
+        /// <summary>A tap on the button or toggle of this text, as a touch would give it: the next OnGUI pass that draws it answers it.</summary>
+        public static void Press(string text)
+        {
+            _pressed.Add(text);
+        }
+
         public static bool Button(Rect position, string text)
         {
-            return false;
+            return _pressed.Remove(text);
         }
 
         public static string TextField(Rect position, string text)
@@ -17,7 +26,7 @@ namespace UnityEngine
 
         public static bool Toggle(Rect position, bool value, string text)
         {
-            return value;
+            return _pressed.Remove(text) ? !value : value;
         }
     }
 

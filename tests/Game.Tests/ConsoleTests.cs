@@ -28,6 +28,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDebugPanelOpensTheCheatPanelWhoseGuideToggleIsKeptAndBothClose()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Lobby.Start();
+            Assert.True(McDebug.isShow);
+            GUI.Press("openDebug");
+            EngineHost.Step();
+            Assert.False(McDebug.isShow);
+            Assert.True(McDebugCheat.isShow);
+
+            GUI.Press("OpenGuideAndCG");
+            EngineHost.Step();
+            Assert.Equal(0, PlayerPrefs.GetInt("localSetIsOpenGuideAndCG"));
+            Assert.False(McDebugCheat.IsOpenGuideAndCG);
+
+            GUI.Press("Back");
+            EngineHost.Step();
+            Assert.True(McDebug.isShow);
+            GUI.Press("openDebug");
+            EngineHost.Step();
+            GUI.Press("CloseDebug");
+            EngineHost.Step();
+            Assert.False(McDebug.isShow);
+            Assert.False(McDebugCheat.isShow);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void TheFightsTestButtonGivesThePlayerTheVigorPassive()
         {
             if (Fresh.Enter(this))

@@ -97,7 +97,7 @@ public class McDebug : MonoBehaviour
     }
     IEnumerator GetText()
     {
-        WWW myWWW = new WWW("http://203.0.113.10/helloWorld.php");
+        WWW myWWW = new WWW(ServerConfig.DebugUrl + "/helloWorld.php");
         yield return myWWW;
         if (myWWW.text.Equals("Hello World!"))
         {
