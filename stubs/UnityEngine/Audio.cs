@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's audio: sources and listeners hold their settings and play state; nothing is heard, and a clip without sound data lasts 0 s.
+// Stand-in for UnityEngine's audio: sources and listeners hold their settings; nothing is heard, and a clip without sound data lasts 0 s.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
@@ -7,13 +7,11 @@ namespace UnityEngine
         {
         }
 
-        public float length { get; internal set; }
+        public float length { get; }
     }
 
     public sealed class AudioSource : Behaviour
     {
-        private bool _playing;
-
         public AudioClip clip;
         public float volume = 1f;
         public float pitch = 1f;
@@ -22,12 +20,10 @@ namespace UnityEngine
 
         public void Play()
         {
-            _playing = true;
         }
 
         public void Pause()
         {
-            _playing = false;
         }
 
         public void PlayOneShot(AudioClip clip)

@@ -102,30 +102,6 @@ namespace UnityEngine
             return condition();
         }
 
-        /// <summary>Destroys every object, forgets scenes, coroutines and errors, and starts time again: a fresh player.</summary>
-        public static void Reset()
-        {
-            foreach (GameObject go in _objects.ToArray())
-            {
-                if (go && go.transform.parent == null)
-                {
-                    DestroyNow(go);
-                }
-            }
-            _objects.Clear();
-            _behaviours.Clear();
-            _coroutines.Clear();
-            _destroyQueue.Clear();
-            _endOfFrameActions.Clear();
-            _sceneBuilders.Clear();
-            _sceneIndexes.Clear();
-            Exceptions.Clear();
-            Time.Reset();
-            PlayerPrefs.Reload();
-            Resources.Clear();
-            SceneManager.Reset();
-        }
-
         /// <summary>A GameObject with component T as a scene or prefab built in the editor would hold it: its serialized reference fields filled with blank child objects.</summary>
         public static T CreatePlaceholder<T>(string name, Transform parent = null, bool active = true) where T : Component
         {

@@ -92,10 +92,5 @@ namespace UnityEngine
             }
         }
 
-        internal static void Reload()
-        {
-            Save();
-            _values = null;
-        }
     }
 }

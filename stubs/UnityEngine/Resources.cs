@@ -117,10 +117,6 @@ namespace UnityEngine
             return op;
         }
 
-        internal static void Clear()
-        {
-            _loaded.Clear();
-        }
     }
 
     public class TextAsset : Object

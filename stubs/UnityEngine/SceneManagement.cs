@@ -67,10 +67,5 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        internal static void Reset()
-        {
-            _active = new Scene { name = "", buildIndex = -1 };
-            sceneLoaded = null;
-        }
     }
 }

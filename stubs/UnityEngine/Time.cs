@@ -25,12 +25,5 @@ namespace UnityEngine
             realtimeSinceStartup += Step;
         }
 
-        internal static void Reset()
-        {
-            timeScale = 1f;
-            fixedDeltaTime = Step;
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
-            frameCount = 0;
-        }
     }
 }

@@ -1,15 +1,16 @@
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Engine")]
     public class RefDataTests
     {
         [Fact]
         public void TablesLoadThroughMgrRefDataAndAnswerTheLevelQueries()
         {
-            EngineHost.Reset();
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
             MgrRefData refData = new MgrRefData();
             refData.Init();
             bool loaded = false;
