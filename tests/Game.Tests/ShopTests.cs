@@ -64,6 +64,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EquipmentBoughtInTheDailyShopIsInTheBagAtOnce()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            GameDataManager.IsUnLockEquip = true;
+            GameDataManager.SetInt("ToutorialEquipOver", 1);
+            WndAdShopMono shop = StartInShop();
+            GameDataManager.PlayerCurrencyCT = 100;
+            OpenPage("EQUIP");
+            EngineHost.Run(10);
+            OpenPage("SHOP");
+
+            Click(Goods(shop, 40001));
+            Click(WndNewConfirmation3.Instance.mono.btnYes);
+
+            Assert.Contains(BaseWndSingleton<WndNewEquip, WndNewEquipMono>.Instance.mono.lstItem, i => i.gameObject.activeSelf && i.data.Data.Id == 40001);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void TooFewDiamondsForADailyItemShowsAHintAndBuysNothing()
         {
             if (Fresh.Enter(this))

@@ -416,11 +416,11 @@ public static class CommonFunction
             BaseWndSingleton<WndCurrencyExchange, WndCurrencyExchangeMono>.Instance.Show(Mathf.CeilToInt((float)need / Diamond2Gold), () => ProcessingPlayerGold(value, false, callback));
             return;
         }
-        RefreshCurrency();
         if (callback != null)
         {
             callback();
         }
+        RefreshCurrency();
     }
 
     //钻石：add 为 true 时获得，false 时消耗（不够则提示）
@@ -439,11 +439,11 @@ public static class CommonFunction
             BaseWndSingleton<WndNewHint, WneNewHintMono>.Instance.Show(1010);
             return;
         }
-        RefreshCurrency();
         if (callback != null)
         {
             callback();
         }
+        RefreshCurrency();
     }
 
     //体力：add 为 true 时获得，false 时消耗（不够则打开加体力界面）
