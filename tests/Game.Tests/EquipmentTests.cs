@@ -232,6 +232,32 @@ namespace Game.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        [Fact]
+        public void ThreeRingsCombineIntoARingOfTheNextQuality()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            StartAfterTutorial();
+            Grant("7", "40001");
+            Grant("8", "40001");
+            Grant("9", "40001");
+            Click(OpenEquipPage().btnCombine, 2);
+            WndNewEquipCombineMono combine = BaseWndSingleton<WndNewEquipCombine, WndNewEquipCombineMono>.Instance.mono;
+            foreach (string id in new[] { "7", "8", "9" })
+            {
+                Click(Grid(combine).First(i => i.data.Id == id).imgQuality.gameObject, 2);
+            }
+
+            Click(combine.btnCombine, 2);
+
+            Assert.Equal("稀有金戒指", BaseWndSingleton<WndCombineResult, WndCombineResultMono>.Instance.mono.itemNew.txtName.text);
+            JsonValue datas = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData);
+            Assert.Single(datas.GetKeys(), k => datas.Get(k).Get("EquipId").GetInt() == 41001);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         private static WndItemBagMono[] Grid(WndNewEquipCombineMono combine)
         {
             return combine.LoopScrollView.GetComponentsInChildren<WndItemBagMono>();
