@@ -122,6 +122,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSeasonPassPageStaysLockedUntilTheSeasonPassOpens()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Lobby.Start();
+            Click(SeasonPassPage());
+            Assert.Equal("未解锁", WndNewHint.Instance.mono.txtMessage.text);
+            Assert.False(SeasonPassPage().selected);
+
+            OpenSeasonPassAtLevel3();
+            Click(SeasonPassPage());
+
+            Assert.True(SeasonPassPage().selected);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        private static ScrollButton SeasonPassPage()
+        {
+            return MgrNewMain.instance.scrollPanel.btnItem.transform.parent.GetComponentsInChildren<ScrollButton>().First(b => b.Data != null && b.Data.ParamKey == "SEASONPASS");
+        }
+
+        [Fact]
         public void LearningATalentCostsGoldAndShowsTheResult()
         {
             if (Fresh.Enter(this))

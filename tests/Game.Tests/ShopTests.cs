@@ -262,6 +262,8 @@ namespace Game.Tests
             {
                 return;
             }
+            GameDataManager.RetryInitData = 0;
+            GameDataManager.PlayerLevelUpData = "{\"Level\":3,\"Exp\":0}";
             Lobby.Start();
             GameDataManager.PlayerCurrencyCT = 350;
             OpenPage("SEASONPASS");
@@ -285,6 +287,8 @@ namespace Game.Tests
             {
                 return;
             }
+            GameDataManager.RetryInitData = 0;
+            GameDataManager.PlayerLevelUpData = "{\"Level\":3,\"Exp\":0}";
             Lobby.Start();
             GameDataManager.PlayerCurrencyCT = 299;
             OpenPage("SEASONPASS");

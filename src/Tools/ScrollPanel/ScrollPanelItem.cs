@@ -12,9 +12,13 @@ public class ScrollPanelItem
     public BaseMono WndMono;
     public int LockTip = 2193;
 
-    //装备分页要等新手引导解锁
+    //装备分页要等新手引导解锁，赛季分页要等赛季开启的等级
     public bool IsLock
     {
-        get { return string.Equals(ParamKey, "EQUIP", StringComparison.OrdinalIgnoreCase) && !GameDataManager.IsUnLockEquip; }
+        get
+        {
+            return string.Equals(ParamKey, "EQUIP", StringComparison.OrdinalIgnoreCase) && !GameDataManager.IsUnLockEquip
+                || string.Equals(ParamKey, "SEASONPASS", StringComparison.OrdinalIgnoreCase) && MgrSeasonPass.Instance.UnlockLevel > GameDataManager.PlayerLevel;
+        }
     }
 }
