@@ -26,6 +26,7 @@ namespace GameHost
                 ServerConfig.LeaderboardUrl = board.Url;
                 Scenes.Start();
                 EngineHost.Run(frames);
+                EngineHost.Quit();
             }
             Console.WriteLine("Ran " + Time.frameCount + " frames; " + EngineHost.Exceptions.Count + " script exceptions.");
             return EngineHost.Exceptions.Count == 0 ? 0 : 1;

@@ -92,6 +92,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Quits the game as the player does: every live script gets OnApplicationQuit, and the saved values are written.</summary>
+        public static void Quit()
+        {
+            Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
         /// <summary>Runs frames until the condition holds or the frames run out; tells whether it held.</summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames)
         {

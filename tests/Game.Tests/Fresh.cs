@@ -31,22 +31,31 @@ namespace Game.Tests
             }
             string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
-            Assembly copy = new Player().LoadFromAssemblyName(typeof(Fresh).Assembly.GetName());
-            copy.GetType(typeof(Fresh).FullName).GetField("_inside", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-            Type type = copy.GetType(test.GetType().FullName);
             try
             {
-                type.GetMethod(method).Invoke(Activator.CreateInstance(type), null);
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Restart(test, method);
             }
             finally
             {
                 Directory.Delete(data, true);
             }
             return true;
+        }
+
+        /// <summary>Runs the test's method named in a fresh copy of the game and the engine on the same saved data: the game started again.</summary>
+        public static void Restart(object test, string method)
+        {
+            Assembly copy = new Player().LoadFromAssemblyName(typeof(Fresh).Assembly.GetName());
+            copy.GetType(typeof(Fresh).FullName).GetField("_inside", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            Type type = copy.GetType(test.GetType().FullName);
+            try
+            {
+                type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(Activator.CreateInstance(type), null);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
         }
     }
 }

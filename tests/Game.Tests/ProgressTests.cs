@@ -122,6 +122,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSeasonPassIsKeptWhenTheGameQuitsAndStartsAgain()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Lobby.Start();
+            WndSeasonPassMono pass = OpenSeasonPassAtLevel3();
+            MgrSeasonPass.Broadcast(MgrSeasonPass.TaskType.OpenChest_Total, null, 2);
+            MgrSeasonPass.Broadcast(MgrSeasonPass.TaskType.SkillToKill, null, 50);
+            foreach (string name in new[] { "寻宝", "猎手" })
+            {
+                Click(pass.scrollTask.content.GetComponentsInChildren<WndItemSPTaskMono>().First(t => t.txtName.text == name).goGet, 10);
+            }
+            pass.toggleReward.isOn = true;
+            EngineHost.Run(20);
+            Click(PassLevel(pass, 1).goFree);
+            Assert.Equal(2, MgrSeasonPass.Instance.Data.Lv);
+            Assert.Equal(10, MgrSeasonPass.Instance.Data.Point);
+            EngineHost.Quit();
+            Fresh.Restart(this, nameof(AfterTheRestartTheSeasonPassIsAsItWas));
+        }
+
+        private void AfterTheRestartTheSeasonPassIsAsItWas()
+        {
+            Lobby.Start();
+            Click(WndNewMain.Instance.mono.btnSeasonPass);
+            EngineHost.Run(10);
+            WndSeasonPassMono pass = WndSeasonPass.Instance.mono;
+            Assert.Equal("3", pass.txtLevel.text);
+            Assert.Equal("10/20", pass.txtProgress.text);
+            pass.toggleReward.isOn = true;
+            EngineHost.Run(20);
+            Assert.True(PassLevel(pass, 1).goRecvFree.activeSelf);
+            Assert.False(PassLevel(pass, 2).goRecvFree.activeSelf);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void LearningATalentCostsGoldAndShowsTheResult()
         {
             if (Fresh.Enter(this))
