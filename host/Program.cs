@@ -22,8 +22,11 @@ namespace GameHost
                 }
             }
             using (LeaderboardServer board = new LeaderboardServer())
+            using (TimeServer clock = new TimeServer())
             {
                 ServerConfig.LeaderboardUrl = board.Url;
+                ServerConfig.TimeServerHost = clock.Host;
+                ServerConfig.TimeServerPort = clock.Port;
                 Scenes.Start();
                 EngineHost.Run(frames);
                 EngineHost.Quit();

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading;
 using GameHost;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -158,6 +160,64 @@ namespace Game.Tests
             Assert.True(PassLevel(pass, 1).goRecvFree.activeSelf);
             Assert.False(PassLevel(pass, 2).goRecvFree.activeSelf);
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        private static int SecondsLeft(WndSeasonPassMono pass)
+        {
+            Assert.StartsWith("剩余时间:", pass.txtCountdown.text);
+            int[] parts = pass.txtCountdown.text.Substring(5).Split(':').Select(int.Parse).ToArray();
+            return parts[0] * 3600 + parts[1] * 60 + parts[2];
+        }
+
+        [Fact]
+        public void TheSeasonWindowCountsDownTheTimeLeftByTheTimeServersClock()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            using (TimeServer clock = new TimeServer())
+            {
+                ServerConfig.TimeServerHost = clock.Host;
+                ServerConfig.TimeServerPort = clock.Port;
+                Lobby.Start();
+                Assert.True(SpinWait.SpinUntil(() => MgrSeasonPass.Instance.Data.EndDate > 0, 5000));
+                // the lobby's reload logs in again: the season asks the time again
+                WndSeasonPassMono pass = OpenSeasonPassAtLevel3();
+                Assert.True(SpinWait.SpinUntil(() => MgrSeasonPass.Instance.Data.EndDate > 0, 5000));
+                EngineHost.Run(60);
+                int left = SecondsLeft(pass);
+                Assert.InRange(left, 1, 14 * 86400);
+                EngineHost.Run(600);
+                Assert.InRange(left - SecondsLeft(pass), 9, 11);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void ASavedSeasonPastItsEndStartsAnewAtTheNextStart()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            using (TimeServer clock = new TimeServer())
+            {
+                ServerConfig.TimeServerHost = clock.Host;
+                ServerConfig.TimeServerPort = clock.Port;
+                GameDataManager.RetryInitData = 0;
+                // saved in a season that ended on 2020-01-01
+                GameDataManager.SeasonPass = "{\"Lv\":2,\"Point\":10,\"EndDate\":1577808000,\"FreeRcv\":[0,1],\"SpecialTask\":{\"Id\":201},\"Tasks\":[{\"Id\":103,\"Num\":2,\"Status\":2}]}";
+                Lobby.Start();
+                Assert.True(SpinWait.SpinUntil(() => MgrSeasonPass.Instance.Data.EndDate > DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 5000));
+                EngineHost.Run(2);
+                MgrSeasonPass.SeasonPass season = MgrSeasonPass.Instance.Data;
+                Assert.Equal(0, season.Lv);
+                Assert.Equal(0, season.Point);
+                Assert.Empty(season.FreeRcv);
+                Assert.All(season.Tasks, t => Assert.Equal(0, t.Status));
+                Assert.Empty(EngineHost.Exceptions);
+            }
         }
 
         [Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class NetworkTime : BaseMgrSingleton<NetworkTime>
 {
-    protected static string[] TimeServerHost = new string[15]
+    protected static string[] TimeServerHost => ServerConfig.TimeServerHost != null ? new[] { ServerConfig.TimeServerHost } : new string[15]
     {
         "ntp7.aliyun.com", "time.windows.com", "time.nist.gov", "time.apple.com",
         "time.asia.apple.com", "pool.ntp.org", "time.google.com", "time.cloudflare.com",
@@ -43,7 +43,7 @@ public class NetworkTime : BaseMgrSingleton<NetworkTime>
                 var ntpData = new byte[48];
                 ntpData[0] = 0x1B;
                 IPAddress[] addresses = Dns.GetHostEntry(host).AddressList;
-                IPEndPoint ipe = new IPEndPoint(addresses[0], 123);
+                IPEndPoint ipe = new IPEndPoint(addresses[0], ServerConfig.TimeServerPort);
                 Socket socket = new Socket(AddressFamily.InterNetwork,
                 SocketType.Dgram, ProtocolType.Udp);
                 socket.ReceiveTimeout = 5000;
@@ -80,7 +80,7 @@ public class NetworkTime : BaseMgrSingleton<NetworkTime>
         try
         {
             IPAddress[] addresses = Dns.EndGetHostEntry(ar).AddressList;
-            IPEndPoint ipe = new IPEndPoint(addresses[0], 123);
+            IPEndPoint ipe = new IPEndPoint(addresses[0], ServerConfig.TimeServerPort);
             Socket socket = new Socket(AddressFamily.InterNetwork,
             SocketType.Dgram, ProtocolType.Udp);
             socket.ReceiveTimeout = 5000;
