@@ -22,10 +22,14 @@ namespace GameHost
                 }
             }
             using (LeaderboardServer board = new LeaderboardServer())
+            using (TimeServer clock = new TimeServer())
             {
                 ServerConfig.LeaderboardUrl = board.Url;
+                ServerConfig.TimeServerHost = clock.Host;
+                ServerConfig.TimeServerPort = clock.Port;
                 Scenes.Start();
                 EngineHost.Run(frames);
+                EngineHost.Quit();
             }
             Console.WriteLine("Ran " + Time.frameCount + " frames; " + EngineHost.Exceptions.Count + " script exceptions.");
             return EngineHost.Exceptions.Count == 0 ? 0 : 1;
