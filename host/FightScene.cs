@@ -34,7 +34,6 @@ namespace GameHost
             {
                 panel.gameObject.SetActive(false);
             }
-            ui.TestBtn.SetActive(false);
             SkillConfirmPanel confirm = EngineHost.CreatePlaceholder<SkillConfirmPanel>("SkillConfirmPanel", ui.transform, false);
             AddSkillItems(ui.SkillPanel, confirm);
             AddSkillItems(ui.SkillPanel2, confirm);

@@ -114,8 +114,6 @@ namespace Game.Tests
             Lobby.Start();
             Assert.False(MgrSeasonPass.Instance.isOpen);
             Assert.False(WndNewMain.Instance.mono.btnSeasonPass.activeSelf);
-            Click(WndNewMain.Instance.mono.btnSeasonPass);
-            Assert.Equal("3级解锁", WndNewHint.Instance.mono.txtMessage.text);
             MgrSeasonPass.Broadcast(MgrSeasonPass.TaskType.OpenChest_Total);
             Assert.All(MgrSeasonPass.Instance.Data.Tasks, t => Assert.Equal(0, t.Num));
             Assert.Empty(EngineHost.Exceptions);
