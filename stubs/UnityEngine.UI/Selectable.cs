@@ -9,13 +9,22 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent
         {
         }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        /// <summary>A tap as the event system delivers it: it reaches onClick only while the button is active and interactable.</summary>
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
     }
 
     public class Toggle : Selectable

@@ -39,7 +39,7 @@ namespace Game.Tests
             GameDataManager.HandGuideLevel = 6;
             Lobby.Start();
             inLobby?.Invoke();
-            BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.goLevelSelect.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.goLevelSelect);
             EngineHost.Run(2);
             WndItemCharpterMono[] chapters = BaseWndSingleton<WndSelectLevel, WndSelectLevelMono>.Instance.mono.GetComponentsInChildren<WndItemCharpterMono>();
             chapters[chapter - 1].btnEnter.GetComponent<ClickEventListener>().OnPointerClick(new PointerEventData());
@@ -77,8 +77,8 @@ namespace Game.Tests
         public static PassiveData ChooseSkill(SkillPanelBase panel)
         {
             UIPassiveItem item = panel.ItemArr[0];
-            item.GetComponent<Button>().onClick.Invoke();
-            panel.SkillConfirmPanel.NormalGetBtn.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(item);
+            Lobby.Click(panel.SkillConfirmPanel.NormalGetBtn);
             return item.Dt;
         }
 
@@ -112,7 +112,7 @@ namespace Game.Tests
                     Button revive = UI.RevivePanel.AdBtn.GetComponent<Button>();
                     if (UI.RevivePanel.gameObject.activeSelf && revive != null)
                     {
-                        revive.onClick.Invoke();
+                        Lobby.Click(revive);
                     }
                 }
                 else if (UI.SkillPanel2.gameObject.activeSelf || UI.SkillPanel.gameObject.activeSelf)

@@ -46,7 +46,7 @@ namespace Game.Tests
             Assert.Equal(3, GameDataManager.CurrentLevel);
             Assert.False(Fight.Mission.Door.Open);
 
-            result.HomeBtn.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(result.HomeBtn);
             Assert.True(EngineHost.RunUntil(() => BaseMgrSingleton<MgrNewUI>.Instance.InitDown, 600));
             EngineHost.Run(10);
             Assert.Equal("Main", SceneManager.GetActiveScene().name);

@@ -56,7 +56,7 @@ namespace Game.Tests
             Assert.True(tab.imgRedDot.gameObject.activeSelf);
             Assert.Equal("↑", tab.txtRedDot.text);
 
-            talent.btnUpgrade.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(talent.btnUpgrade);
 
             Assert.Equal(500, GameDataManager.PlayerCurrencyGD);
             Assert.Equal("500", BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.txtGold.text);
@@ -65,8 +65,8 @@ namespace Game.Tests
             EngineHost.Run(600);
 
             GameDataManager.PlayerCurrencyCT = 60;
-            BaseWndSingleton<WndAdShop, WndAdShopMono>.Instance.mono.goldItem1.goBtn.GetComponent<Button>().onClick.Invoke();
-            WndNewConfirmation3.Instance.mono.btnYes.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(BaseWndSingleton<WndAdShop, WndAdShopMono>.Instance.mono.goldItem1.goBtn);
+            Lobby.Click(WndNewConfirmation3.Instance.mono.btnYes);
 
             Assert.Equal(1940, GameDataManager.PlayerCurrencyGD);
             Assert.Equal("1940", BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.txtGold.text);
@@ -85,7 +85,7 @@ namespace Game.Tests
             Lobby.Start();
             WneNewHintMono hint = BaseWndSingleton<WndNewHint, WneNewHintMono>.Instance.mono;
             Stopwatch clock = Stopwatch.StartNew();
-            BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnEndless.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnEndless);
             EngineHost.Step();
             Assert.True(hint.gameObject.activeSelf);
             Assert.Equal("通关2-1后解锁", hint.txtMessage.text);
@@ -108,7 +108,7 @@ namespace Game.Tests
                 return;
             }
             Lobby.Start();
-            BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.goLevelSelect.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.goLevelSelect);
             WndSelectLevelMono select = BaseWndSingleton<WndSelectLevel, WndSelectLevelMono>.Instance.mono;
             WndItemCharpterMono chapter = select.GetComponentsInChildren<WndItemCharpterMono>()[0];
 

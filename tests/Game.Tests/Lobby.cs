@@ -1,5 +1,6 @@
 using GameHost;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,7 +20,7 @@ namespace Game.Tests
         /// <summary>Taps a button as the event system would, then runs the frames asked.</summary>
         public static void Click(GameObject button, int frames = 0)
         {
-            button.GetComponent<Button>().onClick.Invoke();
+            button.GetComponent<Button>().OnPointerClick(new PointerEventData());
             EngineHost.Run(frames);
         }
 

@@ -29,7 +29,7 @@ namespace Game.Tests
                 MgrNewMain.instance.OnUpdatePlayerRankData();
                 EngineHost.Run(2);
 
-                BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnLeaderboard.GetComponent<Button>().onClick.Invoke();
+                Lobby.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnLeaderboard);
                 EngineHost.Run(2);
                 WndNewRankMono rank = BaseWndSingleton<WndNewRank, WndNewRankMono>.Instance.mono;
                 Assert.True(rank.objPanel_1.activeInHierarchy);
@@ -40,7 +40,7 @@ namespace Game.Tests
                 Assert.True(rank.objSelf_1.gameObject.activeSelf);
                 Assert.Equal("21", rank.objSelf_1.txtRankValue.text);
 
-                rank.objToggle_2.GetComponent<Button>().onClick.Invoke();
+                Lobby.Click(rank.objToggle_2);
                 EngineHost.Run(2);
                 Assert.False(rank.objPanel_1.activeInHierarchy);
                 Assert.Equal("37", Assert.Single(Rows(rank.objGrid_2)).txtRankValue.text);
@@ -60,7 +60,7 @@ namespace Game.Tests
             {
                 ServerConfig.LeaderboardUrl = board.Url + "/missing";
                 Lobby.Start();
-                BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnLeaderboard.GetComponent<Button>().onClick.Invoke();
+                Lobby.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnLeaderboard);
                 EngineHost.Run(2);
                 WndNewRankMono rank = BaseWndSingleton<WndNewRank, WndNewRankMono>.Instance.mono;
                 Assert.True(rank.gameObject.activeInHierarchy);

@@ -17,7 +17,7 @@ namespace Game.Tests
             WndNewMainMono main = BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono;
             WndNewSettingMono setting = BaseWndSingleton<WndNewSetting, WndNewSettingMono>.Instance.mono;
             Assert.False(setting.gameObject.activeInHierarchy);
-            main.btnSetting.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(main.btnSetting);
             Assert.True(setting.gameObject.activeInHierarchy);
             Assert.True(setting.objToggleMusic.isOn);
             Assert.Equal("开", setting.txtMusicState_Language.text);
@@ -26,10 +26,10 @@ namespace Game.Tests
             setting.objToggleMusicBg.isOn = false;
             Assert.Equal("关", setting.txtMusicState_Language.text);
             Assert.Equal("关", setting.txtMusicBgState_Language.text);
-            setting.objClose.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(setting.objClose);
             Assert.False(setting.gameObject.activeInHierarchy);
 
-            main.btnSetting.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(main.btnSetting);
             EngineHost.Run(30);
             Assert.False(setting.objToggleMusic.isOn);
             Assert.False(setting.objToggleMusicBg.isOn);

@@ -127,8 +127,8 @@ namespace Game.Tests
             int max = Fight.Player.MaxHealth;
             SkillPanelBase panel = Fight.UI.SkillPanel2;
 
-            Array.Find(panel.ItemArr, item => item.Dt.Id == "100000").GetComponent<Button>().onClick.Invoke();
-            panel.SkillConfirmPanel.NormalGetBtn.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(Array.Find(panel.ItemArr, item => item.Dt.Id == "100000"));
+            Lobby.Click(panel.SkillConfirmPanel.NormalGetBtn);
             Assert.Contains("100000", Fight.Player.ppData.PassiveSkillList);
             BuffBase buff = Assert.Single(Fight.Player.BuffManager.List);
             Assert.Equal("100000_" + (int)SkillEffectType.MaxHealthUp, buff.Id);

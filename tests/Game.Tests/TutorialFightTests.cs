@@ -11,7 +11,7 @@ namespace Game.Tests
         //presses Battle in the lobby and runs until the fight's first mission is on
         private static void Battle()
         {
-            BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
             Assert.True(EngineHost.RunUntil(() => GameModeManager.Instance != null && GameModeManager.Instance.CurMission != null && Fight.State != GameModeBase.ModeState.Start, 600));
         }
 
@@ -56,7 +56,7 @@ namespace Game.Tests
             EngineHost.Run(30);
             Assert.Equal("0-0", Fight.UI.ResultPanel.LevelTxt.text);
 
-            Fight.UI.ResultPanel.HomeBtn.GetComponent<Button>().onClick.Invoke();
+            Lobby.Click(Fight.UI.ResultPanel.HomeBtn);
             Assert.True(EngineHost.RunUntil(() => BaseMgrSingleton<MgrNewUI>.Instance.InitDown, 600));
             EngineHost.Run(10);
             Assert.Equal(5, GameDataManager.HandGuideLevel);
