@@ -1,4 +1,4 @@
-// The main scene's editor-built parts that the windows expect beyond their serialized fields: the first item under each list, which the windows copy for more, and the components that sit beside a window's script.
+// The main scene's editor-built parts that the windows expect beyond their serialized fields: the first item under each list, which the windows copy for more, the components that sit beside a window's script, and the energy window's video button, which both its fields name.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +16,9 @@ namespace GameHost
             {
                 item.gameObject.AddComponent<Button>();
             }
+            WndAddEnergyMono energy = ui.wndAddEnergyMono;
+            Object.DestroyImmediate(energy.goVideo);
+            energy.goVideo = energy.btnVideo;
         }
     }
 }

@@ -91,6 +91,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheAdButtonRefusesATapOnceTheDaysFourAdsAreSpent()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Lobby.Start();
+            CommonFunction.ProcessingPlayerEnergy(20, false);
+            GameDataManager.Energy_AdCount = 0;
+            GameDataManager.EnergyAdCounter = CommonFunction.GetLongTime(DateTime.Now);
+            WndAddEnergyMono add = OpenAddEnergy();
+
+            Click(add.btnVideo);
+
+            Assert.Equal(0, GameDataManager.Energy);
+            Assert.Equal("0", add.txtVideoCount.text);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void EnergyBelowTheMaximumComesBackOneEverySixMinutes()
         {
             if (Fresh.Enter(this))
