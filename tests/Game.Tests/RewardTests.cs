@@ -123,6 +123,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFreeChestRefusesATapWhileItCoolsDown()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            WndAdShopMono shop = ShopWithChests();
+            WndChestRewardMono chest = WndChestReward.Instance.mono;
+            Click(shop.chestFree.gameObject, 300);
+            Click(chest.btnReturn.gameObject);
+            Assert.True(shop.chestFree.goCountDownMask.activeSelf);
+
+            Click(shop.chestFree.gameObject, 300);
+
+            Assert.False(chest.gameObject.activeInHierarchy);
+            Assert.Equal(4, GameDataManager.FreeGoldChestCount);
+            Assert.Equal(3, EquipCount());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void AClearRewardIsClaimedOnceItsLevelIsCleared()
         {
             if (Fresh.Enter(this))

@@ -293,9 +293,30 @@ namespace Game.Tests
             Assert.Equal(diamonds + 40, GameDataManager.PlayerCurrencyCT);
             Assert.Equal(4, GameDataManager.DiamondChestCount);
             GameDataManager.DiamondChestCount = 0;
+            GameDataManager.DiamondChestTime -= 120;
+            EngineHost.Run(60);
             Click(shop.chestDiamond);
             AssertHint("今日次数已用完");
             Assert.Equal(diamonds + 40, GameDataManager.PlayerCurrencyCT);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheShopsFreeDiamondAdRefusesATapWhileItCoolsDown()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            WndAdShopMono shop = StartInShop();
+            int diamonds = GameDataManager.PlayerCurrencyCT;
+            Click(shop.chestDiamond);
+            Assert.True(shop.chestDiamond.goCountDownMask.activeSelf);
+
+            Click(shop.chestDiamond);
+
+            Assert.Equal(diamonds + 40, GameDataManager.PlayerCurrencyCT);
+            Assert.Equal(4, GameDataManager.DiamondChestCount);
             Assert.Empty(EngineHost.Exceptions);
         }
 

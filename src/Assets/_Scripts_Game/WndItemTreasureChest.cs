@@ -123,7 +123,6 @@ public class WndItemTreasureChest : BaseWndItem<WndItemTreasureChestMono>
     {
         CommonFunction.SetObjActive(mono.goCountDownMask, cooldownSec > 0);
         CommonFunction.SetText(mono.txtCountDown, cooldownSec > 0 ? CommonFunction.ClearSpace(BaseRefDataSingleton<RefLanguageList, LanguageData>.Instance.GetNewLanguage(langCountDown, CommonFunction.ParseSecondsToString(cooldownSec))) : string.Empty);
-        SetGray(mono.goCountDownMask, cooldownSec > 0);
         CommonFunction.SetText(mono.txtResidual, BaseRefDataSingleton<RefLanguageList, LanguageData>.Instance.GetNewLanguage(langFree, freeCount));
 
         if(mono.goTipFree != null)
@@ -139,6 +138,7 @@ public class WndItemTreasureChest : BaseWndItem<WndItemTreasureChestMono>
                 anim.SetActive(cooldownSec == 0);
             }
         }
+        SetGray(mono.goCountDownMask, cooldownSec > 0);
     }
 
     public void RefreshKeyState()
