@@ -171,6 +171,7 @@ public class PlayerCtrl : CharacterBaseCtrl
             modelEntity.PlayDeath(false);
         }
         Base_RefreshState();
+        _notify.broadcast(114, ConditionType.Reborn, false);
         _notify.broadcast(NotifyTypes.Trigger, ConditionType.Reborn, new PassiveItemParam(null, OwnerID, SelfTrans.position));
         OnHealthChanged();
     }

@@ -86,6 +86,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAdReviveLeavesEachPassiveAsItStoodBeforeTheFallOnce()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            GameDataManager.ReviveFrist = 1;
+            Fight.Start(1);
+            int max = Fight.Player.MaxHealth;
+            Assert.Equal("100000", Fight.ChooseSkill(Fight.UI.SkillPanel2).Id);
+            Fight.Player.RPC_SetPassiveSkillIdList("100002");
+            Assert.True(EngineHost.RunUntil(() => Fight.Enemies().Count > 0, 600));
+            string[] buffs = Fight.Player.BuffManager.List.ConvertAll(b => b.Id + "x" + b.CurSuperpositionCount).ToArray();
+            Assert.Equal(new[] { "100000_42x1", "100002_16x1" }, buffs);
+            Fight.Player.OnDamage(Fight.Player.Health * 2, Fight.Enemies()[0].OwnerID);
+            Assert.True(Fight.Player.HasDead);
+            RevivePanel revive = Fight.UI.RevivePanel;
+            Assert.True(Fight.Wait(() => revive.gameObject.activeSelf));
+            EngineHost.Step();
+
+            Click(revive.AdBtn);
+            Assert.False(Fight.Player.HasDead);
+            Assert.Equal(buffs, Fight.Player.BuffManager.List.ConvertAll(b => b.Id + "x" + b.CurSuperpositionCount));
+            Assert.Equal(Mathf.RoundToInt(max * 1.1f), Fight.Player.MaxHealth);
+            Assert.Equal(Fight.Player.MaxHealth, Fight.Player.Health);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void GivingUpShowsTheResultAndItsGoldIsKept()
         {
             if (Fresh.Enter(this))
