@@ -47,6 +47,7 @@ namespace GameHost
             buttons.gameObject.SetActive(true);
             GameObject mode = new GameObject("GameModeManager");
             mode.SetActive(false);
+            mode.transform.SetParent(canvas.transform, false); // not a root: its DontDestroyOnLoad keeps nothing, it goes with the fight's scene and its OnDestroy ends that fight's skill triggers
             GameModeManager manager = mode.AddComponent<GameModeManager>();
             manager.UIFightBase = ui;
             manager.Canvas2D = canvas.GetComponent<Canvas>();

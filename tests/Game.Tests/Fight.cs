@@ -32,13 +32,19 @@ namespace Game.Tests
             get { return GameModeManager.Instance.GameMode.ModeState1; }
         }
 
-        /// <summary>A player past the tutorial (in the lobby, inLobby may set up what the player owns) enters the chapter from the level window; runs until the level's map is loaded and its first mission is on.</summary>
+        /// <summary>A player past the tutorial (in the lobby, inLobby may set up what the player owns) enters the chapter from the level window.</summary>
         public static void Start(int chapter = 1, Action inLobby = null)
         {
             GameDataManager.RetryInitData = 0;
             GameDataManager.HandGuideLevel = 6;
             Lobby.Start();
             inLobby?.Invoke();
+            Enter(chapter);
+        }
+
+        /// <summary>From the lobby: enters the chapter from the level window; runs until the level's map is loaded and its first mission is on.</summary>
+        public static void Enter(int chapter)
+        {
             BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.goLevelSelect.GetComponent<Button>().onClick.Invoke();
             EngineHost.Run(2);
             WndItemCharpterMono[] chapters = BaseWndSingleton<WndSelectLevel, WndSelectLevelMono>.Instance.mono.GetComponentsInChildren<WndItemCharpterMono>();

@@ -139,6 +139,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFightLeftForTheLobbyStopsItsSkillsAndTheChapterEnteredAgainPlaysOnWithoutAScriptExceptionOnceTheFirstSkillOfferedIsTaken()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            EngineHost.Run(30);
+            WndFightPauseMono pause = Fight.UI.pauseMono;
+            Lobby.Click(WndGameConsole.Instance.mono.btnSuspend.gameObject);
+            Lobby.Click(pause.btnHome.gameObject, 1);
+            Lobby.Click(pause.ConfirmPanel.BtnOk);
+            Assert.True(EngineHost.RunUntil(() => BaseMgrSingleton<MgrNewUI>.Instance.InitDown, 600));
+            EngineHost.Run(10);
+
+            Fight.Enter(1);
+            PassiveData skill = Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            Assert.True(Fight.PlayUntil(() => Fight.Mission.SubMissionIndex > 0, 3000));
+            Assert.Contains(skill.Id, Fight.Player.ppData.PassiveSkillList);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void ABurnFromHitsStacksUpToItsMaximumBurnsByItsStacksAndExpiresOneSecondAfterTheLastHit()
         {
             if (Fresh.Enter(this))
