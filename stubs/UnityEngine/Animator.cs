@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Animator: no clips here, so every state lasts one second; a cross-fade hands over after its duration of animator time (scaled by speed); parameters hold the values set.
+// Stand-in for UnityEngine.Animator and AnimationEvent: no clips here, so every state lasts one second; a cross-fade hands over after its duration of animator time (scaled by speed); parameters hold the values set. A model's prefab may save the states of its controller that an int parameter enters, with their clips' events: each is sent to the animator's object at its time into the state, unless the parameter has left the state before.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -39,10 +40,29 @@ namespace UnityEngine
         public float normalizedTime { get; internal set; }
     }
 
+    [Serializable]
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+        public string stringParameter;
+    }
+
     public class Animator : Behaviour
     {
+        [Serializable]
+        private class State
+        {
+            public string parameter;
+            public int value;
+            public AnimationEvent[] events;
+        }
+
         private const float StateLength = 1f;
         private readonly Dictionary<string, AnimatorControllerParameter> _parameters = new Dictionary<string, AnimatorControllerParameter>();
+        [SerializeField] private State[] _states = new State[0];
+        private State _state;
+        private float _stateTime;
         private string _next;
         private float _fade;
         private float _fadeTime;
@@ -53,7 +73,12 @@ namespace UnityEngine
 
         public AnimatorControllerParameter[] parameters
         {
-            get { return _parameters.Values.ToArray(); }
+            get
+            {
+                IEnumerable<AnimatorControllerParameter> saved = _states.Select(s => s.parameter).Distinct().Where(p => !_parameters.ContainsKey(p))
+                    .Select(p => new AnimatorControllerParameter { name = p, type = AnimatorControllerParameterType.Int });
+                return _parameters.Values.Concat(saved).ToArray();
+            }
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -110,6 +135,12 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value)
         {
+            AnimatorControllerParameter old;
+            if (!_parameters.TryGetValue(name, out old) || !value.Equals(old._value))
+            {
+                _state = Array.Find(_states, s => s.parameter == name && s.value == value);
+                _stateTime = 0f;
+            }
             Set(name, AnimatorControllerParameterType.Int, value);
         }
 
@@ -120,6 +151,19 @@ namespace UnityEngine
 
         private void Update()
         {
+            State state = _state;
+            if (state != null)
+            {
+                float from = _stateTime;
+                _stateTime += Time.deltaTime * speed;
+                foreach (AnimationEvent e in state.events)
+                {
+                    if (_state == state && e.time >= from && e.time < _stateTime)
+                    {
+                        gameObject.SendMessage(e.functionName, e.stringParameter);
+                    }
+                }
+            }
             if (_next != null)
             {
                 _fade += Time.deltaTime * speed;

@@ -703,7 +703,7 @@ namespace UnityEngine
                 result = copy;
                 return true;
             }
-            if (type.Assembly == _stubs)
+            if (type.Assembly == _stubs && !type.IsSerializable)
             {
                 result = Activator.CreateInstance(type, true);
                 return true;
