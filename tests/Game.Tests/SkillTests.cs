@@ -94,6 +94,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheArchersBarrageShootsItsArrowsAtThePlayerInItsWayAndAnArrowThatReachesItHitsItForTheArrowsAttack()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            PlayerCtrl archer = Spawn(2, new Vector3(0f, 0f, 8f));
+            int health = Fight.Player.Health;
+
+            Cast(archer, "20000003");
+            Assert.True(EngineHost.RunUntil(() => Fight.Enemies().FindAll(e => e.ppData.MonsterId == 5).Count == 3, 60));
+            CharacterBaseCtrl arrow = Fight.Enemies().Find(e => e.ppData.MonsterId == 5);
+            Assert.True(EngineHost.RunUntil(() => Fight.Player.Health < health, 120));
+            Assert.Equal(health - (int)(arrow.Attack - Fight.Player.Defense), Fight.Player.Health);
+            Assert.False(archer.isAttack);
+            Assert.True(archer.SkillComponent.InSkillCD("20000003"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void ASlimeWhoseHealthReachesZeroDiesOnceLeavesTheEnemiesAndIsRemoved()
         {
             if (Fresh.Enter(this))
