@@ -710,7 +710,7 @@ namespace UnityEngine
                 result = copy;
                 return true;
             }
-            if (type.Assembly == _stubs)
+            if (type.Assembly == _stubs && !type.IsSerializable)
             {
                 result = Activator.CreateInstance(type, true);
                 return true;
