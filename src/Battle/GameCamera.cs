@@ -18,7 +18,7 @@ public class GameCamera : MonoBehaviour
     public GameObject CamWall;
 
     private Transform _target;
-    private Vector3 _offset;
+    private Vector3 _targetPos;
     private float _shakeTime;
     private float _shakePower;
     private Vector3 _shakeOffset;
@@ -39,7 +39,7 @@ public class GameCamera : MonoBehaviour
     public void SetTarget(Transform target)
     {
         _target = target;
-        _offset = transform.position - _shakeOffset - target.position;
+        _targetPos = target.position;
     }
 
     public void ShakeCamera(float power, float duration)
@@ -77,7 +77,8 @@ public class GameCamera : MonoBehaviour
         _shakeOffset = Vector3.zero;
         if (_target != null)
         {
-            transform.position = _target.position + _offset;
+            transform.position += _target.position - _targetPos;
+            _targetPos = _target.position;
         }
         if (_shakeTime > 0)
         {
