@@ -29,6 +29,7 @@ namespace GameHost
             }
             else if (map.Contains("_Gold"))
             {
+                missions.transform.position = new Vector3(0f, 0f, -20f);
                 SubMission_GoldMission gold = EngineHost.CreatePlaceholder<SubMission_GoldMission>("Mission1", missions.transform);
                 gold.IsGoldMission = true;
                 gold.MonsterSpawnConfig = Resources.Load<TextAsset>("GoldMission/" + map);

@@ -61,7 +61,7 @@ namespace GameHost
             GameCamera gameCamera = camera.AddComponent<GameCamera>();
             gameCamera.CamWall = new GameObject("CamWall");
             gameCamera.CamWall.transform.SetParent(camera.transform, false);
-            gameCamera.CamWall.transform.position = new Vector3(0f, 0f, -10f);
+            gameCamera.CamWall.transform.position = new Vector3(0f, 0f, -20f);
             gameCamera.CamWall.transform.rotation = Quaternion.identity;
             SpawnPointConfig wall = gameCamera.CamWall.AddComponent<SpawnPointConfig>();
             wall.SpawnPoints = new Transform[4];

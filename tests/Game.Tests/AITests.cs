@@ -59,5 +59,26 @@ namespace Game.Tests
             Assert.True(Distance(follower) < 12f);
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void TheBossGolemOfOneTwoJumpsOnScreenOntoAStillPlayerAndSlamsIt()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Vector3 view = Camera.main.transform.position;
+            Assert.True(Fight.PlayUntil(() => Fight.Mission.CurSubMission is SubMission_Boss && Fight.Enemies().Exists(e => e.characterType == CharacterType.Boss), 20000));
+            Assert.Equal(2, Fight.Mission.LevelId);
+            Assert.InRange(Vector3.Distance(view, Camera.main.transform.position), 0f, 0.5f);
+            CharacterBaseCtrl golem = Fight.Enemies().Find(e => e.characterType == CharacterType.Boss);
+            int health = Fight.Player.Health;
+
+            Assert.True(EngineHost.RunUntil(() => Fight.Player.Health < health, 600));
+            Assert.True(golem.SkillComponent.InSkillCD("20000002"));
+            Assert.InRange(Distance(golem), 0f, 1.5f);
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
