@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator and AnimationEvent: no clips here, so every state lasts one second; a cross-fade hands over after its duration of animator time (scaled by speed); parameters hold the values set. A model's prefab may save the states of its controller that an int parameter enters, with their clips' events: each is sent to the animator's object at its time into the state, unless the parameter has left the state before.
+// Stand-in for UnityEngine.Animator: no clips here, so every state lasts one second; a cross-fade hands over after its duration of animator time (scaled by speed); parameters hold the values set. A model's prefab may save the states of its controller that an int parameter enters, with their clips' events: each is sent to the animator's object at its time into the state, unless the parameter has left the state before.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,14 +40,6 @@ namespace UnityEngine
         public float normalizedTime { get; internal set; }
     }
 
-    [Serializable]
-    public class AnimationEvent
-    {
-        public float time;
-        public string functionName;
-        public string stringParameter;
-    }
-
     public class Animator : Behaviour
     {
         [Serializable]
@@ -55,7 +47,15 @@ namespace UnityEngine
         {
             public string parameter;
             public int value;
-            public AnimationEvent[] events;
+            public ClipEvent[] events;
+        }
+
+        [Serializable]
+        private class ClipEvent
+        {
+            public float time;
+            public string functionName;
+            public string stringParameter;
         }
 
         private const float StateLength = 1f;
@@ -156,7 +156,7 @@ namespace UnityEngine
             {
                 float from = _stateTime;
                 _stateTime += Time.deltaTime * speed;
-                foreach (AnimationEvent e in state.events)
+                foreach (ClipEvent e in state.events)
                 {
                     if (_state == state && e.time >= from && e.time < _stateTime)
                     {
