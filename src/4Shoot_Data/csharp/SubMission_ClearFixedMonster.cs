@@ -55,6 +55,13 @@ public class SubMission_ClearFixedMonster : SubMission
 
     private void Check()
     {
+        var monsters = RoomDataManager.instance.GetPlayersBySkillTarget(PlayerCtrl.LocalPlayerInstance.ppData.TeamID, PlayerCtrl.LocalPlayerInstance.OwnerID, SkillTargetEnum.Enemy);
+        _curRemainHp = 0;
+        for (int i = 0; i < monsters.Count; i++)
+        {
+            _curRemainHp += monsters[i].BaseCtrl.Health;
+        }
+
         if (TotalHp <= 0 && _curRemainHp <= EndTotalHp)
         {
             SubMissionEnd();
