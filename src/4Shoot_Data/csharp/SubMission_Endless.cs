@@ -28,8 +28,8 @@ public class SubMission_Endless : SubMission
             GameModeManager.Instance.UIFightBase.EndlessResultPanel.AddGold(MgrNewMain.GameProgressData.Gold);
             _diffcultLevel = MgrNewMain.GameProgressData.LevelId;
             _unitLevel = (_diffcultLevel - 1) / 10;
-            endlessLevel = Mathf.Max(1, _unitLevel);
-            endlessSubLevel = _diffcultLevel % 10;
+            endlessLevel = _unitLevel + 1;
+            endlessSubLevel = (_diffcultLevel - 1) % 10 + 1;
             ((GameModeEndless)GameModeManager.Instance.GameMode).EndlessLevel = _diffcultLevel;
             if (_diffcultLevel == GameDataManager.EndlessHighestLevel)
             {
@@ -51,7 +51,7 @@ public class SubMission_Endless : SubMission
             _unitLevel = (GameDataManager.EndlessHighestLevel - 1) / 10;
             _diffcultLevel = (GameDataManager.EndlessHighestLevel - 1) / 10 * 10 + 1;
             ((GameModeEndless)GameModeManager.Instance.GameMode).EndlessLevel = _diffcultLevel;
-            endlessLevel = Mathf.Max(1, _unitLevel);
+            endlessLevel = _unitLevel + 1;
             ShowSkillPanel(_unitLevel + 1);
             GameModeManager.Instance.UIFightBase.EndlessResultPanel.AddGold(_diffcultLevel * MgrNewMain.instance.Params.EndlessRewardGold);
             WndGameConsole.Instance.AddGold(RewardType.Gold, Vector3.zero, _diffcultLevel * MgrNewMain.instance.Params.EndlessRewardGold);
