@@ -59,10 +59,6 @@ public class SubMission_GuideMoveKillEnemy : SubMission_GuideMove
     public override void SubMissionEnd()
     {
         base.SubMissionEnd();
-        if (_fx != null)
-        {
-            GamePool.instance.RecycleGO(_fx.name, _fx.transform);
-        }
 
         GameModeManager.Instance.UIFightBase.WndGuide.ActiveHand(false);
     }
