@@ -17,23 +17,23 @@ namespace AI
         {
             if (ctrl == null || ctrl.ppData == null) return false;
             var players = RoomDataManager.instance.GetPlayersBySkillTarget(ctrl.ppData.TeamID, ctrl.OwnerID, SkillTargetEnum.Enemy, true);
+            bool hasAlive = false;
             for (int i = players.Count, j = 0; j < i; j++)
             {
                 if (players[j].BaseCtrl == null || players[j].BaseCtrl.HasDead) continue;
+                hasAlive = true;
                 var pos = players[j].BaseCtrl.transform.position;
                 float dis = Vector2.SqrMagnitude(new Vector2(ctrl.transform.position.x, ctrl.transform.position.z) - new Vector2(pos.x, pos.z));
                 if (_isFound)
                 {
                     if (dis < _radius * _radius) return true;
-                    return false;
                 }
                 else
                 {
                     if (dis < _radius * _radius) return false;
                 }
-                return true;
             }
-            return false;
+            return !_isFound && hasAlive;
         }
     }
 }
