@@ -19,6 +19,10 @@ public class MgrTimeDelegate : BaseMgrSingleton<MgrTimeDelegate>
         curTime += 0.1f;
         for (int i = list.Count - 1; i >= 0; i--)
         {
+            if (i >= list.Count)
+            {
+                continue;
+            }
             var item = list[i];
             if (item.nextTime <= curTime)
             {
@@ -72,16 +76,17 @@ public class MgrTimeDelegate : BaseMgrSingleton<MgrTimeDelegate>
         if (_timeType == 0)
         {
             commonTimeType++;
+            _timeType = commonTimeType;
         }
-        else
+        else if (_timeType > commonTimeType)
         {
             commonTimeType = _timeType;
         }
-        item.delegateType = commonTimeType;
+        item.delegateType = _timeType;
 
         list.Add(item);
 
-        return commonTimeType;
+        return _timeType;
     }
 
     /// <summary>
