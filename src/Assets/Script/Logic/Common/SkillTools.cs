@@ -63,7 +63,7 @@ public class SkillTools
         switch (type)
         {
             case RuneSkillData.SearchEnemyType.MinDis:
-                target = GetSkillTarget_MinDis(atker, skillTargetEnum, ignoreRepeat, 200, checkCollider);
+                target = GetSkillTarget_MinDis(atker, skillTargetEnum, ignoreRepeat, dis, checkCollider);
                 break;
             case RuneSkillData.SearchEnemyType.MaxDis:
                 target = GetSkillTarget_MaxDis(atker, skillTargetEnum, ignoreRepeat, dis, checkCollider);
@@ -509,7 +509,7 @@ public class SkillTools
                 endPos += -startToEndDir * 0.4f;
                 hitWall = Physics.SphereCast(new Ray(endPos + Vector3.up * 30, Vector3.down), 0.4f, 30f, (int)(LayerMaskData.MASK_BUFF3D));
             }
-            while (hitWall);
+            while (hitWall && Vector3.Dot(endPos - startPos, startToEndDir) > 0);
             endPos = new Vector3(endPos.x, startPos.y, endPos.z);
         }
         return endPos;
