@@ -120,7 +120,7 @@ public class GameModeEndless : GameModeBasic
         LevelData curld = BaseRefDataSingleton<RefLevelList, LevelData>.Instance.Get(_loadLevelId);
         if (curld != null)
         {
-            SceneManager.UnloadSceneAsync(curld.ResName);
+            SceneManager.UnloadSceneAsync("Endless");
 
             List<int> rewardItems = BaseRefDataSingleton<RefLevelList, LevelData>.Instance.GetReward(_loadLevelId);
             GameModeManager.Instance.UIFightBase.ResultPanel.AddExpAndReward(curld.Exp, rewardItems);
@@ -249,7 +249,7 @@ public class GameModeEndless : GameModeBasic
     {
         if (_modeState == ModeState.Start)
         {
-            _gameTimeF += Time.deltaTime;
+            _gameTimeF += 1;
         }
     }
 
@@ -261,6 +261,7 @@ public class GameModeEndless : GameModeBasic
 		//切换场景相机视角位置
 		GameCamera.instance.transform.position = new Vector3(-62.9552f, 35.12973f, -20.15759f);
 
+        _curLevelDt = BaseRefDataSingleton<RefLevelList, LevelData>.Instance.Get(id);
         bool isNewbie = GameDataManager.HandGuideLevel == 5 || _loadlevel != 0 && _loadlevel != 1;
 
         AsyncOperation resourceRequest = SceneManager.LoadSceneAsync("Endless",LoadSceneMode.Additive);
