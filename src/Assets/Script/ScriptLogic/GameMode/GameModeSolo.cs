@@ -313,7 +313,7 @@ public class GameModeSolo : GameModeBasic
     {
         if (_modeState == ModeState.Start)
         {
-            _gameTimeF += Time.deltaTime;
+            _gameTimeF += 1f;
         }
     }
 
