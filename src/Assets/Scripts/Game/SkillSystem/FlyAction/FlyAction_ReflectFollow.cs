@@ -58,7 +58,7 @@ public class FlyAction_ReflectFollow : FlyActionBase
             }
             else
             {
-                newDir = nextNeedTarget.SelfTrans.position - _ctrl.SelfTrans.position;
+                newDir = nextNeedTarget.SelfTrans.position - trans.position;
             }
             newDir.y = 0;
             trans.transform.rotation = Quaternion.LookRotation(newDir);
@@ -78,7 +78,7 @@ public class FlyAction_ReflectFollow : FlyActionBase
             }
             else
             {
-                newDir = nextNeedTarget.SelfTrans.position - _ctrl.SelfTrans.position;
+                newDir = nextNeedTarget.SelfTrans.position - trans.position;
             }
             newDir.y = 0;
             trans.transform.rotation = Quaternion.LookRotation(newDir);
