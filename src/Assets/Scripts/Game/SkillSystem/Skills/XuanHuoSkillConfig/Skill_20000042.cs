@@ -65,7 +65,7 @@ public class Skill_20000042 : SkillConfigBase_Abs
                 ,"0|0|0",false,0.75f,1f),
             new SkillTrigger_CheckCollider(triggerIndex++, ssb3, new SkillTriggerCondition_Broadcast(ssb3.Notify),SkillCollider.OnTriggerType.EnterAndStay,new int[]{12,19,20},SkillTargetEnum.Enemy,999f),
             new SkillTrigger_Hit(triggerIndex++, ssb3, new SkillTriggerCondition_Broadcast(ssb3.Notify),DamageType.AttackPercent,1f,999,_dt.RuneFxData.Hit),
-            new SkillTrigger_EndTriggerForTime(triggerIndex++, ssb2, new SkillTriggerCondition_Time(0f), 0.75f,true),
+            new SkillTrigger_EndTriggerForTime(triggerIndex++, ssb3, new SkillTriggerCondition_Time(0f), 0.75f,true),
             
         });
         ssb3.SkillPerf = new SkillPerf_NextSkill(ssb3);
