@@ -514,7 +514,7 @@ public class SkillTrigger_PlayAround_FlyBulletAimTarget : SkillTrigger_PlayAroun
 			_hasFlyBack = true;
 			_startBackPos = _subSkill.Fx.transform.position;
 		}
-		_activeFly = activeFly;
+		_activeFly = activeFly && _target != null;
 	}
 
 	private void Fire()
