@@ -44,6 +44,11 @@ public class Event1Result : MonoBehaviour
     {
         gameObject.SetActive(true);
         _equip = equip;
+        _click = () =>
+        {
+            PlayerCtrl.LocalPlayerInstance.WponComponent.ChangeEquip(_equip);
+            GameModeManager.Instance.UIFightBase.EventStaus.Init(_equip, 3);
+        };
         TitleTxt.text = title;
         DescTxt.text = desc;
 
