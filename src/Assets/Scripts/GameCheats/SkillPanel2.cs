@@ -44,6 +44,11 @@ public class SkillPanel2 : SkillPanelBase
                     passives[i] = BaseRefDataSingleton<RefPassiveDataList, PassiveData>.Instance.Get(ids[i]);
                 }
             }
+            else
+            {
+                passives = GetRandomPassives(resultCount);
+                GameDataManager.SkillPanel2Choosen = GetChoosenStr(passives);
+            }
         }
         else
         {
