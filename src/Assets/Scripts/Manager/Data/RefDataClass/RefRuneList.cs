@@ -7,6 +7,10 @@ public class RefRuneList : BaseRefDataSingleton<RefRuneList>
     public void InitLogout()
     {
         refList.Clear();
+        ElementDataList.Clear();
+        ActionList.Clear();
+        BuffRuneList.Clear();
+        PropertyList.Clear();
     }
 
     protected override string AssetPath { get { return "Rune_List"; } }
