@@ -70,7 +70,10 @@ namespace AI
         public override void Reset()
         {
             _state = AiLogicState.Hold;
-            _action.Finish();
+            if (_action != null)
+            {
+                _action.Finish();
+            }
         }
 
         public override void Destroy()
