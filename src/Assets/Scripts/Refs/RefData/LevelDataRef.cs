@@ -83,7 +83,8 @@ public class RefLevelList : BaseRefDataSingleton<RefLevelList, LevelData>
             GameDataManager.GameClear = false;
             var level = RefLevelList.Instance.Get((GameDataManager.CurrentLevel));
             level = RefLevelList.Instance.Get(level.Chapter + 1, 1);
-            GameDataManager.CurrentLevel = Mathf.Max(GameDataManager.CurrentLevel, level.Id);
+            if (level != null)
+                GameDataManager.CurrentLevel = Mathf.Max(GameDataManager.CurrentLevel, level.Id);
         }
     }
 
