@@ -36,14 +36,18 @@ public class MonsterData
             Hp = Hp,
             TopHp = TopHp,
             MoveSpeed = MoveSpeed,
+            Attack = Attack,
             LevelRate = LevelRate,
             Model = Model,
             Radius = Radius,
             Scale = Scale,
             Skills = Skills,
             BeHitSound = BeHitSound,
+            DeadFx = DeadFx,
             AIIds = AIIds,
-            Extend = Extend
+            AutoSkillAI = AutoSkillAI,
+            Extend = Extend,
+            BuffOffset = BuffOffset
         };
     }
 
