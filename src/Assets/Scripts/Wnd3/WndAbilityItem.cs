@@ -84,6 +84,7 @@ public class WndAbilityItem : MonoBehaviour
         {
             GameObject g = GridTrans.GetChild(0).gameObject;
             g.transform.parent = GridTrans.parent;
+            g.SetActive(false);
             _queue.Enqueue(g);
         }
     }
