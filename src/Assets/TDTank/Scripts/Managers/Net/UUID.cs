@@ -4,10 +4,12 @@ using UnityEngine;
 
 public static class UUID
 {
+    private static readonly System.Random s_Rand = new System.Random();
+
     public static int RandomID()
     {
         var builder = new StringBuilder();
-        System.Random rand = new System.Random(Environment.TickCount);
+        System.Random rand = s_Rand;
         builder.Append(rand.Next(1, 10));
         for (int i = 1; i < 9; i++)
             builder.Append(rand.Next(0, 10));
