@@ -72,17 +72,20 @@ public class FxDuration : MonoBehaviour
     public IEnumerator FadeOut()
     {
         var time = 0f;
-        yield return new WaitForEndOfFrame();
-
-        time += Time.deltaTime;
-        if (Materials != null && Materials.Length > 0)
+        do
         {
-            for (int i = 0, max = Materials.Length; i < max; i++)
+            yield return new WaitForEndOfFrame();
+
+            time += Time.deltaTime;
+            if (Materials != null && Materials.Length > 0)
             {
-                var c = Materials[i].GetColor("_Color");
-                Materials[i].SetColor("_Color",
-                    new Color(c.r, c.g, c.b, Mathf.Lerp(InitMatAlphas[i], EndMatAlphas[i], time / FadeOutTime)));
+                for (int i = 0, max = Materials.Length; i < max; i++)
+                {
+                    var c = Materials[i].GetColor("_Color");
+                    Materials[i].SetColor("_Color",
+                        new Color(c.r, c.g, c.b, Mathf.Lerp(InitMatAlphas[i], EndMatAlphas[i], time / FadeOutTime)));
+                }
             }
-        }
+        } while (time < FadeOutTime);
     }
 }
