@@ -45,6 +45,7 @@ public class RefEquipList : BaseRefDataSingleton<RefEquipList, EquipData>
 	public EquipData RandomData(string type, int minQuality = 0, int maxQuality = 5)
 	{
 		List<EquipData> list = new List<EquipData>();
+		List<EquipData> skipped = new List<EquipData>();
 		int count = this.refList.Count;
 		for (int i = 0; i < count; i++)
 		{
@@ -56,11 +57,20 @@ public class RefEquipList : BaseRefDataSingleton<RefEquipList, EquipData>
 					this.diff = Math.Abs(equipData.Id - this.lastRandomId);
 					if (this.diff < 6000 && this.diff % 1000 == 0)
 					{
+						skipped.Add(equipData);
 						continue;
 					}
 				}
 				list.Add(equipData);
 			}
+		}
+		if (list.Count == 0)
+		{
+			list = skipped;
+		}
+		if (list.Count == 0)
+		{
+			return null;
 		}
 		EquipData equipData2 = list[RandomTool.Range(0, list.Count)];
 		this.lastRandomId = equipData2.Id;
