@@ -183,6 +183,10 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
 		for (int i = 0; i < count; i++)
 		{
 			SkillEntity_Passive skillEntity_Passive = _passiveSkills[i];
+			if (skillEntity_Passive.RuneskillData.StartBuffList == null)
+			{
+				continue;
+			}
 			int num = skillEntity_Passive.RuneskillData.StartBuffList.Length;
 			flag = false;
 			for (int j = 0; j < num; j++)
