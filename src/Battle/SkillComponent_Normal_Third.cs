@@ -118,6 +118,7 @@ public class SkillComponent_Normal_Third : SkillComponentBase
 				_skills[i].Clear();
 			}
 			_ctrl.Notify.release<string, SkillTarget>(112, UsePassiveSkill);
+			_ctrl.Notify.release<string, SkillTarget, int>(118, UseSkillNoCondition);
 		}
 	}
 
