@@ -78,8 +78,15 @@ public class CombineGuideLogic : MonoBehaviour
 
         for (var i = 0; i < 2; i++)
         {
+            if (Icons[i].transform.childCount == 0)
+            {
+                continue;
+            }
             Icons[i].transform.GetChild(0).GetComponent<CustomDepth>().order = 100;
-            Icons[i].transform.GetChild(0).GetComponent<Canvas>().sortingOrder = 100;
+            if (Icons[i].transform.GetChild(0).GetComponent<Canvas>() != null)
+            {
+                Icons[i].transform.GetChild(0).GetComponent<Canvas>().sortingOrder = 100;
+            }
         }
 
         GameDataManager.HandGuideLevel = 3;
