@@ -102,6 +102,8 @@ public class WndReborn : MonoBehaviour
 	
 	private void Exit(GameObject go)
 	{
+		TimerSystem.Inst.Remove(_timer);
+
 		// 关闭自己
 		gameObject.SetActive(false);
 		
