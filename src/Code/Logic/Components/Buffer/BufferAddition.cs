@@ -28,6 +28,7 @@ public class BufferAddition
 	public float DamageByDebuff;
 	public static BufferAddition operator+(BufferAddition a, BufferAddition b)
 	{
+		a = (BufferAddition)a.MemberwiseClone();
 		a.SkillCd += b.SkillCd;
 		a.PlayerSpeedPer += b.PlayerSpeedPer;
 		a.SkillDamagePer += b.SkillDamagePer;
