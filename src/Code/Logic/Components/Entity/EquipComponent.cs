@@ -189,7 +189,7 @@ public class EquipComponent : IComponent
     {
         var equipIds = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips).value_ as Dictionary<string, object>;
         var equipInfos = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).value_ as Dictionary<string, object>;
-        EquipSkill = new List<string>();
+        EquipSkill = new List<string>(EquipSkill);
         string[] skillIds = ValueParseTool.ToStrs(changeEquip.SkillId, '|');
         bool isExchange = false;
         foreach (string equipKey in equipIds.Keys)
@@ -210,7 +210,9 @@ public class EquipComponent : IComponent
                             {
                                 Wpon1FxName = changeEquip.ModeName;
                                 _ctrl.SkillComponent.RemovePassive(_wponSkillList[0]);
+                                _ctrl.SkillComponent.RemovePassive(_wponSkillList[2]);
                                 _wponSkillList[0] = skillIds[0];
+                                _wponSkillList[2] = "";
                                 if (skillIds.Length > 2)
                                 {
                                     _wponSkillList[2] = skillIds[2];
@@ -285,7 +287,7 @@ public class EquipComponent : IComponent
         _ctrl.ppData.playerMaxHealth -= changeEquip.Hp;
         _ctrl.ppData.Attack -= changeEquip.Attack;
         _ctrl.ppData.Defense -= changeEquip.Defense;
-        EquipSkill = new List<string>();
+        EquipSkill = new List<string>(EquipSkill);
         var equipIds = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquips).value_ as Dictionary<string, object>;
         var equipInfos = JsonUtilityPlus.ToObject(GameDataManager.PlayerEquipData).value_ as Dictionary<string, object>;
         EquipInfo equip = null;
@@ -381,7 +383,7 @@ public class EquipComponent : IComponent
         {
             if (_wponSkillList[i].Equals(skillId))
             {
-                if (i == 0)
+                if (i == 0 || i == 2)
                     return EquipType.Weapon;
                 return EquipType.SubWeapon;
             }
