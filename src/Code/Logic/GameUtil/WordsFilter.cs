@@ -290,6 +290,7 @@ public class WordsFilter : MonoBehaviour
         nextCursor = cursor + 1;
         bool flag = false;
         int index = 0;
+        string text = ToDBC(this.sourctText);
 
         for (int i = 0; i < blackWord.Length; i++)
         {
@@ -300,7 +301,7 @@ public class WordsFilter : MonoBehaviour
             }
             for (int j = nextCursor; j < this.sourctText.Length; j++)
             {
-                if (this.isCHS(this.sourctText[j]) || this.isNum(this.sourctText[j]) || isAlphabet(this.sourctText[j]))
+                if (this.isCHS(text[j]) || this.isNum(text[j]) || isAlphabet(text[j]))
                 {
                     break;
                 }
@@ -318,7 +319,7 @@ public class WordsFilter : MonoBehaviour
             {
                 break;
             }
-            if (blackWord[i] == this.sourctText[nextCursor + spaceLength])
+            if (blackWord[i] == text[nextCursor + spaceLength])
             {
                 index = i;
                 flag = true;
@@ -359,6 +360,10 @@ public class WordsFilter : MonoBehaviour
                     for (int i = 0; i < wg.Count(); i++)
                     {
                         var str = wg.GetWord(i);
+                        if (str.Length == 0)
+                        {
+                            wordlenght = 0;
+                        }
                         if (str.Length == 0 || Check(str))
                         {
                             string replaceText = string.Empty;
@@ -406,7 +411,7 @@ public class WordsFilter : MonoBehaviour
                     for (int i = 0; i < wg.Count(); i++)
                     {
                         var str = wg.GetWord(i);
-                        if (str.Length > 0 && Check(str))
+                        if (str.Length == 0 || Check(str))
                         {
                             return true;
                         }
@@ -441,7 +446,7 @@ public class WordsFilter : MonoBehaviour
                     for (int i = 0; i < wg.Count(); i++)
                     {
                         var str = wg.GetWord(i);
-                        if (str.Length > 0 && Check(str))
+                        if (str.Length == 0 || Check(str))
                         {
                             return this.SourctText[k].ToString() + wg.GetWord(i);
                         }
