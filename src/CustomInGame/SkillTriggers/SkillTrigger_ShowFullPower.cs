@@ -19,7 +19,6 @@ public class SkillTrigger_ShowFullPower : SkillTrigger.SkillTriggerBase
 
     private void ActiveTrail(bool active)
     {
-        active = !active;
         if (_fullPowerFx != null)
             if (_fullPowerFx.name.Equals("Effect_FullFirePower"))
                 _fullPowerFx.SetActive(active);
