@@ -78,7 +78,15 @@ public class FxGameObject_Timer : FxGameObject
     public override void Show()
     {
         base.Show();
-        TimerSystem.Inst.AddTimer(Mathf.CeilToInt(_lifeTime * 1000), _callFinish, false);
+        TimerSystem.Inst.AddTimer(Mathf.CeilToInt(_lifeTime * 1000), new Callback(OnLifeEnd), false);
+    }
+
+    private void OnLifeEnd()
+    {
+        if (_callFinish != null)
+        {
+            _callFinish();
+        }
         Hide();
     }
 }
