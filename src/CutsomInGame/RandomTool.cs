@@ -74,6 +74,10 @@ public class RandomTool
         string nickname = "";
         do
         {
+            if (nameList.Count == 0)
+            {
+                BaseRefDataSingleton<RefRandomNameList>.Instance.Reset();
+            }
             int index = UnityEngine.Random.Range(0, nameList.Count);
             RefRandomName item = nameList[index];
             nickname = item.displayName;
