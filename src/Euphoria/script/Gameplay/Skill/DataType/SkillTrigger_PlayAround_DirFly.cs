@@ -50,8 +50,8 @@ public class SkillTrigger_PlayAround_DirFly : SkillTrigger_PlayAround
 
         if (!_hasFlyBack && _activeFly)
         {
-            _point = Vector3.zero;
-            Quaternion rot = Quaternion.identity;
+            _point = _subSkill.Fx.transform.position;
+            Quaternion rot = _subSkill.Fx.transform.rotation;
             if (_curTime >= 0.0333f)
             {
                 _curTime -= 0.0333f;
