@@ -219,5 +219,6 @@ public class SkillTrigger_PlayAround_Fist : SkillTrigger_PlayAround
         _subSkill.Notify.release<bool>(BEnum.GameEvent.Skill_DirFly, Fly);
         _subSkill.Notify.release(BEnum.GameEvent.Skill_ChainReset, ResetPosition);
         _subSkill.Notify.release<Collider, Vector3, SkillCollider.OnTriggerType>(BEnum.GameEvent.SkillCollideEvent, ReceiveHit);
+        _subSkill.Notify.release(BEnum.GameEvent.Fist_Fire, Fire);
     }
 }
