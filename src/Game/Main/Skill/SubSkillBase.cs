@@ -368,7 +368,10 @@ public class SubSkillBase : SkillBase_Abs
     public void SkillShutdown()
     {
         _ctrl.SkillComponent.RunningList.Remove(this); 
-        SkillPerf.ShutDown();
+        if (SkillPerf != null)
+        {
+            SkillPerf.ShutDown();
+        }
     }
 
     public void SkillFinish(bool FinishByHit)
