@@ -10,6 +10,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
     protected float _startTime;
     protected bool _useFrame;
     protected Collider _collider;
+    private bool _ended;
 
     public SkillTrigger_CheckCollider(int index, SubSkillBase skillBase,
         SkillTrigger.SkillTriggerConditionBase condition,
@@ -28,6 +29,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
     public override void Start()
     {
         base.Start();
+        _ended = false;
         if (SubSkill.Fx == null)
         {
             return;
@@ -43,6 +45,10 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
             _collider.enabled = false;
             TimerSystem.Inst.AddTimer((int)(_startTime * 1000), () =>
             {
+                if (_ended)
+                {
+                    return;
+                }
                 _collider.enabled = true;
                 skillCollider.Init(SubSkill, _colliderInfo);
             }, true);
@@ -58,7 +64,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
         base.Action();
         if (_useFrame)
         {
-            if (_frame > 0 && _collider.enabled == true)
+            if (_frame > 0 && _collider != null && _collider.enabled == true)
             {
                 _frame--;
                 if (_frame <= 0)
@@ -72,6 +78,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
     public override void End()
     {
         base.End();
+        _ended = true;
         if (_subSkill.Fx != null)
         {
             if (_collider == null)
