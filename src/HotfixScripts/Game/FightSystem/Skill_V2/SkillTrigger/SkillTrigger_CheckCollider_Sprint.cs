@@ -20,12 +20,16 @@ public class SkillTrigger_CheckCollider_Sprint : SkillTrigger_CheckCollider
     public override void Start()
     {
         base.Start();
-        _sprintItem = _subSkill.Fx.GetComponent<SkillCollider_Sprint>();
+        _sprintItem = _subSkill.Fx != null ? _subSkill.Fx.GetComponent<SkillCollider_Sprint>() : null;
     }
 
     public override void Action()
     {
         base.Action();
+        if (_sprintItem == null)
+        {
+            return;
+        }
         _result = _sprintItem.OnUpdate(_subSkill.Ctrl.playerStateNum[(int)PlayerStateType.Pickup] > 0);
         if (!_result)
         {
