@@ -86,7 +86,7 @@ public class InductorManager : MonoBehaviour
                     this.inSmartMove = true;
                     RaycastHit hit;
                     if (!Physics.Raycast(this.transform.position,
-                            this.AiPointRight_T.localPosition.normalized,
+                            (this.AiPointRight_T.position - this.transform.position).normalized,
                             out hit,
                             smartAiDistance,
                             1 << LayerMask.NameToLayer("Wall")))
@@ -94,7 +94,7 @@ public class InductorManager : MonoBehaviour
                         dirRanList.Add(1);
                     }
                     if (!Physics.Raycast(this.transform.position,
-                            this.AiPointLeft_T.localPosition.normalized,
+                            (this.AiPointLeft_T.position - this.transform.position).normalized,
                             out hit,
                             smartAiDistance,
                             1 << LayerMask.NameToLayer("Wall")))
