@@ -157,12 +157,12 @@ public class WndChestReward : BaseWndSingleton<WndChestReward, WndChestRewardMon
 			if (openCost > 0 && PlayerPrefs.GetInt("EpicChest_FristOpen", 0) == 0)
 			{
 				PlayerPrefs.SetInt("EpicChest_FristOpen", 1);
-				return BaseRefDataSingleton<RefDropList, DropData>.Instance.RandomByQuality(type, _lvl, 4);
+				return BaseRefDataSingleton<RefDropList, DropData>.Instance.RandomByQuality(type, _lvl, 4) ?? BaseRefDataSingleton<RefDropList, DropData>.Instance.Random(type, _lvl);
 			}
 			else if (openCost <= 0 && PlayerPrefs.GetInt("EpicChest_FristFreeOpen", 0) == 0)
 			{
 				PlayerPrefs.SetInt("EpicChest_FristFreeOpen", 1);
-				return BaseRefDataSingleton<RefDropList, DropData>.Instance.RandomByQuality(type, _lvl, 3);
+				return BaseRefDataSingleton<RefDropList, DropData>.Instance.RandomByQuality(type, _lvl, 3) ?? BaseRefDataSingleton<RefDropList, DropData>.Instance.Random(type, _lvl);
 			}
 		}
 		return BaseRefDataSingleton<RefDropList, DropData>.Instance.Random(type, _lvl);

@@ -149,7 +149,7 @@ public class RefDropList : BaseRefDataSingleton<RefDropList, DropData>
                 return data;
             }
         }
-        return rewardPool[0];
+        return rewardPool.Count > 0 ? rewardPool[0] : null;
     }
 
     public DropData RandomByQuality(int type, int playerLevel, int quality)
@@ -191,7 +191,7 @@ public class RefDropList : BaseRefDataSingleton<RefDropList, DropData>
                 return data;
             }
         }
-        return rewardPool[0];
+        return rewardPool.Count > 0 ? rewardPool[0] : null;
     }
 
     private List<DropData> rewardPool = new List<DropData>();
