@@ -39,7 +39,7 @@ namespace SkillTrigger.Buff
 
         public override void RefreshSuperposition()
         {
-            if (_curSuperpositionCount <= Info.SuperpositionMax)
+            if (_curSuperpositionCount < Info.SuperpositionMax)
             {
                 _additionOnce.KnifeRadius_1 = _addRadius * _buffValue;
 
@@ -123,7 +123,7 @@ namespace SkillTrigger.Buff
         public override void RefreshSuperposition()
 
         {
-            if (_curSuperpositionCount <= Info.SuperpositionMax)
+            if (_curSuperpositionCount < Info.SuperpositionMax)
             {
                 _additionOnce.KnifeRadius_2 = _addRadius * _buffValue;
 
