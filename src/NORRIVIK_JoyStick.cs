@@ -329,7 +329,7 @@ public class NORRIVIK_JoyStick : MonoBehaviour, IPointerDownHandler, IEventSyste
         this.isSlient = false;
         frameCounter2 = 0;
         bgRectTrans = bgImage.GetComponent<RectTransform>();
-        radius = bgRectTrans.sizeDelta.x * 0.5f;
+        radius = bgRectTrans.sizeDelta.x * 0.128f;
         if (HideBgWhenNotActive)
         {
             bgImage.enabled = false;
