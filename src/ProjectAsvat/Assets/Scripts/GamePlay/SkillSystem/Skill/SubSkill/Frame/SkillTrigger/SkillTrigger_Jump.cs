@@ -56,7 +56,7 @@ public class SkillTrigger_Jump : SkillTrigger.SkillTriggerBase
         if (Physics.SphereCast(nextPoint + new Vector3(0f, 30f, 0f), 0.4f, Vector3.down, out hit, 30f, 66560))
         {
             bool flag = true;
-            while (flag)
+            while (flag && Vector3.Dot(nextPoint - SubSkill.Ctrl.transform.position, dirAmount) > 0)
             {
                 nextPoint = nextPoint + (-dirAmount) * 0.4f;
                 flag = Physics.SphereCast(new Ray(nextPoint + new Vector3(0f, 30f, 0f), Vector3.down), 0.4f, 30f, 66560);
