@@ -9,6 +9,9 @@ public class GameModeManager : MonoBehaviour
 
     protected GameModeBase _gameMode;
 
+    private float _secTimer;
+    private int _elapsedSec;
+
     public GameModeBase GameMode
     {
         get { return _gameMode; }
@@ -74,7 +77,13 @@ public class GameModeManager : MonoBehaviour
     {
         _gameMode.OnUpdate();
 
-        GameModeCountDownEverySec(1);
+        _secTimer += Time.deltaTime;
+        while (_secTimer >= 1f)
+        {
+            _secTimer -= 1f;
+            _elapsedSec++;
+            GameModeCountDownEverySec(_elapsedSec);
+        }
     }
 
     private void OnDestroy()
