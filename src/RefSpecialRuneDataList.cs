@@ -49,6 +49,31 @@ public class RefSpecialRuneDataList : BaseRefDataSingleton<RefSpecialRuneDataLis
     public SpecialRuneData CopyFrom (SpecialRuneData specialRune)
     {
         SpecialRuneData data = new SpecialRuneData (specialRune.Id,specialRune.Type,specialRune.Duration,specialRune.PointerType,specialRune.Pointer_SmallSize,specialRune.Pointer_CircleSize);
+        data.SetStartBuff(specialRune.StartBuff);
+        data.SetHitBuff(specialRune.HitBuff);
+        data.CanStop = specialRune.CanStop;
+        data.Mutiple = specialRune.Mutiple;
+        data.MutipleInterval = specialRune.MutipleInterval;
+        data.MaxSkillStep = specialRune.MaxSkillStep;
+        data.StepTime = specialRune.StepTime;
+        data.Start_BuffTarget = specialRune.Start_BuffTarget;
+        data.Start_BuffType = specialRune.Start_BuffType;
+        data.Start_BuffTime = specialRune.Start_BuffTime;
+        data.Start_BuffInterval = specialRune.Start_BuffInterval;
+        data.Start_BuffDamageType = specialRune.Start_BuffDamageType;
+        data.Start_BuffValue = specialRune.Start_BuffValue;
+        data.Start_FxName = specialRune.Start_FxName;
+        data.Start_Superposition = specialRune.Start_Superposition;
+        data.Start_FxDescription = specialRune.Start_FxDescription;
+        data.Hit_BuffTarget = specialRune.Hit_BuffTarget;
+        data.Hit_BuffType = specialRune.Hit_BuffType;
+        data.Hit_BuffTime = specialRune.Hit_BuffTime;
+        data.Hit_BuffInterval = specialRune.Hit_BuffInterval;
+        data.Hit_BuffDamageType = specialRune.Hit_BuffDamageType;
+        data.Hit_BuffValue = specialRune.Hit_BuffValue;
+        data.Hit_FxName = specialRune.Hit_FxName;
+        data.Hit_Superposition = specialRune.Hit_Superposition;
+        data.Hit_FxDescription = specialRune.Hit_FxDescription;
         return data;
     }
 }
