@@ -7,6 +7,7 @@ public class MgrSeasonPass : BaseMgrSingleton<MgrSeasonPass>
     const int StartDate = 1577808000; //赛季开始起时间
     const int DurationDays = 14; //一个赛季的时间
     bool isComplete;
+    bool? continuousOpen;
     static DateTime TimestampBgein = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 
     [Serializable]
@@ -59,7 +60,7 @@ public class MgrSeasonPass : BaseMgrSingleton<MgrSeasonPass>
 
             if (_type == TaskType.OpenChest_Total
                 && (TaskType)Data.Type == TaskType.OpenChest_Continuous
-                && BaseMgrSingleton<MgrSeasonPass>.Instance.IsContinuousOpen())
+                && BaseMgrSingleton<MgrSeasonPass>.Instance.IsContinuousOpenOnce())
                 return true;
 
             return (int)_type == Data.Type
@@ -230,6 +231,7 @@ public class MgrSeasonPass : BaseMgrSingleton<MgrSeasonPass>
             return;
 
         isComplete = false;
+        continuousOpen = null;
         int completeCount = 0;
         TryRecord(Data.SpecialTask, type, condition, num, ref isComplete);
         if (Data.SpecialTask.Status == 1)
@@ -273,6 +275,13 @@ public class MgrSeasonPass : BaseMgrSingleton<MgrSeasonPass>
         }
 
         return days == 1;
+    }
+
+    private bool IsContinuousOpenOnce()
+    {
+        if (!continuousOpen.HasValue)
+            continuousOpen = IsContinuousOpen();
+        return continuousOpen.Value;
     }
 
     public static void Broadcast(TaskType type, string condition = null, long num = 1)
@@ -363,7 +372,7 @@ public class MgrSeasonPass : BaseMgrSingleton<MgrSeasonPass>
     private void CheckEndDate()
     {
         int timestamp = CommonFunction.GetIntTime(BaseMgrSingleton<NetworkTime>.Instance.NtpDateTime);
-        timestamp = timestamp - (timestamp % 86400);
+        timestamp = timestamp - ((timestamp + 28800) % 86400) + 28800;
 
         var seasonTimestamp = (Mathf.CeilToInt((timestamp - StartDate) / 86400)) % DurationDays;
         DateTime date = TimestampBgein.AddSeconds(timestamp).AddDays(-seasonTimestamp).AddHours(-8);
