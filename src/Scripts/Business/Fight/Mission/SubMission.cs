@@ -197,6 +197,10 @@ public abstract class SubMission : MonoBehaviour
         if (hp == -1)
         {
             monsterData = BaseRefDataSingleton<RefMonsterList, MonsterData>.Instance.Get(RegionIds);
+            if (monsterData == null)
+            {
+                monsterData = BaseRefDataSingleton<RefMonsterList, MonsterData>.Instance.Get(1);
+            }
             hp = RandomTool.Range(monsterData.Hp, monsterData.TopHp);
         }
         else
