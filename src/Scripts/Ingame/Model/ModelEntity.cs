@@ -274,6 +274,8 @@ public class ModelEntity : MonoBehaviour
     /// <param name="mat"></param>
     public void SetRendererMaterial(params Material[] mat)
     {
+        if (mat == null)
+            return;
         int count = Renderer.Length;
         if (mat.Length == Renderer.Length)
         {
