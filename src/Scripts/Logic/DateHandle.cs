@@ -14,7 +14,7 @@ public static class DateHandle
 	public static int GetIntTimeStamp1970()
 	{
 		InitTimeStamp1970();
-		return Convert.ToInt32(DateTime.Now.Ticks-TimeStamp1970);
+		return Convert.ToInt32(Ticks2Second(DateTime.UtcNow.Ticks-TimeStamp1970));
 	}
 	
 	public static long GetLongTimeStamp1970()
