@@ -172,7 +172,7 @@ public class TimerSystem:MonoBehaviour
         {
             get
             {
-                return true;
+                return ReferenceEquals(go, null) || go != null;
             }
         }
 
@@ -309,11 +309,12 @@ public class TimerSystem:MonoBehaviour
         TimerBase timer = null;
         if (!needTimeScale)
         {
-            timer = new Timer();
+            timer = new Timer(go);
         }
         else
         {
             timer = new Timer_Scale();
+            timer.go = go;
         }
         timer.lifeTime = lifeTime;
         timer.callback = callback;
