@@ -247,7 +247,7 @@ namespace Game.Tests
             Assert.True(wheel.UnAdsObj.activeSelf);
             Assert.False(wheel.AdsObj.activeSelf);
             Assert.Equal(new[] { RewardType.Gold, RewardType.Diamond, RewardType.Skill, RewardType.Gold, RewardType.Diamond }, Array.ConvertAll(wheel.Locations, l => l.Type)[1..]);
-            Assert.Equal("x200", wheel.Locations[1].RewardName.text);
+            Assert.Equal("x150", wheel.Locations[1].RewardName.text);
             Assert.Equal("剩余次数:3", wheel.RemainTxt.text);
             EngineHost.Step();
 

@@ -128,7 +128,7 @@ public class WndLottery : MonoBehaviour
                         Number = (((GameModeSolo)GameModeManager.Instance.GameMode).CurLevelDt.Chapter - 1) * 100;
                     }else
                     {
-                        Number = (((GameModeSolo)GameModeManager.Instance.GameMode).CurLevelDt.Chapter - 1) * 100;
+                        Number = (((GameModeSolo)GameModeManager.Instance.GameMode).CurLevelDt.Chapter - 1) * 50;
                     }
                     
                     CommonFunction.SetText(Locations[i].RewardName, "x"+((ValueParseTool.ToInt(rewardData.RewardParam))+ Number));
