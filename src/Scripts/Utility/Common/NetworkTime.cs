@@ -1,6 +1,7 @@
 using System;
 using System.Net.Sockets;
 using System.Net;
+using System.Threading;
 using UnityEngine;
 
 public class NetworkTime : BaseMgrSingleton<NetworkTime>
@@ -101,7 +102,8 @@ public class NetworkTime : BaseMgrSingleton<NetworkTime>
         {
             stateObject.socket.EndConnect(ar);
             stateObject.socket.Send(stateObject.data);
-            stateObject.socket.BeginReceive(stateObject.data, 0, stateObject.data.Length, SocketFlags.None, ReceiveCallBack, ar.AsyncState);
+            IAsyncResult receiveResult = stateObject.socket.BeginReceive(stateObject.data, 0, stateObject.data.Length, SocketFlags.None, ReceiveCallBack, ar.AsyncState);
+            ThreadPool.RegisterWaitForSingleObject(receiveResult.AsyncWaitHandle, (state, timedOut) => { if (timedOut) stateObject.socket.Close(); }, null, stateObject.socket.ReceiveTimeout, true);
         }
         catch (Exception e)
         {
