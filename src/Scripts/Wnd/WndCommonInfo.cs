@@ -24,8 +24,8 @@ public class WndCommonInfo : BaseWndSingleton<WndCommonInfo, WndCommonInfoMono>
 
 	public void OnOpen(int title, int content)
 	{
-		CommonFunction.SetText(mono.txtTitle, 2163);
-		CommonFunction.SetText(mono.txtContent, 2164);
+		CommonFunction.SetText(mono.txtTitle, title);
+		CommonFunction.SetText(mono.txtContent, content);
 
 		base.OnOpen();
 	}
