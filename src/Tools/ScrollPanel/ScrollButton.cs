@@ -170,7 +170,7 @@ public class ScrollButton : MonoBehaviour
 
     void RefreshUnlock(string key)
     {
-        if (Data != null && Data.ParamKey.ToLower() == key.ToLower())
+        if (Data != null && Data.ParamKey != null && Data.ParamKey.ToLower() == key.ToLower())
         {
             IsLock = Data.IsLock;
             imgIcon.sprite = IsLock ? ScrollPanel.instance.imgLock : Data.IconSelected;
