@@ -96,6 +96,7 @@ public class WndNewRankItem : BaseSubWndItem<WndNewRankItemMono>
         }
         else if (_currType == "2")
         {
+            CommonFunction.SetObjActive(mono.txtRankValue.gameObject, true);
             CommonFunction.SetText(mono.txtRankValue, _playerRank.ToString());
         }
 
