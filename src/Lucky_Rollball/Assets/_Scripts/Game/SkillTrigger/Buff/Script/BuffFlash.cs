@@ -48,7 +48,7 @@ namespace SkillTrigger.Buff
                     targetPos += -forward * 0.4f;
                     hit = Physics.SphereCast(new Ray(targetPos + new Vector3(0, 30, 0), Vector3.down), 0.4f, 30,
                         (1 << 10) | (1 << 16));
-                } while (hit);
+                } while (hit && Vector3.Dot(targetPos - _owner.transform.position, forward) > 0);
 
                 targetPos = new Vector3(targetPos.x, _owner.transform.position.y, targetPos.z);
 
