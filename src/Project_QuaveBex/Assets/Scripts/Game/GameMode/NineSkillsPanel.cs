@@ -129,6 +129,15 @@ public class NineSkillsPanel : SkillPanelBase
                         result[i] = RefPassiveDataList.Instance.Get(chosens[i]);
                     }
                 }
+                else
+                {
+                    SkillChooseData temp = new SkillChooseData();
+                    result = GetRandomPassives(resultCount);
+
+                    temp.Passives = GetChoosenStr(result);
+                    temp.Level = level;
+                    GameDataManager.EndlessChoosen = JsonUtility.ToJson(temp);
+                }
             }
             else
             {
