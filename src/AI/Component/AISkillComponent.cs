@@ -88,6 +88,7 @@ public class AISkillComponent : SkillComponentBase
         _ctrl.Notify.release<string, SkillTarget>(112, UsePassiveSkill);
         _ctrl.Notify.release<string, SkillTarget, int>(102, UseSkill);
         _ctrl.Notify.release<SkillTrigger.ConditionType, PassiveItemParam>(111, CheckPassive);
+        _ctrl.Notify.release<string, SkillTarget, int>(118, UseSkillNoCondition);
     }
 
     public override void AddPassive(string subPassiveId)//添加被动技能
