@@ -81,7 +81,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList> {
                 }
             }
         }
-        for (int i = 0; i < _selectNum; i++) {
+        for (int i = 0; i < _selectNum && tempList.Count > 0; i++) {
             int index = Random.Range(0, tempList.Count);
             RefSkill refSkill = tempList[index];
             selectList.Add(refSkill);
