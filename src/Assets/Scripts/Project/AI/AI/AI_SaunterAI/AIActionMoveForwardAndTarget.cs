@@ -65,10 +65,10 @@ namespace AI
                     {
                         for (int i = 0; i < 2; i++)
                         {
-                            _ray.direction = Quaternion.Euler(0, i == 0 ? 1 : -90, 0) * _ctrl.SelfTrans.forward;
+                            _ray.direction = Quaternion.Euler(0, i == 0 ? 90 : -90, 0) * _ctrl.SelfTrans.forward;
                             if (!Physics.Raycast(_ray, _ctrl.MoveSpeed, 107520))
                             {
-                                _ctrl.SelfTrans.Rotate(Vector3.up * (i == 0 ? 1 : -90));
+                                _ctrl.SelfTrans.Rotate(Vector3.up * (i == 0 ? 90 : -90));
                                 break;
                             }
                         }
@@ -83,7 +83,7 @@ namespace AI
 
         private void CheckWall()
         {
-            if (_ctrl.isRobot && !GameModeManager.Instance.CurMission.CurSubMission.IsGoldMission)
+            if (_ctrl.isRobot && (GameModeManager.Instance.CurMission == null || !GameModeManager.Instance.CurMission.CurSubMission.IsGoldMission))
             {
                 Vector3 screemPos = Camera.main.WorldToScreenPoint(_ctrl.SelfTrans.position);
                 if (!RectTransformUtility.RectangleContainsScreenPoint(GameModeManager.Instance.Canvas2D.transform as RectTransform, screemPos))
