@@ -167,6 +167,7 @@ public class GameModeSolo : GameModeBasic
             {
                 var nextLevel =
                     BaseRefDataSingleton<RefLevelList, LevelData>.Instance.Get(_curLevelDt.Chapter + 1, 1);
+                if (nextLevel != null)
                  GameDataManager.CurrentLevel = Mathf.Max(GameDataManager.CurrentLevel, nextLevel.Id);
             }
             else
