@@ -230,7 +230,9 @@ public class EquipComponent : IComponent
                             {
                                 Wpon2FxName = changeEquip.ModeName;
                                 _ctrl.SkillComponent.RemovePassive(_wponSkillList[1]);
+                                _ctrl.SkillComponent.RemovePassive(_wponSkillList[3]);
                                 _wponSkillList[1] = skillIds[1];
+                                _wponSkillList[3] = "";
                                 if (skillIds.Length > 2)
                                 {
                                     _wponSkillList[3] = skillIds[2];
@@ -313,8 +315,11 @@ public class EquipComponent : IComponent
                             {
                                 Wpon1FxName = equip.Data.ModeName;
                                 _ctrl.SkillComponent.RemovePassive(_wponSkillList[0]);
+                                _ctrl.SkillComponent.RemovePassive(_wponSkillList[2]);
                                 _wponSkillList[0] = skillIds[0];
+                                _wponSkillList[2] = skillIds.Length > 2 ? skillIds[2] : "";
                                 _ctrl.SkillComponent.AddSkill(_wponSkillList[0]);
+                                _ctrl.SkillComponent.AddSkill(_wponSkillList[2]);
                                 var buff = _ctrl.BuffManager.GetBuff(SkillEffectType.AddWeapon_1);
                                 if (buff != null)
                                 {
@@ -326,8 +331,11 @@ public class EquipComponent : IComponent
                             {
                                 Wpon2FxName = equip.Data.ModeName;
                                 _ctrl.SkillComponent.RemovePassive(_wponSkillList[1]);
+                                _ctrl.SkillComponent.RemovePassive(_wponSkillList[3]);
                                 _wponSkillList[1] = skillIds[1];
+                                _wponSkillList[3] = skillIds.Length > 2 ? skillIds[2] : "";
                                 _ctrl.SkillComponent.AddSkill(_wponSkillList[1]);
+                                _ctrl.SkillComponent.AddSkill(_wponSkillList[3]);
                                 var buff = _ctrl.BuffManager.GetBuff(SkillEffectType.AddWeapon_2);
                                 if (buff != null)
                                 {
