@@ -45,6 +45,10 @@ public class SubMission_GuideSpawn : SubMission_GuideBase
         if (hp == -1)
         {
             monsterData = RefMonsterList.Instance.Get(RegionIds);
+            if (monsterData == null)
+            {
+                monsterData = RefMonsterList.Instance.Get(1);
+            }
             hp = monsterData.Hp;
         }
         else
