@@ -109,6 +109,7 @@ public class SkillTrigger_PlayAround_FlyCircle : SkillTrigger_PlayAround
         base.End();
         _subSkill.Notify.release<bool>((ushort)SectionEnum.NormalKnightTime, Fly);
         _subSkill.Notify.release((ushort)SectionEnum.ResetPos, ResetPosition);
+        _subSkill.Notify.release<float>((ushort)SectionEnum.SetFirePower, SetFirePower);
     }
 
 }

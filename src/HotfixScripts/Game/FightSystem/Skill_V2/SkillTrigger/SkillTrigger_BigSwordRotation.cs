@@ -42,6 +42,12 @@ public class SkillTrigger_BigSwordRotation : SkillTrigger.SkillTriggerBase
 
     }
 
+    public override void End()
+    {
+        base.End();
+        SubSkill.Notify.release<Collider, Vector3, SkillCollider.OnTriggerType>(MessageName.Skill_Rotate_Collider, ReceiveHit);
+    }
+
     public override void Action()
     {
         base.Action();
