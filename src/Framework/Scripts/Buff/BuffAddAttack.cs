@@ -15,7 +15,7 @@ namespace SkillTrigger.Buff
 
         public override void RefreshSuperposition()
         {
-            if (_curSuperpositionCount <= Info.SuperpositionMax)
+            if (_curSuperpositionCount < Info.SuperpositionMax)
             {
                 _additionOnce.AddAttack = _buffValue;//攻击
 
