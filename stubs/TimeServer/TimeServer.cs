@@ -1,4 +1,4 @@
-// Stand-in for the public NTP time servers that NetworkTime asks: a UDP listener on 127.0.0.1 that answers each request with this machine's clock.
+// Stand-in for the public NTP time servers that NetworkTime asks: a UDP listener on 127.0.0.1 that answers each request with this machine's clock, or with a clock that a test sets to a given time.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -17,8 +17,15 @@ public class TimeServer : IDisposable
 
     public int Port { get; }
 
-    public TimeServer()
+    private readonly TimeSpan _shift;
+
+    public TimeServer() : this(DateTime.UtcNow)
     {
+    }
+
+    public TimeServer(DateTime at)
+    {
+        _shift = at - DateTime.UtcNow;
         Port = ((IPEndPoint)_socket.Client.LocalEndPoint).Port;
         new Thread(Serve) { IsBackground = true }.Start();
     }
@@ -42,7 +49,7 @@ public class TimeServer : IDisposable
             {
                 return;
             }
-            DateTime received = DateTime.UtcNow;
+            DateTime received = DateTime.UtcNow + _shift;
             if (request.Length < 48)
             {
                 continue;
@@ -54,7 +61,7 @@ public class TimeServer : IDisposable
             Write(reply, 16, received);
             Array.Copy(request, 40, reply, 24, 8); // originate: the client's transmit time
             Write(reply, 32, received);
-            Write(reply, 40, DateTime.UtcNow);
+            Write(reply, 40, DateTime.UtcNow + _shift);
             _socket.Send(reply, reply.Length, client);
         }
     }

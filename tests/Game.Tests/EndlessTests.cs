@@ -283,5 +283,24 @@ namespace Game.Tests
             Assert.True(GameDataManager.GameClear);
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void ARunResumedAtWaveTenOffersTheSkillChoiceAtWaveEleven()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            GameDataManager.EndlessHighestLevel = 10;
+            GameDataManager.GameProgressData = JsonUtility.ToJson(new GameProgressData { GameMode = RoomType.BlateEndless, LevelId = 10, PlayerLevel = 1, ReviveCount = 1 });
+            StartEndless(() => Reach(3));
+            Assert.Equal(10, Mode.EndlessLevel);
+            NineSkillsPanel nine = Mode.nineSkillsPanel;
+            ChooseThree(nine);
+            Assert.True(Fight.PlayUntil(() => Mode.EndlessLevel == 11, 9000));
+            Assert.True(nine.gameObject.activeSelf);
+            Assert.Equal("第11波的技能", nine.TitleTxt.text);
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }

@@ -160,5 +160,52 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(fx.transform.position, Fight.Player.transform.position) > 3f);
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AStaleSavedSkillChoiceOfTheWrongLengthIsDrawnAgain()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1, () => { GameDataManager.SkillPanel2Choosen = "100000|100002"; });
+            Assert.Empty(EngineHost.Exceptions);
+            Assert.True(Fight.UI.SkillPanel2.gameObject.activeSelf);
+            Assert.All(Fight.UI.SkillPanel2.ItemArr, i => Assert.NotNull(i.Dt));
+            Assert.Equal(3, ValueParseTool.ToStrs(GameDataManager.SkillPanel2Choosen, '|').Length);
+            Fight.ChooseSkill(Fight.UI.SkillPanel2);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AFixedClearingMissionWaitsUntilTheRemainingEnemyHealthFallsToItsLimit()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            Fight.Start(1);
+            Assert.True(Fight.PlayUntil(() => Fight.Mission.LevelId == 2 && Fight.State == GameModeBase.ModeState.MissionStart, 6000));
+            SubMission_ClearFixedMonster first = Assert.IsType<SubMission_ClearFixedMonster>(Fight.Mission.CurSubMission);
+            SkillComponent_Normal blades = (SkillComponent_Normal)Fight.Player.SkillComponent;
+            blades.Around_Inside.ActiveFx(false);
+            blades.Around_Outside.ActiveFx(false);
+            // each spawn is killed while health is left to spawn, so the last one lives
+            while (first.TotalHp > 0)
+            {
+                Assert.True(EngineHost.RunUntil(() => first.TotalHp == 0 || Fight.Enemies().Exists(e => !e.HasDead), 600));
+                if (first.TotalHp > 0)
+                {
+                    Fight.Enemies().FindAll(e => !e.HasDead).ForEach(e => e.OnDamage(e.MaxHealth * 2, Fight.Player.OwnerID));
+                }
+            }
+            List<CharacterBaseCtrl> last = Fight.Enemies().FindAll(e => !e.HasDead);
+            EngineHost.Run(120);
+            int alive = 0;
+            last.ForEach(e => alive += e.HasDead ? 0 : e.Health);
+            Assert.True(alive > first.EndTotalHp);
+            Assert.Same(first, Fight.Mission.CurSubMission);
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }

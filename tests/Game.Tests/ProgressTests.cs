@@ -243,6 +243,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASeasonBegunInTheHoursAfterItsStartEndsAfterTheServersTime()
+        {
+            if (Fresh.Enter(this))
+            {
+                return;
+            }
+            // an hour into a season, at 01:00 of its first day in UTC+8
+            DateTime at = new DateTime(2024, 12, 24, 17, 0, 0, DateTimeKind.Utc);
+            using (TimeServer clock = new TimeServer(at))
+            {
+                ServerConfig.TimeServerHost = clock.Host;
+                ServerConfig.TimeServerPort = clock.Port;
+                Lobby.Start();
+                Assert.True(SpinWait.SpinUntil(() => MgrSeasonPass.Instance.Data.EndDate > 0, 5000));
+                Assert.InRange(MgrSeasonPass.Instance.Data.EndDate - new DateTimeOffset(at).ToUnixTimeSeconds(), 1, 14 * 86400);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        }
+
+        [Fact]
         public void LearningATalentCostsGoldAndShowsTheResult()
         {
             if (Fresh.Enter(this))
