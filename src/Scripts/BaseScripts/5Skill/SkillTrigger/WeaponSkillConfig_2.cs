@@ -49,10 +49,10 @@ namespace SkillTrigger
                 BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
 
                 //添加 被动技能：进入关卡时触发
-                SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
-                PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
-                    ConditionType.Reborn, aaa, _id);
-                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+                SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
+                PassiveSkillConfig.PassiveConfigItem item = new PassiveSkillConfig.PassiveConfigItem(
+                    ConditionType.Reborn, condition, _id);
+                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, item);
 
                 BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
             }
@@ -141,10 +141,10 @@ namespace SkillTrigger
                 BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
 
                 //添加 被动技能：进入关卡时触发
-                SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
-                PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
-                    ConditionType.Reborn, aaa, _id);
-                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+                SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
+                PassiveSkillConfig.PassiveConfigItem item = new PassiveSkillConfig.PassiveConfigItem(
+                    ConditionType.Reborn, condition, _id);
+                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, item);
 
                 BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
             }
@@ -252,10 +252,10 @@ namespace SkillTrigger
                 BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
 
                 //添加 被动技能：进入关卡时触发
-                SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
-                PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
-                    ConditionType.Reborn, aaa, _id);
-                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+                SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
+                PassiveSkillConfig.PassiveConfigItem item = new PassiveSkillConfig.PassiveConfigItem(
+                    ConditionType.Reborn, condition, _id);
+                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, item);
 
                 BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
             }
@@ -340,10 +340,10 @@ namespace SkillTrigger
                 BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
 
                 //添加 被动技能：进入关卡时触发
-                SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
-                PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
-                    ConditionType.Reborn, aaa, _id);
-                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+                SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
+                PassiveSkillConfig.PassiveConfigItem item = new PassiveSkillConfig.PassiveConfigItem(
+                    ConditionType.Reborn, condition, _id);
+                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, item);
 
                 BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
             }
@@ -434,10 +434,10 @@ namespace SkillTrigger
                 BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
 
                 //添加 被动技能：进入关卡时触发
-                SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
-                PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
-                    ConditionType.Reborn, aaa, _id);
-                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+                SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
+                PassiveSkillConfig.PassiveConfigItem item = new PassiveSkillConfig.PassiveConfigItem(
+                    ConditionType.Reborn, condition, _id);
+                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, item);
 
                 BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
             }
@@ -524,10 +524,10 @@ namespace SkillTrigger
                 BaseMgrSingleton<ParseSkillTxt>.Instance.RuneSkillDic.Add(_id, _dt);
 
                 //添加 被动技能：进入关卡时触发
-                SkillTriggerCondition_NoParam aaa = new SkillTriggerCondition_NoParam(100);
-                PassiveSkillConfig.PassiveConfigItem dd = new PassiveSkillConfig.PassiveConfigItem(
-                    ConditionType.Reborn, aaa, _id);
-                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, dd);
+                SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
+                PassiveSkillConfig.PassiveConfigItem item = new PassiveSkillConfig.PassiveConfigItem(
+                    ConditionType.Reborn, condition, _id);
+                BaseMgrSingleton<ParseSkillTxt>.Instance.PassiveSkillConfig.Dic.Add(_id, item);
 
                 BaseMgrSingleton<ParseSkillTxt>.Instance.AddConfig(_id, this);
             }
