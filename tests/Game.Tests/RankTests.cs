@@ -25,7 +25,7 @@ namespace Game.Tests
                 Lobby.Start();
                 GameDataManager.PlayerRank = 520;
                 GameDataManager.PlayerRecordsMax = "37";
-                // what LaunchManager's game-over callback calls on the return to the lobby (that return is not built yet)
+                // what LaunchManager's game-over callback calls on the return to the lobby
                 MgrNewMain.instance.OnUpdatePlayerRankData();
                 EngineHost.Run(2);
 
