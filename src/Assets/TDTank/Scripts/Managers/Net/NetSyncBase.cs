@@ -1,4 +1,4 @@
-using DrabeVia.Pun;
+using Photon.Pun;
 
 public class NetSyncBase
 {

@@ -1,4 +1,4 @@
-using DrabeVia.Pun;
+using Photon.Pun;
 using UnityEngine;
 
 public class PhotonReceive : MonoBehaviour

@@ -1,7 +1,7 @@
-// Stand-in for DrabeVia.Pun: the mark of a remote-callable method and the targets of a remote call.
+// Stand-in for Photon.Pun: the mark of a remote-callable method and the targets of a remote call.
 using System;
 
-namespace DrabeVia.Pun
+namespace Photon.Pun
 {
     [AttributeUsage(AttributeTargets.Method)]
     public class PunRPC : Attribute
