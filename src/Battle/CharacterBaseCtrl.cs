@@ -113,7 +113,7 @@ public class CharacterBaseCtrl : MonoBehaviour
         get
         {
             return !_hasDead && !WaitForMove && playerStateNum[2] == 0 && playerStateNum[3] == 0 && playerStateNum[11] == 0
-                   && playerStateNum[15] == 0 && playerStateNum[32] == 0 && playerStateNum[34] == 0 && playerStateNum[36] == 0;
+                   && playerStateNum[15] == 0 && playerStateNum[32] == 0 && playerStateNum[(int)StateCtrl.isOnDizzy] == 0 && playerStateNum[36] == 0;
         }
     }
 
@@ -122,7 +122,7 @@ public class CharacterBaseCtrl : MonoBehaviour
         get
         {
             return !_hasDead && playerStateNum[2] == 0 && playerStateNum[9] == 0 && playerStateNum[15] == 0
-                   && playerStateNum[34] == 0 && playerStateNum[39] == 0;
+                   && playerStateNum[(int)StateCtrl.isOnDizzy] == 0 && playerStateNum[39] == 0;
         }
     }
 
@@ -242,7 +242,7 @@ public class CharacterBaseCtrl : MonoBehaviour
     {
         Vector3 pos = transform.position;
         RaycastHit hit;
-        float ground = Physics.Raycast(new Ray(pos + Vector3.up, Vector3.down), out hit, 100, 1 << 18) ? hit.point.y : 0;
+        float ground = Physics.Raycast(new Ray(pos + Vector3.up, Vector3.down), out hit, 100, 1 << ConstDefine.Layer_Ground) ? hit.point.y : 0;
         pos.y = Mathf.Max(ground, pos.y - 20 * Time.deltaTime);
         transform.position = pos;
         _onGround = pos.y <= ground;
