@@ -3,8 +3,9 @@ using UnityEngine;
 
 public class SkillTrigger_Flash : SkillTrigger.SkillTriggerBase
 {
-	public SkillTrigger_Flash(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition) : base(index, subSkillBase, condition)
+	public SkillTrigger_Flash(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, float flashDis) : base(index, subSkillBase, condition)
 	{
+		this._flashDis = flashDis;
 	}
 
 	public override void Start()
