@@ -15,8 +15,11 @@ namespace SkillTrigger
         //飞行水平偏移值
         float _width;
         Vector3 _startPos;
-        public SkillTrigger_GoBackCurveDart(int index, SubSkillBase subSkillBase, SkillTriggerConditionBase condition)
-            : base(index, subSkillBase, condition) { }
+        public SkillTrigger_GoBackCurveDart(int index, SubSkillBase subSkillBase, SkillTriggerConditionBase condition, float flyMaxDis)
+            : base(index, subSkillBase, condition)
+        {
+            _flyMaxDis = flyMaxDis;
+        }
 
         public override void Start()
         {
@@ -52,7 +55,7 @@ namespace SkillTrigger
             else
             {
                 _startPos = _subSkill.Ctrl.transform.position;
-                _index -= 3;
+                _index -= 180 * Time.deltaTime;
                 CurveFly(_startPos, _endPos, _isRight);
                 if (_index <= 0)
                 {
