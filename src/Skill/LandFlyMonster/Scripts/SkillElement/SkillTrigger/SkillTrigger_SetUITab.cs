@@ -19,6 +19,7 @@ namespace SkillTrigger
         public override void Start()
         {
             base.Start();
+            SubSkill.Notify.add<Collider, Vector3, SkillCollider.OnTriggerType>(GNotify.NotifyId.HitTarget, ReceiveHit);
         }
 
         public override void End()
