@@ -32,9 +32,9 @@ public class AIMoveComponent : MoveComponent
     {
         _hasNextPoint = true;
         _nextPoint = NextPoint;
-        GotoDestionation(_nextPoint);
         _stopDis = stopDis;
         _moveFinish = MoveFinish;
+        GotoDestionation(_nextPoint);
 
         _ctrl.modelEntity.PlayMove(1);
     }
