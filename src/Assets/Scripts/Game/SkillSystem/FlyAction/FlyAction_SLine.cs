@@ -42,7 +42,7 @@ public class FlyAction_SLine : FlyActionBase
     }
     public override float FlyUpdate(GameObject Fx)
     {
-        _angle += 6* _speedXishu;
+        _angle += 360 * _speedXishu * Time.deltaTime;
         if (_angle >  _defaultAngle)
         {
             return 0;
