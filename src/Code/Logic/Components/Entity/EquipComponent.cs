@@ -255,9 +255,10 @@ public class EquipComponent : IComponent
                                 _ctrl.modelEntity.gameObject.SetActive(false);
                                 _ctrl.LoadModel(GameDataManager.GetRoleModeName());
                             }
-                            _ctrl.ppData.playerMaxHealth -= equip.Hp;
-                            _ctrl.ppData.Attack -= equip.Attack;
-                            _ctrl.ppData.Defense -= equip.Defense;
+                            float hpAttkAttr = GetTalentAttrPer(changeEquip.EquipType);
+                            _ctrl.ppData.playerMaxHealth -= Mathf.FloorToInt(equip.Hp * hpAttkAttr);
+                            _ctrl.ppData.Attack -= Mathf.FloorToInt(equip.Attack * hpAttkAttr);
+                            _ctrl.ppData.Defense -= Mathf.FloorToInt(equip.Defense * hpAttkAttr);
                             _ctrl.ppData.playerMaxHealth += changeEquip.Hp;
                             _ctrl.ppData.Attack += changeEquip.Attack;
                             _ctrl.ppData.Defense += changeEquip.Defense;
@@ -307,9 +308,10 @@ public class EquipComponent : IComponent
                         equip = new EquipInfo(dataJson);
                         if (equip.Data != null)
                         {
-                            _ctrl.ppData.playerMaxHealth += equip.Hp;
-                            _ctrl.ppData.Attack += equip.Attack;
-                            _ctrl.ppData.Defense += equip.Defense;
+                            float hpAttkAttr = GetTalentAttrPer(changeEquip.EquipType);
+                            _ctrl.ppData.playerMaxHealth += Mathf.FloorToInt(equip.Hp * hpAttkAttr);
+                            _ctrl.ppData.Attack += Mathf.FloorToInt(equip.Attack * hpAttkAttr);
+                            _ctrl.ppData.Defense += Mathf.FloorToInt(equip.Defense * hpAttkAttr);
                             string[] skillIds = ValueParseTool.ToStrs(equip.Data.SkillId, '|');
                             if (changeEquip.EquipType == EquipType.Weapon)
                             {
@@ -370,6 +372,16 @@ public class EquipComponent : IComponent
             _ctrl.LoadModel(GameDataManager.GetRoleModeName());
         }
         ((_ctrl as PlayerCtrl)).RPC_SetMaxHealth();
+    }
+
+    //天赋对该部位装备属性的加成，与Init中的相同
+    private float GetTalentAttrPer(EquipType type)
+    {
+        if (type == EquipType.Weapon || type == EquipType.SubWeapon)
+            return 1f + BasePrefData<TalentData>.Instance.GetValue(TalentEffectType.WeaponAttrPer) * 0.01f;
+        if (type == EquipType.Armor || type == EquipType.Bracelet)
+            return 1f + BasePrefData<TalentData>.Instance.GetValue(TalentEffectType.ArmorAttrPer) * 0.01f;
+        return 1f + BasePrefData<TalentData>.Instance.GetValue(TalentEffectType.JewelryAttrPer) * 0.01f;
     }
 
     /// <summary>
