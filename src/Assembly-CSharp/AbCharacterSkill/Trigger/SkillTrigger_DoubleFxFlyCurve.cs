@@ -3,8 +3,13 @@ using UnityEngine;
 
 public class SkillTrigger_DoubleFxFlyCurve : SkillTrigger.SkillTriggerBase
 {
-	public SkillTrigger_DoubleFxFlyCurve(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition) : base(index, subSkillBase, condition)
+	public SkillTrigger_DoubleFxFlyCurve(int index, SubSkillBase subSkillBase, SkillTrigger.SkillTriggerConditionBase condition, string fxName1, string fxName2, Vector3 fxOffset1, Vector3 fxOffset2, float dis) : base(index, subSkillBase, condition)
 	{
+		this._fxName1 = fxName1;
+		this._fxName2 = fxName2;
+		this._fxOffset1 = fxOffset1;
+		this._fxOffset2 = fxOffset2;
+		this._dis = dis;
 	}
 
 	public override void Start()
@@ -29,11 +34,11 @@ public class SkillTrigger_DoubleFxFlyCurve : SkillTrigger.SkillTriggerBase
 			this._fx2.transform.position = new Vector3(this._fx2.transform.position.x, 0.8f, this._fx2.transform.position.z);
 			this._fx2.transform.localScale = Vector3.one;
 		}
-		this._width = Vector3.Distance(this._endPos, this._subSkill.Ctrl.transform.position) / 8f * 1.5f;
 		Vector3 vector = this.SubSkill.Ctrl.SelfTrans.forward;
 		vector.y = 0f;
 		this._endPos = this.SubSkill.Ctrl.transform.position + vector * this._dis;
 		this._endPos.y = this.SubSkill.Ctrl.transform.position.y;
+		this._width = Vector3.Distance(this._endPos, this._subSkill.Ctrl.transform.position) / 8f * 1.5f;
 		this._fx1.transform.LookAt(this._endPos);
 		this._fx2.transform.LookAt(this._endPos);
 		this._hasObstacle = Physics.SphereCast(new Ray(this._endPos + new Vector3(0f, 30f, 0f), Vector3.down), 0.4f, 30f, 66560);
@@ -71,7 +76,7 @@ public class SkillTrigger_DoubleFxFlyCurve : SkillTrigger.SkillTriggerBase
 		}
 		else
 		{
-			this._index -= 3f;
+			this._index -= 180f * Time.deltaTime;
 			this._subSkill.Ctrl.transform.position = Vector3.Lerp(this._playerStartPos, this._endPos, this._index / 100f);
 			this.CurveFly(this._fx1, this._startPos1, this._endPos, true);
 			this.CurveFly(this._fx2, this._startPos2, this._endPos, false);
